@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace JTAlertV2.Manager.Windows.BandHeat.Controls;
+
+/// <summary>
+///     Interaction logic for UCColorOptions.xaml
+/// </summary>
+public partial class UCColorOptions : UserControl
+{
+    /// <summary>
+    /// Code-behind only loads the XAML; the control adds no logic here.
+    /// </summary>
+    public UCColorOptions()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,19 @@
+using System.Resources;
+using System.Windows.Controls;
+
+namespace JTAlertV2.Manager.Windows.Callsigns.Controls
+{
+    /// <summary>
+    /// Interaction logic for UCCallsignToolTip.xaml
+    /// </summary>
+    public partial class UCCallsignToolTip : UserControl
+    {
+        /// <summary>
+        /// Loads the XAML layout, an empty Grid, as the tooltip body.
+        /// </summary>
+        public UCCallsignToolTip()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using JTAlertV2.Manager.Windows.QSOPartner.Config;
+
+namespace JTAlertV2.Manager.Windows.QSOPartner.Controls.MainWindow;
+
+public partial class ModeBandsList_Call : UserControl
+{
+    /// <summary>
+    /// Only loads the XAML layout; this class adds no logic of its own.
+    /// </summary>
+    public ModeBandsList_Call()
+    {
+        InitializeComponent();
+    }
+}

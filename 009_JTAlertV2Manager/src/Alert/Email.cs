@@ -1,0 +1,9 @@
+namespace JTAlertV2.Manager.Alert
+{
+    /// <summary>
+    /// Empty class with no members; it holds nothing yet.
+    /// </summary>
+    class Email
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace GALNONIX.Common.Mixed.Enums;
+
+/// <summary>
+/// Members take values by position, so reordering changes any stored numbers.
+/// </summary>
+public enum LoggerLogType {
+    AdifFile,
+    Access,
+    Sqlite,
+    MySql,
+    MSSql
+}

@@ -1,0 +1,17 @@
+using GALNONIX.Common;
+using GALNONIX.Common.Strings;
+
+
+namespace GALNONIX.Logbooks.Adif
+{
+    /// <summary>
+    /// Empty placeholder with no members yet.
+    /// </summary>
+    public class Log
+    {
+        public Log()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using GALNONIX.Common.Strings;
+
+
+namespace GALNONIX.Logbooks.Adif
+{
+    /// <summary>
+    /// Empty placeholder with no members yet.
+    /// </summary>
+    public class LogConfig
+    {
+        public LogConfig()
+        {
+
+        }
+    }
+}

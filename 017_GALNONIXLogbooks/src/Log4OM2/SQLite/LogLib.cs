@@ -1,0 +1,12 @@
+using GALNONIX.Common.Ham;
+
+
+namespace GALNONIX.Logbooks.Log4OM2.SQLite
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class LogLib
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using NLog;
+
+namespace JTAlertV2.Services.OnlineLogs;
+
+public class HrdLogArgs
+{
+    /// <summary>
+    /// Settings decoded from the SRV_INIT JSON.
+    /// </summary>
+    public string Callsign     { get; set; }
+    public string UploadCode   { get; set; }
+    /// <summary>
+    /// Seconds; 5 when the JSON leaves it out.
+    /// </summary>
+    public int    Timeout      { get; set; } = 5;
+    public string UserAgent    { get; set; }
+    public string ResultsFile  { get; set; }
+    public string LogDir       { get; set; }
+    public bool   Debug        { get; set; }
+
+    public void DumpArgs(Logger log)
+    {
+        log.Debug("Callsign    : {Callsign}", Callsign);
+        // The upload code is masked, and empty stays empty.
+        log.Debug("Upload Code : {UploadCode}", string.IsNullOrEmpty(UploadCode) ? string.Empty : "********");
+        log.Debug("Timeout     : {Timeout}", Timeout);
+        log.Debug("Agent       : {UserAgent}", UserAgent);
+        log.Debug("File        : {ResultsFile}", ResultsFile);
+        log.Debug("LogDir      : {LogDir}",LogDir);
+        log.Debug("Debug       : {Debug}", Debug);
+    }
+}
