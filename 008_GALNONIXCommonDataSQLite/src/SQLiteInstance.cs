@@ -199,7 +199,7 @@ namespace GALNONIX.Common.Data.SQLite
                 }
                 finally
                 {
-                    await cmd.DisposeAsync();
+                    cmd.Dispose();
                 }
             }
             catch (Exception)
@@ -291,7 +291,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -321,7 +321,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -344,7 +344,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -367,7 +367,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -394,7 +394,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -415,7 +415,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -440,7 +440,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -467,7 +467,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -504,7 +504,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -534,7 +534,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -574,14 +574,14 @@ namespace GALNONIX.Common.Data.SQLite
             {
                 var reader = await cmd.ExecuteReaderAsync();
                 
-                await using (reader)
+                using (reader)
                 {
                     var nameIndex = reader.GetOrdinal("Name");
                     while (await reader.ReadAsync())
                     {
                         if (reader.GetString(nameIndex).Equals(column, StringComparison.OrdinalIgnoreCase))
                         {
-                            await reader.CloseAsync();
+                            reader.Close();
                             return true;
                         }
                     }
@@ -590,7 +590,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -620,7 +620,7 @@ namespace GALNONIX.Common.Data.SQLite
             {
                 var reader = await cmd.ExecuteReaderAsync();
                 
-                await using (reader)
+                using (reader)
                 {
                     var nameIndex = reader.GetOrdinal("Name");
                     while (await reader.ReadAsync())
@@ -632,7 +632,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -658,7 +658,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -684,7 +684,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -710,7 +710,7 @@ namespace GALNONIX.Common.Data.SQLite
             {
                 var reader = await cmd.ExecuteReaderAsync();
                 
-                await using (reader)
+                using (reader)
                 {
                     while (await reader.ReadAsync())
                     {
@@ -721,7 +721,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -749,7 +749,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -777,7 +777,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 
@@ -826,7 +826,7 @@ namespace GALNONIX.Common.Data.SQLite
             }
             finally
             {
-                await cmd.DisposeAsync();
+                cmd.Dispose();
             }
         }
 

@@ -23,6 +23,13 @@ namespace GALNONIX.Common.Resources.OS
         private const int DWMWA_USE_IMMERSIVE_DARK_MODE = 20;
 
         /// <summary>
+        /// The Windows version from kernel32's file version, since net48's Environment.OSVersion
+        /// stops at 6.2 in a program without a compatibility manifest.
+        /// </summary>
+        private static bool IsWindowsVersionAtLeast(int major, int minor, int build) =>
+            Environment.OSVersion.Platform == PlatformID.Win32NT && new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(System.IO.Path.Combine(Environment.SystemDirectory, "kernel32.dll")).ProductVersion.Split(' ')[0]) >= new Version(major, minor, build);
+
+        /// <summary>
         /// Indicates that an explicit value was not set.
         /// </summary>
         public const uint DWMWA_COLOR_DEFAULT = 0xffffffffu;
@@ -51,10 +58,10 @@ namespace GALNONIX.Common.Resources.OS
         /// </summary>
         public static bool UseImmersiveDarkMode(nint hWnd, bool enabled)
         {
-            if (OperatingSystem.IsWindowsVersionAtLeast(10, 0, 17763))
+            if (IsWindowsVersionAtLeast(10, 0, 17763))
             {
                 int attribute = DWMWA_USE_IMMERSIVE_DARK_MODE_BEFORE_20H1;
-                if (OperatingSystem.IsWindowsVersionAtLeast(10, 0, 18985))
+                if (IsWindowsVersionAtLeast(10, 0, 18985))
                 {
                     attribute = DWMWA_USE_IMMERSIVE_DARK_MODE;
                 }
@@ -158,7 +165,7 @@ namespace GALNONIX.Common.Resources.OS
         {
             // Caption and text colours are set only from build 22000. Older builds return without
             // any DWM call.
-            if (!OperatingSystem.IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
+            if (!IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
             {
                 return;
             }
@@ -170,7 +177,7 @@ namespace GALNONIX.Common.Resources.OS
 
         public static void SetActiveColors(IntPtr hWnd)
         {
-            if (!OperatingSystem.IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
+            if (!IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
             {
                 return;
             }
@@ -180,7 +187,7 @@ namespace GALNONIX.Common.Resources.OS
 
         public static void SetInactiveColors(IntPtr hWnd)
         {
-            if (!OperatingSystem.IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
+            if (!IsWindowsVersionAtLeast(10, 0, 22000)) // Win11
             {
                 return;
             }
