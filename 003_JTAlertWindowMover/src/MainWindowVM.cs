@@ -71,7 +71,7 @@ public partial class MainWindowVM : ObservableObject
     {
         if (SelectedWindow is null) return;
         nint hwnd = SelectedWindow.Hwnd;
-        if (hwnd == nint.Zero) return;
+        if (hwnd == IntPtr.Zero) return;
 
         MoveWindowToScreen(hwnd);
         // The selection is cleared before Refresh so the moved window can be removed without
@@ -107,8 +107,9 @@ public partial class MainWindowVM : ObservableObject
 
     private void RefreshScreens()
     {
-        // Rebuilding the list replaces SelectedScreen with the primary screen on every refresh, so
-        // a user choice lasts at most two seconds.
+        // Rebuilding the list clears SelectedScreen; the user's choice is put back below while that
+        // screen is still there, otherwise the primary screen is selected.
+        ScreenInfo? chosen = SelectedScreen;
         Screens.Clear();
 
         Screen[] screens = Screen.AllScreens;
@@ -121,6 +122,7 @@ public partial class MainWindowVM : ObservableObject
 
             if (screen.Primary) SelectedScreen = screenInfo;
         }
+        if (chosen is not null && Screens.Contains(chosen)) SelectedScreen = chosen;
     }
 
     private void RefreshWindows()
