@@ -9,10 +9,10 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Runtime.CompilerServices;
 
-using DecodesDB;
+using static Decodes.DecodesDB;
 
 using GALNONIX.Common;
-using GALNONIX.Common.DecodesLib;
+using static GALNONIX.Common.DecodesLib;
 using GALNONIX.Common.JTAlertOldV2Lib;
 using GALNONIX.Common.Strings;
 #endregion
@@ -624,22 +624,22 @@ namespace Decodes
             // only rows that have their bit set.
             if (HideB4)
             {
-                sb.AppendLine($" AND NOT (([status] & {(int)StatusDecodes.Dupe})=={(int)StatusDecodes.Dupe})"); //6
+                sb.AppendLine($" AND NOT (([status] & {(int)AlertType.B4})=={(int)AlertType.B4})"); //6
             }
 
             if (HideIgnored)
             {
-                sb.AppendLine($" AND NOT (([status] & {(int)StatusDecodes.Ignored})=={(int)StatusDecodes.Ignored})");  //7
+                sb.AppendLine($" AND NOT (([status] & {(int)AlertType.IgnoreCall})=={(int)AlertType.IgnoreCall})");  //7
             }
 
             if (HideNotLotw)
             {
-                sb.AppendLine($" AND (([status] & {(int)StatusDecodes.Lotw})=={(int)StatusDecodes.Lotw})");  //8
+                sb.AppendLine($" AND (([status] & {(int)AlertType.Lotw})=={(int)AlertType.Lotw})");  //8
             }
 
             if (HideNotEqsl)
             {
-                sb.AppendLine($" AND (([status] & {(int)StatusDecodes.Eqsl})=={(int)StatusDecodes.Eqsl})");  //9
+                sb.AppendLine($" AND (([status] & {(int)AlertType.Eqsl})=={(int)AlertType.Eqsl})");  //9
             }
 
             // Each hidden id adds its own AND NOT clause, so query length grows with the size of
@@ -699,40 +699,40 @@ namespace Decodes
                     sb.AppendLine("  (");
                     // A disabled alert type becomes "1=0", which never matches. Those lines are
                     // stripped out by the Replace below.
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Call, AlertsEnabledNew[instanceName].AlertWantedCall) + " OR ");
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.WantedCall, AlertsEnabledNew[instanceName].AlertWantedCall) + " OR ");
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Dxcc, AlertsEnabledNew[instanceName].AlertWantedDxcc) + " OR ");
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cont, AlertsEnabledNew[instanceName].AlertWantedCont) + " OR ");
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Continent, AlertsEnabledNew[instanceName].AlertWantedCont) + " OR ");
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.State, AlertsEnabledNew[instanceName].AlertWantedState) + " OR ");
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Prov, AlertsEnabledNew[instanceName].AlertWantedProvince) + " OR ");
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Province, AlertsEnabledNew[instanceName].AlertWantedProvince) + " OR ");
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Prefix, AlertsEnabledNew[instanceName].AlertWantedPrefix) + " OR ");
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Grid, AlertsEnabledNew[instanceName].AlertWantedGrid) + " OR ");
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cqz, AlertsEnabledNew[instanceName].AlertWantedCQZone) + " OR ");
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Ituz, AlertsEnabledNew[instanceName].AlertWantedITUZone) + " OR ");
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.CQZone, AlertsEnabledNew[instanceName].AlertWantedCQZone) + " OR ");
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.ITUZone, AlertsEnabledNew[instanceName].AlertWantedITUZone) + " OR ");
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cnty, AlertsEnabledNew[instanceName].AlertWantedCnty) + " OR ");
-                    // Marathon and MarathonProgress are both controlled by AlertWantedMarathon.
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Marathon, AlertsEnabledNew[instanceName].AlertWantedMarathon) + " OR ");
+                    // MarathonDxcc and MarathonZone are both controlled by AlertWantedMarathon.
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonDxcc, AlertsEnabledNew[instanceName].AlertWantedMarathon) + " OR ");
                     // The last term has no trailing OR, so the Replace below does not remove it.
                     // If it is disabled, it stays as a harmless "1=0". With every alert disabled,
                     // the group reduces to 1=0 and matches nothing.
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonProgress, AlertsEnabledNew[instanceName].AlertWantedMarathon));
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonZone, AlertsEnabledNew[instanceName].AlertWantedMarathon));
                     sb.AppendLine("  )");
                 }
                 else
                 {
                     sb.AppendLine(" AND");
                     sb.AppendLine("  (");
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Call) + " OR "); //15
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.WantedCall) + " OR "); //15
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Dxcc) + " OR "); //16
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cont) + " OR "); //17
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Continent) + " OR "); //17
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.State) + " OR "); //18
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Prov) + " OR "); //19
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Province) + " OR "); //19
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Prefix) + " OR "); //20
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Grid) + " OR "); //21
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cqz) + " OR "); //22
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Ituz) + " OR "); //23
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.CQZone) + " OR "); //22
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.ITUZone) + " OR "); //23
                     sb.AppendLine("  " + SqlStatusBitSet(AlertType.Cnty) + " OR "); //24
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.Marathon) + " OR "); //25
-                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonProgress)); //26
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonDxcc) + " OR "); //25
+                    sb.AppendLine("  " + SqlStatusBitSet(AlertType.MarathonZone)); //26
                     sb.AppendLine("  )");
                 }
                 // Removes only lines that match "  1=0 OR " plus a newline exactly. Changing the

@@ -12,6 +12,7 @@ namespace GALNONIX.Common.Files
     /// </summary>
     public class MruList
     {
+        [Serializable]
         public struct FileData
         {
             public string FullName { get; set; }
