@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using CustomizableControls;
 
 namespace GALNONIX.CommonControls.AlertTile
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Xml.Serialization;
-using CustomizableControls;
 
 namespace GALNONIX.CommonControls.AlertTile
 {

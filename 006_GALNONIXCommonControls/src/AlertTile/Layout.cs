@@ -1,6 +1,5 @@
 using System;
 using GALNONIX.CommonControls.AlertTile;
-using CustomizableControls;
 
 namespace GALNONIX.CommonControls.AlertTile
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing.Design;
-using CustomizableControls;
 
 namespace GALNONIX.CommonControls.AlertTile
 {

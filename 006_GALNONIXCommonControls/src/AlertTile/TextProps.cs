@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using CustomizableControls;
 using GALNONIX.Common;
 
 namespace GALNONIX.CommonControls.AlertTile

@@ -7,7 +7,6 @@ using System.Drawing.Text;
 using System.Globalization;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using CustomizableControls;
 namespace GALNONIX.CommonControls.AlertTile
 {
     /// <summary>

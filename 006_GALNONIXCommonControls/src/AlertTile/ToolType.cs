@@ -118,6 +118,11 @@ namespace GALNONIX.CommonControls.AlertTile
         Alert,
         DecodeText,
         TimeStamp,
+
+        /// <summary>
+        /// Every field at once; the tile then rebuilds only its status line.
+        /// </summary>
+        ALL,
     }
     public delegate void DataPropsChangedEventHandler(DataChange propertyname);
 
@@ -180,6 +185,11 @@ namespace GALNONIX.CommonControls.AlertTile
         Resize,
         Visible,
         GPath,
+
+        /// <summary>
+        /// Every setting at once; like Visible, it only repaints the flag.
+        /// </summary>
+        ALL,
     }
     public delegate void FlagPropsChangedEventHandler(FlagChange propertyname);
 

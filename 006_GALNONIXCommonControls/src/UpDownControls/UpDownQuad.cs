@@ -1,4 +1,3 @@
-using GALNONIX.Common.Units;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
