@@ -9,6 +9,7 @@ using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
 using GALNONIX.Common.DB;
 using GALNONIX.Common.Ham;
+using GALNONIX.Common.Mixed.DB;
 using GALNONIX.Common.Strings;
 using NLog;
 
@@ -175,8 +176,8 @@ namespace GALNONIX.Logbooks
             sb.AppendLine(ACLogLib.EncodeField("tx_pwr", AdifLib.TXPowerNoCharacters(logRecord.TX_PWR)));
             sb.AppendLine(ACLogLib.EncodeField("state", logRecord.STATE));
             sb.AppendLine(ACLogLib.EncodeField("cnty", ACLogLib.CntyNameFromAdifCnty(logRecord.CNTY)));
-            sb.AppendLine(ACLogLib.EncodeField("zone", logRecord.CQZ));
-            sb.AppendLine(ACLogLib.EncodeField("itu_zone", logRecord.ITUZ));
+            sb.AppendLine(ACLogLib.EncodeField("zone", logRecord.CQZ > 0 ? logRecord.CQZ.ToString() : string.Empty));
+            sb.AppendLine(ACLogLib.EncodeField("itu_zone", logRecord.ITUZ > 0 ? logRecord.ITUZ.ToString() : string.Empty));
             sb.AppendLine(ACLogLib.EncodeField("pfx", logRecord.PFX));
             sb.AppendLine(ACLogLib.EncodeField("continent", logRecord.CONT));
 
@@ -210,6 +211,26 @@ namespace GALNONIX.Logbooks
             // RecordCount's result is cast to int.
             return (int) lb.RecordCount("tblQSODetails");
         }
+
+        public long RecordCount() => LogRecordCount();
+
+        /// <summary>
+        /// True when the QSO table and its callsign column can be read.
+        /// </summary>
+        public bool IsValidSchema()
+        {
+            try
+            {
+                lb.GetObject("SELECT TOP 1 fldCallsign FROM tblQSODetails");
+                return true;
+            }
+            catch (OleDbException)
+            {
+                return false;
+            }
+        }
+
+        public QsoHistory QsoHistory(string callsign) => BuildQsoHistory(ReadLogToList(), callsign);
 
         /// <summary>
         /// Used to see whether a particular QSO appears in the log. A primary use of this is to see if the
@@ -343,12 +364,12 @@ namespace GALNONIX.Logbooks
                             LogRecord r = new LogRecord
                             {
                                 CALL = callsign,
-                                DXCC = dxccCode.ToString(),
+                                DXCC = dxccCode,
                                 APP_DXCCWAE = ap_dxccWae.ToString(),
                                 CONT = contintent,
                                 STATE = state,
                                 CNTY = county,
-                                CQZ = cqZone.ToString(),
+                                CQZ = cqZone,
                                 PFX = prefix,
                                 APP_PFXOLD = ap_prefixOld,
                                 GRIDSQUARE = gridSquare,
@@ -423,7 +444,7 @@ namespace GALNONIX.Logbooks
         /// </summary>
         /// <param name="callsign"></param>
         /// <returns></returns>
-        public (bool FoundInDatabase, int Date) WorkedB4(string callsign, string mode, string band, string grid, int dateThreshold)
+        public (bool result, int count) WorkedB4(string callsign, string band, string mode, string grid, int dateThreshold)
         {
             string FoundDate;
             bool   FoundAny;
@@ -436,19 +457,19 @@ namespace GALNONIX.Logbooks
             if (grid.Length < 4) grid = string.Empty;
             if (grid.Length > 4) grid = StringLib.Left(grid, 4);
 
-            // When no mode is given, 1=1 keeps a valid term in front of the AND chain.
+            // An empty filter is the true term 1=1, so the AND chain stays valid.
             string modeWhere = " 1=1 ";
             if (!string.IsNullOrWhiteSpace(mode)) modeWhere = " fldMode = '" + SqlEscape(mode) + "' ";
 
-            string qsoDateWhere = string.Empty;
+            string qsoDateWhere = " 1=1 ";
             // The date filter is applied only when IsValidDateThreshold accepts dateThreshold.
             if (IsValidDateThreshold(dateThreshold)) qsoDateWhere = " fldQSODate > '" + ACLogLib.DateFromAdifDate(dateThreshold) + "' ";
 
-            string gridWhere = string.Empty;
+            string gridWhere = " 1=1 ";
             if (!string.IsNullOrWhiteSpace(grid)) gridWhere = "LEFT(fldLoc, 4) = '" + SqlEscape(grid) + "' ";
 
-            string bandWhere = string.Empty;
-            if (!string.IsNullOrWhiteSpace(band)) bandWhere = " BETWEEN " + BandRange(band) + " AND '" + SqlEscape(band) + "' OR fldMode LIKE '%" + SqlEscape(Band.BandNoSuffix(band)) + "' ";
+            string bandWhere = " 1=1 ";
+            if (!string.IsNullOrWhiteSpace(band)) bandWhere = " ( fldBand = '" + SqlEscape(Band.BandNoSuffix(band)) + "'" + (BandRange(band) == string.Empty ? string.Empty : " OR fldFrequency BETWEEN " + BandRange(band)) + " ) ";
 
             string callsignWhere = $"( fldCallsign LIKE '%{SqlEscape(callsign)}%' )";
 

@@ -2,6 +2,7 @@ using GALNONIX.Common;
 using GALNONIX.Common.DB;
 using GALNONIX.Common.DateTimes;
 using GALNONIX.Common.Ham;
+using GALNONIX.Common.Mixed.DB;
 using GALNONIX.Common.Strings;
 using NLog;
 using System;
@@ -227,9 +228,9 @@ namespace GALNONIX.Logbooks
             //STATE
             sb.Append(AdifLib.AdiEncodeField("STATE", logRecord.STATE, false));
             //CQZ
-            sb.Append(AdifLib.AdiEncodeField("CQZ", logRecord.CQZ, false));
+            sb.Append(AdifLib.AdiEncodeField("CQZ", logRecord.CQZ > 0 ? logRecord.CQZ.ToString() : string.Empty, false));
             //ITUZ
-            sb.Append(AdifLib.AdiEncodeField("ITUZ", logRecord.ITUZ, false));
+            sb.Append(AdifLib.AdiEncodeField("ITUZ", logRecord.ITUZ > 0 ? logRecord.ITUZ.ToString() : string.Empty, false));
 
             //PFX
             sb.Append(AdifLib.AdiEncodeField("PFX", logRecord.PFX, false));
@@ -286,6 +287,26 @@ namespace GALNONIX.Logbooks
         /// <returns></returns>
         public int LogRecordCount() => (int)_dupeLogDb.RecordCount("TABLE1");
 
+        public long RecordCount() => LogRecordCount();
+
+        /// <summary>
+        /// True when TABLE1 and its CALL column can be read.
+        /// </summary>
+        public bool IsValidSchema()
+        {
+            try
+            {
+                _dupeLogDb.GetObject("SELECT CALL FROM TABLE1 LIMIT 1;");
+                return true;
+            }
+            catch (SQLiteException)
+            {
+                return false;
+            }
+        }
+
+        public QsoHistory QsoHistory(string callsign) => BuildQsoHistory(ReadLogToList(), callsign);
+
         /// <summary>
         /// Determines whether QSO is in database.
         /// </summary>
@@ -293,10 +314,9 @@ namespace GALNONIX.Logbooks
         /// <returns></returns>
         public bool QSOExists(LogRecord rec)
         {
-            var d = Convert.ToDouble(rec.FREQ) * 1000;
-            // The interpolated number uses the current culture, so on a comma-decimal system a
-            // value like 7.0745 would be written with a comma and change the SQL.
-            var freq = $"{d}";
+            var d = Convert.ToDouble(rec.FREQ, CultureInfo.InvariantCulture) * 1000;
+            // Invariant culture keeps a decimal point in the SQL on any system.
+            var freq = d.ToString(CultureInfo.InvariantCulture);
 
             // A contact counts as a duplicate only if mode, exact frequency, date, start time and
             // callsign all match. The MODE and CALL values are compared to upper-cased columns, so
@@ -439,12 +459,12 @@ namespace GALNONIX.Logbooks
                             var record = new LogRecord
                             {
                                 CALL = strCallsign,
-                                DXCC = iDXCC.ToString(),
+                                DXCC = iDXCC,
                                 APP_DXCCWAE = DXCCWAE.ToString(),
                                 CONT = strCONT,
                                 STATE = strState,
                                 CNTY = strCounty,
-                                CQZ = iCQZ.ToString(),
+                                CQZ = iCQZ,
                                 PFX = strPREFIX,
                                 APP_PFXOLD = strPrefixOld,
                                 GRIDSQUARE = strGRID,
@@ -502,12 +522,12 @@ namespace GALNONIX.Logbooks
         /// Queries the LOG4OM database to see if the callsign has been worked based on the details provided.
         /// </summary>
         /// <param name="callsign"></param>
-        /// <param name="mode"></param>
         /// <param name="band"></param>
+        /// <param name="mode"></param>
         /// <param name="grid"></param>
         /// <param name="dateThreshold"></param>
         /// <returns></returns>
-        public (bool wkb4, int date) WorkedB4(string callsign, string mode, string band, string grid, int dateThreshold)
+        public (bool result, int count) WorkedB4(string callsign, string band, string mode, string grid, int dateThreshold)
         {
             string result;
 
@@ -540,11 +560,9 @@ namespace GALNONIX.Logbooks
             var strBand = string.Empty;
             if (!string.IsNullOrWhiteSpace(band))
             {
-                // BandStartFrequency returns "min AND max" or an empty string. With an empty
-                // string this becomes "FREQ >=  AND ..." and the query fails. With limits it reads
-                // "FREQ >= min AND max AND ...", where the bare max only acts as a truthy term,
-                // not an upper bound.
-                strBand = "AND FREQ >= " + BandStartFrequency(band) + " AND UPPER(BAND) = '" + EscapeSql(band) + "'";
+                // BandStartFrequency returns "min AND max", or an empty string for an unknown
+                // band, which then is matched by its name only. BAND is compared upper-cased.
+                strBand = (BandStartFrequency(band) == string.Empty ? string.Empty : "AND FREQ BETWEEN " + BandStartFrequency(band)) + " AND UPPER(BAND) = '" + EscapeSql(band.ToUpper()) + "'";
             }
             var strCallsign = "AND UPPER(CALL) = '" + EscapeSql(callsign) + "'";
 
@@ -554,9 +572,9 @@ namespace GALNONIX.Logbooks
                        "WHERE 1=1 " + strMode + " " + strDate + " " + strGrid + " " + strBand + " " + strCallsign + ";";
             result = _dupeLogDb.GetStringValue(sql2);
 
-            // Because a count is always returned, wkb4 is true even when the count is zero. The
-            // date value holds the count, not a date.
-            var wkb4 = result != string.Empty;
+            // A count is always returned, so worked means a count above zero. The date value holds
+            // the count, not a date.
+            var wkb4 = result != string.Empty && Convert.ToInt32(result) > 0;
             var date = result != string.Empty ? Convert.ToInt32(result) : 0;
             OnQsoB4Result(new QsoB4CheckResult { Result = wkb4, Date = date, Elapsed = sw.Elapsed });
 

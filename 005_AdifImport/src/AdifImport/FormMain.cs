@@ -67,7 +67,7 @@ namespace AdifImport
 			nlog.Info("instance : " + appArgs.Instance);
 		}
 
-		private static void CreateSqliteFile(FileInfo file)
+		internal static void CreateSqliteFile(FileInfo file)
 		{
 			try
 			{
@@ -281,7 +281,7 @@ namespace AdifImport
 		#endregion
 
 
-		private void ProcessFile(FileInfo file)
+		internal void ProcessFile(FileInfo file)
 		{
 			this.Description(file.FullName);
 
@@ -296,12 +296,12 @@ namespace AdifImport
 
 				// The tag is searched for anywhere in the whole file, ignoring case, and it sets
 				// the source type for every record.
-				if (content.Contains("<PROGRAMID:10>QRZLogbook", StringComparison.OrdinalIgnoreCase))
+				if (content.IndexOf("<PROGRAMID:10>QRZLogbook", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					this.isQrzSource = true;
 				}
 
-				if (content.Contains("<PROGRAMID:4>LoTW", StringComparison.OrdinalIgnoreCase))
+				if (content.IndexOf("<PROGRAMID:4>LoTW", StringComparison.OrdinalIgnoreCase) >= 0)
 				{
 					this.isLotwSource = true;
 				}

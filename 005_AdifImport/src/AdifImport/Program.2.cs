@@ -10,7 +10,7 @@ using NLog;
 namespace AdifImport
 {
     [Obfuscation(Feature = "renaming", ApplyToMembers = false)]
-    internal static class Program
+    internal static partial class Program
     {
         #region Variables
 
@@ -32,6 +32,14 @@ namespace AdifImport
             System.Windows.Forms.Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             System.Windows.Forms.Application.ThreadException += ApplicationThreadException;
             AppDomain.CurrentDomain.UnhandledException += CurrentDomainOnUnhandledException;
+
+            // Named switches (/in=...) start the window; bare positional paths start the headless
+            // import of the other half (Program.cs).
+            if (args.Length > 0 && !args.Any(a => System.Text.RegularExpressions.Regex.IsMatch(a, @"^(/|-{1,2})\w+[=:]")))
+            {
+                RunHeadlessAsync(args).GetAwaiter().GetResult();
+                return;
+            }
 
             AppArguments appArgs;
 
@@ -68,7 +76,7 @@ namespace AdifImport
             else
             {
                 Nlog.Error("Bad Command Line : {0}", Environment.CommandLine);
-                GALNONIX.Common.Exceptions.ShowBadCommandline(Environment.CommandLine);
+                GALNONIX.Core.Exceptions.ShowBadCommandline(Environment.CommandLine);
                 return false;
             }
         }
@@ -77,7 +85,7 @@ namespace AdifImport
           , UnhandledExceptionEventArgs e)
         {
             Nlog.Error(e.ExceptionObject);
-            GALNONIX.Common.Exceptions.ShowDetails(e.ExceptionObject as Exception);
+            GALNONIX.Core.Exceptions.ShowDetails(e.ExceptionObject as Exception);
             // Exit code -1 ends the process after the error is logged and shown.
             Environment.Exit(-1);
         }
@@ -85,7 +93,7 @@ namespace AdifImport
         private static void ApplicationThreadException(object sender, ThreadExceptionEventArgs e)
         {
             Nlog.Error(e.Exception);
-            GALNONIX.Common.Exceptions.ShowDetails(e.Exception);
+            GALNONIX.Core.Exceptions.ShowDetails(e.Exception);
             Environment.Exit(-1);
         }
 

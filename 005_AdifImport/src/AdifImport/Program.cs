@@ -32,11 +32,13 @@ namespace AdifImport
 
         const int SW_RESTORE = 9;
 
+        private static readonly Logger logger = NLog.LogManager.GetCurrentClassLogger();
+
         /// <summary>
         /// Import first, then wait for JTAlertV2, then signal it, so the window refreshes only
         /// after the import has finished.
         /// </summary>
-        static async Task Main(string[] args)
+        static async Task RunHeadlessAsync(string[] args)
         {
             // Get application data path
             string appDataPath;
@@ -59,7 +61,7 @@ namespace AdifImport
             NLog.LogManager.Configuration.Variables["userFolder"] = appDataPath;
 
             // Parse command-line arguments
-            var cmdArgs = ParseCommandLineArgs();
+            var cmdArgs = ParseCommandLineArgs(args);
 
             logger.Debug("ADIF Import started with callsign: " + cmdArgs.Callsign);
 
@@ -166,11 +168,8 @@ namespace AdifImport
         /// Positional arguments: 0 = ADIF file, 1 = SQLite file, 2 = callsign; defaults fill any
         /// that are absent.
         /// </summary>
-        static AppArguments ParseCommandLineArgs()
+        static AppArguments ParseCommandLineArgs(string[] args)
         {
-            // This array's first element is normally the program path, so index 0 may be the
-            // executable rather than the ADIF file.
-            var args = Environment.GetCommandLineArgs();
             var logger = NLog.LogManager.GetCurrentClassLogger();
 
             for (int i = 0; i < args.Length; i++)

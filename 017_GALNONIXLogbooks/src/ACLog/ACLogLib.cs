@@ -5,7 +5,7 @@ using GALNONIX.Common;
 using GALNONIX.Common.Strings;
 
 
-namespace GALNONIX.Logbooks.ACLog
+namespace GALNONIX.Logbooks
 {
     public class ACLogLib
     {

@@ -1,7 +1,7 @@
 using GALNONIX.Common.Strings;
 
 
-namespace GALNONIX.Logbooks.ACLog
+namespace GALNONIX.Logbooks
 {
     /// <summary>
     /// Empty placeholder with no members yet.

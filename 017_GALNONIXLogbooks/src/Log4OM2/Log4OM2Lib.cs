@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 using GALNONIX.Logbooks.Log4OM2.Config;
 
 using Newtonsoft.Json;
-using static GALNONIX.Logbooks.Interfaces.ILogbook;
+using static GALNONIX.Logbooks.ILogbook;
 
 namespace GALNONIX.Logbooks.Log4OM2
 {

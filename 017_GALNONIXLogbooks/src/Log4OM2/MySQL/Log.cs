@@ -6,9 +6,9 @@ using GALNONIX.Common;
 using GALNONIX.Common.DB;
 using GALNONIX.Common.DateTimes;
 using GALNONIX.Core;
-using GALNONIX.Logbooks.Interfaces;
+using GALNONIX.Common.Mixed.DB;
 using JetBrains.Annotations;
-using static GALNONIX.Logbooks.Interfaces.ILogbook;
+using static GALNONIX.Logbooks.ILogbook;
 using MySql.Data.MySqlClient;
 using NLog;
 using static GALNONIX.Common.DateTimes.TimeSpans;
@@ -134,8 +134,8 @@ namespace GALNONIX.Logbooks.Log4OM2.MySQL
                         rec.FREQ = (results.GetDoubleSafe(freqIndex) / 1000d).ToString(CultureInfo.InvariantCulture);
                         // Date and time both come from the single QSO_DATE column.
                         var qsoDateTime = results.GetDateTimeSafe(qsoDateIndex);
-                        rec.QSO_DATE = qsoDateTime.AdifDate();
-                        rec.TIME_ON = qsoDateTime.AdifTime();
+                        rec.QSO_DATE = DateTimeLib.AdifDate(qsoDateTime);
+                        rec.TIME_ON = DateTimeLib.AdifTime(qsoDateTime);
                     }
                 }
             }

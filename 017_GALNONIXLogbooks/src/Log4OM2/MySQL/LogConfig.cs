@@ -1,4 +1,4 @@
-using static GALNONIX.Logbooks.Interfaces.ILogbook;
+using static GALNONIX.Logbooks.ILogbook;
 
 namespace GALNONIX.Logbooks.Log4OM2.MySQL
 {

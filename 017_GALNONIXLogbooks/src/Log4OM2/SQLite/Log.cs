@@ -2,6 +2,7 @@ using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
 using GALNONIX.Common.DB;
 using GALNONIX.Common.Ham;
+using GALNONIX.Common.Mixed.DB;
 using GALNONIX.Common.Strings;
 using System;
 using System.Collections.Generic;
@@ -230,6 +231,8 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
             return _sqlite.RecordCount("QSO");
         }
 
+        public QsoHistory QsoHistory(string callsign) => BuildQsoHistory(ReadLogToList(), callsign);
+
         /// <summary>
         ///     Does QSO exist in the underlying DB.
         /// </summary>
@@ -237,17 +240,16 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
         /// <returns></returns>
         public bool QSOExists(LogRecord rec)
         {
-            // FREQ is parsed with the current culture and throws on null, empty or non-numeric
+            // FREQ is parsed with the invariant culture and throws on null, empty or non-numeric
             // text, outside the try block below.
-            var freqIn = Convert.ToDouble(rec.FREQ);
+            var freqIn = Convert.ToDouble(rec.FREQ, CultureInfo.InvariantCulture);
             // Converts to the stored unit with no decimals, e.g. "14.074" becomes "14074", so it
             // can be matched as text against QSO_QRG.
             var frq = $"{(freqIn * 1000):F0}";
 
-            // The date is matched exactly against QSO_DATETIME, so a record only counts when the
-            // stored text is identical.
+            // The ADIF date (yyyyMMdd) is matched against the date part of QSO_DATETIME.
             string sSql =
-                "SELECT COUNT(*) FROM QSO where QSO_MODE = '" + SqlEscape(rec.MODE) + "' and QSO_QRG = '" + frq + "' and QSO_DATETIME = '" + SqlEscape(rec.QSO_DATE) + "'" +
+                "SELECT COUNT(*) FROM QSO where QSO_MODE = '" + SqlEscape(rec.MODE) + "' and QSO_QRG = '" + frq + "' and strftime('%Y%m%d', QSO_DATETIME) = '" + SqlEscape(rec.QSO_DATE) + "'" +
                 " and ORG_CALL = '" + SqlEscape(rec.CALL) + "';";
 
             try
@@ -357,9 +359,9 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
                             var mode = dr.GetStringSafe(modeOrdinal).ToUpper();
                             var submode = dr.GetStringSafe(submodeOrdinal).ToUpper();
                             var band = dr.GetStringSafe(bandOrdinal).ToLower();
-                            // QSO_QRG is read as text and multiplied by 1000, so an unparseable
-                            // value gives a frequency of 0.
-                            var freq = NumberLib.ParseDoubleSafe(dr.GetStringSafe(freqOrdinal), 0);
+                            // QSO_QRG is read as a number, as LastQSO reads it, and multiplied by
+                            // 1000; an empty value gives a frequency of 0.
+                            var freq = dr.GetDoubleSafe(freqOrdinal);
                             freq = freq * 1000;
                             // When the stored band is blank it is derived from the frequency, so
                             // records without BAND still have one.
@@ -463,7 +465,7 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
         /// <param name="grid">Grid to use, Null for any grid of DLL Setting</param>
         /// <param name="dateThreshold">Number of days to go back, Null for any date of DLL Setting</param>
         /// <returns>Success or failure and the date number of days they were worked since.</returns>
-        public (bool worked, int dateNums) WorkedB4(string callsign, string band, string mode, string grid, int dateThreshold)
+        public (bool result, int count) WorkedB4(string callsign, string band, string mode, string grid, int dateThreshold)
         {
             var stopWatch = Stopwatch.StartNew();
 
@@ -517,8 +519,9 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
 
             string result = _sqlite.GetStringValue(sSql);
 
-            // Any non-empty result counts as worked and its number is returned as dateNums.
-            var ret = (result != String.Empty, result != String.Empty ? Convert.ToInt32(result) : 0);
+            // A count above zero counts as worked; the count is returned with it.
+            var count = result != String.Empty ? Convert.ToInt32(result) : 0;
+            var ret = (count > 0, count);
 
             // The result is both raised as an event and returned.
             OnQsoB4Result(new QsoB4CheckResult
