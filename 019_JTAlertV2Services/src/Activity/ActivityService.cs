@@ -6,7 +6,6 @@ using GALNONIX.Core;
 
 using JTAlertV2.Core;
 using JTAlertV2.Shared;
-using JTAlertV2.Shared.Messages;
 
 
 
@@ -72,11 +71,11 @@ public class ActivityService : IService, IDisposable
                 TimerStart();
                 break;
 
-            case CmdType.Modes:
+            case CmdType.Lookup:
                 LookupConts(value);
                 break;
 
-            case CmdType.Args:
+            case CmdType.Dump:
                 DumpArgs();
                 break;
 

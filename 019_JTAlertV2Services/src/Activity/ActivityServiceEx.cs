@@ -80,9 +80,7 @@ namespace JTAlertV2.Services.Activity
             switch (type)
             {
                 case CmdType.Init:
-                    // Passes the args already stored, so Init here rebuilds the timer with the
-                    // current settings rather than new ones.
-                    Init(args);
+                    Init(Json.JsonDeserialize<ActivityServiceStartupArgs>(StringLib.Base64Decode(value), StringEscapeHandling.EscapeNonAscii));
                     break;
                 case CmdType.Stop:
                     TimerStop();
@@ -90,10 +88,10 @@ namespace JTAlertV2.Services.Activity
                 case CmdType.Start:
                     TimerStart();
                     break;
-                case CmdType.MapLookup:
+                case CmdType.Lookup:
                     LookupConts(value);
                     break;
-                case CmdType.Print:
+                case CmdType.Dump:
                     DumpArgs();
                     break;
                 default:

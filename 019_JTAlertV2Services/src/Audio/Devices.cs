@@ -22,11 +22,11 @@ internal class Devices
         foreach (var mmDevice in Collection)
         {
             // Devices with no matching WaveOut product name get key -1, so only the first such
-            // device is kept; TryAdd silently drops later duplicates.
+            // device is kept; later duplicates are silently dropped.
             var deviceId = WaveOutDeviceId(mmDevice);
             try
             {
-                WaveDevices.TryAdd(deviceId, mmDevice);
+                if (!WaveDevices.ContainsKey(deviceId)) WaveDevices.Add(deviceId, mmDevice);
             }
             catch (Exception e)
             {

@@ -11,7 +11,6 @@ using JTAlertV2.Core;
 // ReSharper disable ParameterHidesMember
 
 using JTAlertV2.Shared;
-using JTAlertV2.Shared.Messages;
 
 namespace JTAlertV2.Services.Audio;
 
@@ -74,15 +73,15 @@ public class Play
                 Init(value);
                 break;
 
-            case CmdType.StopTimer:
+            case CmdType.TimerStop:
                 TimerStop();
                 break;
 
-            case CmdType.Args:
+            case CmdType.Dump:
                 DumpArgs();
                 break;
 
-            case CmdType.PlayOne:
+            case CmdType.Play:
                 PlayOne(value);
                 break;
 

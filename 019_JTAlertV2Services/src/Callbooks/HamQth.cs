@@ -61,7 +61,7 @@ public class HamQth : IService, IDisposable
             case CmdType.Init:
                 Init(value);
                 break;
-            case CmdType.DumpArgs:
+            case CmdType.Dump:
                 DumpArgs();
                 break;
             case CmdType.Lookup:
@@ -168,7 +168,7 @@ public class HamQth : IService, IDisposable
                 $"&prg={WebUtility.UrlEncode(args!.UserAgent)}";
 
             var sw = Stopwatch.StartNew();
-            var xml = await HTTPLib.HttpGetAsync(httpClient, "https://www.hamqth.com/xml.php",
+            var xml = await HTTPLib.HttpGetAsync(httpClient, args!.Url,
                 queryString, args!.UserAgent, log);
             var key = XmlLib.GetValue(xml, "session_id", "session");
             var error = XmlLib.GetValue(xml, "error", "session");
@@ -198,7 +198,7 @@ public class HamQth : IService, IDisposable
                 $"&p={WebUtility.UrlEncode(args!.LoginPassword)}";
 
             var sw = Stopwatch.StartNew();
-            var xml = await HTTPLib.HttpGetAsync(httpClient, "https://www.hamqth.com/xml.php",
+            var xml = await HTTPLib.HttpGetAsync(httpClient, args!.Url,
                 queryString, args!.UserAgent, log);
             var key = XmlLib.GetValue(xml, "session_id", "session");
             var error = XmlLib.GetValue(xml, "error", "session");

@@ -21,6 +21,8 @@ public class HamQthArgs
     public string RecordFile { get; set; } = null!;
     public string LogDir { get; set; } = null!;
     public string XmlDir { get; set; } = null!;
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url { get; set; } = "https://www.hamqth.com/xml.php";
     public bool Debug { get; set; } = false;
 
     /// <summary>

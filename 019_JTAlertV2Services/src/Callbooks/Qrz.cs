@@ -61,7 +61,7 @@ public class Qrz : IService, IDisposable
             case CmdType.Init:
                 Init(value);
                 break;
-            case CmdType.DumpArgs:
+            case CmdType.Dump:
                 DumpArgs();
                 break;
             case CmdType.Lookup:
@@ -167,7 +167,7 @@ public class Qrz : IService, IDisposable
             var content = new FormUrlEncodedContent(data);
 
             var sw = Stopwatch.StartNew();
-            var xml = await HTTPLib.HttpPostAsync(httpClient, "https://xmldata.qrz.com/xml/current/",
+            var xml = await HTTPLib.HttpPostAsync(httpClient, args!.Url,
                 content, args!.UserAgent, log);
             var key = XmlLib.GetValue(xml, "key", "session");
             var error = XmlLib.GetValue(xml, "error", "session");
@@ -202,7 +202,7 @@ public class Qrz : IService, IDisposable
             var content = new FormUrlEncodedContent(data);
 
             var sw = Stopwatch.StartNew();
-            var xml = await HTTPLib.HttpPostAsync(httpClient, "https://xmldata.qrz.com/xml/current/",
+            var xml = await HTTPLib.HttpPostAsync(httpClient, args!.Url,
                 content, args!.UserAgent, log);
             var key = XmlLib.GetValue(xml, "key", "session");
             var error = XmlLib.GetValue(xml, "error", "session");

@@ -20,6 +20,8 @@ public class QrzArgs
     public string RecordFile { get; set; } = null!;
     public string LogDir { get; set; } = null!;
     public string XmlDir { get; set; } = null!;
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url { get; set; } = "https://xmldata.qrz.com/xml/current/";
     public bool Debug { get; set; }
 
     /// <summary>Dumps the args to NLog</summary>

@@ -68,10 +68,10 @@ public class DxLabService
             case CmdType.Init:
                 Init(value);
                 break;
-            case CmdType.DumpArgs:
+            case CmdType.Dump:
                 DumpArgs();
                 break;
-            case CmdType.ExecuteServiceCmd:
+            case CmdType.Execute:
                 Execute(value);
                 break;
             default:

@@ -8,6 +8,9 @@ namespace JTAlertV2.Services.DxLab
         Lookup = 1,
         RotateSP = 2,
         RotateLP = 3,
-        PostSpot = 4
+        PostSpot = 4,
+
+        // The name the 002 callsign windows send a lookup under.
+        FindCall = Lookup
     }
 }

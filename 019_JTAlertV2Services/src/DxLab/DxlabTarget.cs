@@ -9,5 +9,12 @@ namespace JTAlertV2.Services.DxLab
         SC = 2,
         PF = 3,
         DXV = 4,
+
+        // The names the 002 windows send under (LaunchCheck is their DXKeeper menu's target).
+        DXKeeper = DXK,
+        LaunchCheck = DXK,
+        Pathfinder = PF,
+        DXView = DXV,
+        DxView = DXV,
     }
 }

@@ -118,7 +118,7 @@ public class ClubLog : IService, IDisposable
 
             var sw = Stopwatch.StartNew();
 
-            var responseMessage = await httpClient.HttpPostAsync("https://clublog.org/realtime.php", content, args.UserAgent, log);
+            var responseMessage = await httpClient.HttpPostAsync(args.Url, content, args.UserAgent, log);
 
             log.Info("QSO Upload {Elapsed} ms, {Bytes} bytes : {Response}", sw.ElapsedMilliseconds, responseMessage.Length, responseMessage);
             // The file is overwritten each time, so it only ever holds the most recent reply,

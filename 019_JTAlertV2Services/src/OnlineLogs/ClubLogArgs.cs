@@ -14,6 +14,8 @@ public class ClubLogArgs
     public string UserAgent { get; set; }
     public string ResultsFile { get; set; }
     public string LogDir { get; set; }
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url { get; set; } = "https://clublog.org/realtime.php";
     public int Timeout { get; set; } = 5;
     public bool Debug { get; set; }
 

@@ -17,7 +17,7 @@ using NLog;
 namespace JTAlertV2.Services.OnlineLogs;
 
 /// <summary>
-/// Posts one Base64-encoded logged contact record to eQSL. Commands other than SRV_INIT are
+/// Posts one Base64-encoded logged contact record to eQSL. Commands other than Init are
 /// rejected until Init has produced settings.
 /// </summary>
 public class Eqsl : IService, IDisposable
@@ -53,9 +53,9 @@ public class Eqsl : IService, IDisposable
 
     public void Command(CmdType type, string value)
     {
-        // Only SRV_INIT gets through before settings exist; other commands log an error and
+        // Only Init gets through before settings exist; other commands log an error and
         // return, so nothing below sees null args.
-        if (args == null && type != CmdType.SRV_INIT)
+        if (args == null && type != CmdType.Init)
         {
             log.Error("Not Instantiated : Command {CmdType} {Value}", type, value);
             return;
@@ -64,13 +64,13 @@ public class Eqsl : IService, IDisposable
         LogDebug("Command {CmdType} {Value}", type, value);
         switch (type)
         {
-            case CmdType.SRV_INIT :
+            case CmdType.Init :
                 Init(value);
                 break;
-            case CmdType.SRV_DUMP_ARGS :
+            case CmdType.Dump :
                 DumpArgs();
                 break;
-            case CmdType.SRV_SEND_QSO :
+            case CmdType.Upload :
                 // Fire and forget: Command returns before the upload ends, and failures only reach
                 // the log.
                 Task.Run(() => Upload(value)).ConfigureAwait(false);
@@ -129,7 +129,7 @@ public class Eqsl : IService, IDisposable
             var content = new FormUrlEncodedContent(parameters);
 
             var sw             = Stopwatch.StartNew();
-            var sqlResponse = await httpClient!.HttpPostAsync("https://www.eqsl.cc/qslcard/importADIF.cfm",content, args!.UserAgent, log);
+            var sqlResponse = await httpClient!.HttpPostAsync(args!.Url,content, args!.UserAgent, log);
             log.Info("QSO Upload {Elapsed} ms, {Bytes} bytes : {Response}",sw.ElapsedMilliseconds,sqlResponse.Length,sqlResponse);
             // Overwrites the results file each time, so it holds only the most recent reply,
             // headed by a UTC timestamp.

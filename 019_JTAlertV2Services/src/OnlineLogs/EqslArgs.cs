@@ -5,7 +5,7 @@ namespace JTAlertV2.Services.OnlineLogs;
 public class EqslArgs
 {
     /// <summary>
-    /// Settings decoded from the JSON sent with SRV_INIT; names must match its keys.
+    /// Settings decoded from the JSON sent with Init; names must match its keys.
     /// </summary>
     public string LoginCallsign { get; set; }
     public string LoginPassword { get; set; }
@@ -17,6 +17,8 @@ public class EqslArgs
     public string UserAgent     { get; set; }
     public string ResultsFile   { get; set; }
     public string LogDir        { get; set; }
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url           { get; set; } = "https://www.eqsl.cc/qslcard/importADIF.cfm";
     public bool   Debug         { get; set; }
 
     public void DumpArgs(Logger log)

@@ -16,7 +16,7 @@ using NLog;
 namespace JTAlertV2.Services.OnlineLogs;
 
 /// <summary>
-/// Posts one Base64-encoded logged contact record to HamQTH. Commands other than SRV_INIT are
+/// Posts one Base64-encoded logged contact record to HamQTH. Commands other than Init are
 /// rejected until Init has produced settings.
 /// </summary>
 public class HamQth : IService, IDisposable
@@ -52,9 +52,9 @@ public class HamQth : IService, IDisposable
 
     public void Command(CmdType type, string value)
     {
-        // Only SRV_INIT gets through before settings exist; other commands log an error and
+        // Only Init gets through before settings exist; other commands log an error and
         // return.
-        if (args == null && type != CmdType.SRV_INIT)
+        if (args == null && type != CmdType.Init)
         {
             log.Error("Not Instantiated : Command {CmdType} {Value}", type, value);
             return;
@@ -62,13 +62,13 @@ public class HamQth : IService, IDisposable
         LogDebug("Command {CmdType} {Value}", type, value);
         switch (type)
         {
-            case CmdType.SRV_INIT :
+            case CmdType.Init :
                 Init(value);
                 break;
-            case CmdType.SRV_DUMP_ARGS :
+            case CmdType.Dump :
                 DumpArgs();
                 break;
-            case CmdType.SRV_SEND_QSO :
+            case CmdType.Upload :
                 // Fire and forget: Command returns at once, and upload failures only reach the
                 // log.
                 Task.Run(() => Upload(value)).ConfigureAwait(false);
@@ -117,7 +117,7 @@ public class HamQth : IService, IDisposable
                 { "cmd", "insert" }
             });
             var sw = Stopwatch.StartNew();
-            var s = await httpClient!.HttpPostAsync("https://www.hamqth.com/qso_realtime.php", content, args!.UserAgent, log);
+            var s = await httpClient!.HttpPostAsync(args!.Url, content, args!.UserAgent, log);
             log.Info("QSO Upload {Elapsed} ms, {Bytes} bytes : {Response}",sw.ElapsedMilliseconds,s.Length,s);
             // Overwrites the results file, keeping only the latest reply with a UTC timestamp.
             File.WriteAllText(Path.Combine(args.LogDir,args.ResultsFile), $"{DateTimeLib.UtcNowDateTime("yyyy-MM-dd HH:mm:ss")} utc {Environment.NewLine}{s}");

@@ -17,7 +17,7 @@ using NLog;
 namespace JTAlertV2.Services.OnlineLogs;
 
 /// <summary>
-/// Posts one Base64-encoded logged contact record to HRDLog. Commands other than SRV_INIT are
+/// Posts one Base64-encoded logged contact record to HRDLog. Commands other than Init are
 /// rejected until Init has produced settings.
 /// </summary>
 public class HrdLog : IService, IDisposable
@@ -53,8 +53,8 @@ public class HrdLog : IService, IDisposable
 
     public void Command(CmdType type, string value)
     {
-        // Before Init, only SRV_INIT is accepted; others are logged and ignored.
-        if (args == null && type != CmdType.SRV_INIT)
+        // Before Init, only Init is accepted; others are logged and ignored.
+        if (args == null && type != CmdType.Init)
         {
             log.Error("Not Instantiated : Command {CmdType} {Value}", type, value);
             return;
@@ -63,13 +63,13 @@ public class HrdLog : IService, IDisposable
         LogDebug("Command {CmdType} {Value}", type, value);
         switch (type)
         {
-            case CmdType.SRV_INIT :
+            case CmdType.Init :
                 Init(value);
                 break;
-            case CmdType.SRV_DUMP_ARGS :
+            case CmdType.Dump :
                 DumpArgs();
                 break;
-            case CmdType.SRV_SEND_QSO :
+            case CmdType.Upload :
                 // Fire and forget: the caller is not told how the upload ends.
                 Task.Run(() => Upload(value)).ConfigureAwait(false);
                 break;
@@ -116,7 +116,7 @@ public class HrdLog : IService, IDisposable
                 { "ADIFData", record }
             });
             var sw             = Stopwatch.StartNew();
-            var s = await httpClient!.HttpPostAsync("https://robot.hrdlog.net/NewEntry.aspx", content, args!.UserAgent, log);
+            var s = await httpClient!.HttpPostAsync(args!.Url, content, args!.UserAgent, log);
             log.Info("QSO Upload {Elapsed} ms, {Bytes} bytes : {Response}",sw.ElapsedMilliseconds,s.Length,s);
             // Overwrites the results file with only the last reply and a UTC timestamp.
             File.WriteAllText(Path.Combine(args.LogDir,args.ResultsFile), $"{DateTimeLib.UtcNowDateTime("yyyy-MM-dd HH:mm:ss")} utc {Environment.NewLine}{s}");

@@ -5,7 +5,7 @@ namespace JTAlertV2.Services.OnlineLogs;
 public class HrdLogArgs
 {
     /// <summary>
-    /// Settings decoded from the SRV_INIT JSON.
+    /// Settings decoded from the Init JSON.
     /// </summary>
     public string Callsign     { get; set; }
     public string UploadCode   { get; set; }
@@ -16,6 +16,8 @@ public class HrdLogArgs
     public string UserAgent    { get; set; }
     public string ResultsFile  { get; set; }
     public string LogDir       { get; set; }
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url          { get; set; } = "https://robot.hrdlog.net/NewEntry.aspx";
     public bool   Debug        { get; set; }
 
     public void DumpArgs(Logger log)

@@ -18,7 +18,7 @@ namespace JTAlertV2.Services.OnlineLogs;
 
 /// <summary>
 /// Posts one Base64-encoded logged contact record to the QRZ logbook API. Commands other than
-/// SRV_INIT are rejected until Init has produced settings.
+/// Init are rejected until Init has produced settings.
 /// </summary>
 public class Qrz : IService, IDisposable
 {
@@ -53,8 +53,8 @@ public class Qrz : IService, IDisposable
 
     public void Command(CmdType type, string value)
     {
-        // Before Init, only SRV_INIT is accepted; others are logged and ignored.
-        if (args == null && type != CmdType.SRV_INIT)
+        // Before Init, only Init is accepted; others are logged and ignored.
+        if (args == null && type != CmdType.Init)
         {
             log.Error("Not Instantiated : Command {CmdType} {Value}", type, value);
             return;
@@ -62,13 +62,13 @@ public class Qrz : IService, IDisposable
         LogDebug("Command {CmdType} {Value}", type, value);
         switch (type)
         {
-            case CmdType.SRV_INIT :
+            case CmdType.Init :
                 Init(value);
                 break;
-            case CmdType.SRV_DUMP_ARGS :
+            case CmdType.Dump :
                 DumpArgs();
                 break;
-            case CmdType.SRV_SEND_QSO :
+            case CmdType.Upload :
                 // Fire and forget: results only reach the log and the results file.
                 Task.Run(() => Upload(value)).ConfigureAwait(false);
                 break;
@@ -113,7 +113,7 @@ public class Qrz : IService, IDisposable
                 { "adif", record }
             });
             var sw = Stopwatch.StartNew();
-            var s = await httpClient!.HttpPostAsync("https://logbook.qrz.com/api", content, args!.UserAgent, log);
+            var s = await httpClient!.HttpPostAsync(args!.Url, content, args!.UserAgent, log);
             log.Info("QSO Upload {Elapsed} ms, {Bytes} bytes : {Response}",sw.ElapsedMilliseconds,s.Length,s);
             // A reply without "RESULT=OK" is logged as an error but is still written to the
             // results file.

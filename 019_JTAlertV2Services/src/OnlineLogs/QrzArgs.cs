@@ -5,7 +5,7 @@ namespace JTAlertV2.Services.OnlineLogs;
 public class QrzArgs
 {
     /// <summary>
-    /// Settings decoded from the SRV_INIT JSON.
+    /// Settings decoded from the Init JSON.
     /// </summary>
     public string ApiKey     { get; set; }
     /// <summary>
@@ -15,6 +15,8 @@ public class QrzArgs
     public string UserAgent  { get; set; }
     public string ResultsFile{ get; set; }
     public string LogDir     { get; set; }
+    /// <summary>Address the requests go to (a test points it at 127.0.0.1).</summary>
+    public string Url        { get; set; } = "https://logbook.qrz.com/api";
     public bool   Debug      { get; set; }
 
     public void DumpArgs(Logger log)

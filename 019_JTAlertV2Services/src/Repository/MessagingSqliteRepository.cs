@@ -1,6 +1,7 @@
 using System.Data.SQLite;
 using System.IO;
 using GALNONIX.Common.DateTimes;
+using GALNONIX.Common.DB;
 using GALNONIX.Common.Mixed.DB;
 using JTAlertV2.Services.Resources;
 using JTAlertV2.Shared;

@@ -161,7 +161,7 @@ public class ResourceMessaging
     }
 
     /// <summary>
-    ///   Looks up a localized string similar to SELECT * FROM [messages] WHERE [sender] = @callsign OR [receiver] = @callsign ORDER BY [datetime] ASC;.
+    ///   Looks up a localized string similar to SELECT * FROM [messages] ORDER BY [datetime] ASC;.
     /// </summary>
     public static string GetMessages
     {
@@ -183,7 +183,7 @@ public class ResourceMessaging
     }
 
     /// <summary>
-    ///   Looks up a localized string similar to SELECT DISTINCT [sender],[names] FROM [messages] ORDER BY [sender] ASC;.
+    ///   Looks up a localized string similar to SELECT DISTINCT [sender],[name] FROM [messages] ORDER BY [sender] ASC;.
     /// </summary>
     public static string GetSenders
     {
@@ -205,7 +205,7 @@ public class ResourceMessaging
     }
 
     /// <summary>
-    ///   Looks up a localized string similar to INSERT INTO [messages] ([id] ,[sender], [names], [receiver],  [issentbyme], [datetime], [text]) VALUES(@id, @sender, @name, @receiver, @issentbyme, @datetime, @text);.
+    ///   Looks up a localized string similar to INSERT INTO [messages] ([id] ,[sender], [name], [receiver],  [issentbyme], [datetime], [text]) VALUES(@id, @sender, @name, @receiver, @issentbyme, @datetime, @text);.
     /// </summary>
     public static string InsertMessage
     {

@@ -23,8 +23,6 @@ namespace JTAlertV2.Services.Updates;
 /// </summary>
 public class Check : IService, IDisposable
 {
-	const string UpdatesUrl = "https://updates.example/php/getUpdatesV7.php";
-
 	NLog.Logger log;
 	HttpClient httpClient;
 	Timer timer;
@@ -71,15 +69,15 @@ public class Check : IService, IDisposable
 				Init(value);
 				break;
 
-			case CmdType.StopTimer:
+			case CmdType.TimerStop:
 				TimerStop();
 				break;
 
-			case CmdType.StartTimer:
+			case CmdType.TimerStart:
 				TimerStart();
 				break;
 
-			case CmdType.DumpArgs:
+			case CmdType.Dump:
 				DumpArgs();
 				break;
 
@@ -181,10 +179,10 @@ public class Check : IService, IDisposable
 			encryptedCallsign = EncryptString(json, encryptionKey, iv);
 			query = $"?key={encryptedCallsign}";
 			var sw = Stopwatch.StartNew();
-			var data = await HTTPLib.HttpGetAsync(httpClient, UpdatesUrl, query, args.UserAgent, log);
+			var data = await HTTPLib.HttpGetAsync(httpClient, args.Url, query, args.UserAgent, log);
 			if (string.IsNullOrWhiteSpace(data))
 			{
-				log.Error("Download Fail. {Url}{Query}", UpdatesUrl, query);
+				log.Error("Download Fail. {Url}{Query}", args.Url, query);
 				return;
 			}
 

@@ -30,6 +30,9 @@ public class CheckArgs
     /// <summary>User Agent header value.</summary>
     public string UserAgent { get; set; }
 
+    /// <summary>Address the update check goes to (a test points it at 127.0.0.1).</summary>
+    public string Url { get; set; } = "https://updates.example/php/getUpdatesV7.php";
+
     /// <summary>Interval period in seconds.</summary>
     public int Interval { get; set; } = 3600;
 

@@ -3,6 +3,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Net.Sockets;
 using GALNONIX.Common.DateTimes;
+using GALNONIX.Common.DB;
 using GALNONIX.Common.Mixed.DB;
 using GALNONIX.Common.Sys;
 using JTAlertV2.Core;

@@ -59,13 +59,13 @@ public class WsjtxProcess
 	/// <summary>
 	/// <see cref="Wsjtx.RigNameFromCommandLineArgs(string)"/></summary>
 	[Category("Optional"), DefaultValue(null)]
-	public string RigName => Ham.Wsjtx.RigNameFromCommandLineArgs(CommandLine);
+	public string RigName => global::GALNONIX.Common.Mixed.Ham.Wsjtx.RigNameFromCommandLineArgs(CommandLine);
 
 	/// <summary>
 	/// <see cref="Wsjtx.UdpIdFromRigName(string,bool)"/>
 	/// </summary>
 	[Category("Optional"), DefaultValue(null)]
-	public string UdpId => Ham.Wsjtx.UdpIdFromRigName(RigName, string.Compare(ProcessName, "jtdx", StringComparison.OrdinalIgnoreCase) == 0);
+	public string UdpId => global::GALNONIX.Common.Mixed.Ham.Wsjtx.UdpIdFromRigName(RigName, string.Compare(ProcessName, "jtdx", StringComparison.OrdinalIgnoreCase) == 0);
 
 	public string ConfigDir =>
 		AppType switch

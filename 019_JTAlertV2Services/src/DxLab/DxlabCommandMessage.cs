@@ -1,6 +1,6 @@
 using System;
 
-namespace JTAlertV2.Manager.Windows.Models
+namespace JTAlertV2.Services.DxLab
 {
     /// <summary>
     /// DxLab command message to be sent
