@@ -1,6 +1,8 @@
 using System.Diagnostics;
 
+using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 
 namespace JTAlertV2.Manager.Windows.About
@@ -82,6 +84,29 @@ namespace JTAlertV2.Manager.Windows.About
             RegisterAllMessages();
         }
 
+        public AboutWindowVM(AboutConfig config, AboutData data) : this()
+        {
+            Config = config;
+            Data = data;
+        }
+
+        public AboutConfig Config { get; }
+        public AboutData Data { get; }
+        public WsjtxStatus WsjtxStatus { get; } = new();
+
+        /// <summary>
+        /// Each wheel notch moves the zoom one 0.05 step, between the same 0.5 and 3.0 stops as the
+        /// other windows.
+        /// </summary>
+        [RelayCommand]
+        private void MouseZoom(MouseWheelEventArgs e)
+        {
+            if (e.Delta > 0 && Config.Window.ZoomScale < 3.0)
+                Config.Window.ZoomScale += 0.05;
+            else if (e.Delta < 0 && Config.Window.ZoomScale > 0.5)
+                Config.Window.ZoomScale -= 0.05;
+        }
+
         [ObservableProperty]
         private TriggeredTimedEvent? _ShowNextAlertTimedEvent;
 
@@ -134,23 +159,23 @@ namespace JTAlertV2.Manager.Windows.About
         /// </summary>
         public void Receive(MvvmMessages.BandRecord message)
         {
-            Debug.WriteLine("Message Data: " + message.RadioID + ": " + message.BandValue);
+            Debug.WriteLine("Message Data: " + message.RadioID + ": " + message.Band);
             switch (message.RadioID)
             {
                 case 1:
-                    Radio1Status!.Band = message.BandValue;
+                    Radio1Status!.Band = message.Band;
                     break;
 
                 case 2:
-                    Radio2Status!.Band = message.BandValue;
+                    Radio2Status!.Band = message.Band;
                     break;
 
                 case 3:
-                    Radio3Status!.Band = message.BandValue;
+                    Radio3Status!.Band = message.Band;
                     break;
 
                 case 4:
-                    Radio4Status!.Band = message.BandValue;
+                    Radio4Status!.Band = message.Band;
                     break;
             }
 
@@ -166,19 +191,19 @@ namespace JTAlertV2.Manager.Windows.About
             switch (message.RadioID)
             {
                 case 1:
-                    Radio1Status!.DecodeCount = message.Value;
+                    Radio1Status!.DecodeCount = message.Count.ToString();
                     break;
 
                 case 2:
-                    Radio2Status!.DecodeCount = message.Value;
+                    Radio2Status!.DecodeCount = message.Count.ToString();
                     break;
 
                 case 3:
-                    Radio3Status!.DecodeCount = message.Value;
+                    Radio3Status!.DecodeCount = message.Count.ToString();
                     break;
 
                 case 4:
-                    Radio4Status!.DecodeCount = message.Value;
+                    Radio4Status!.DecodeCount = message.Count.ToString();
                     break;
             }
 
@@ -198,19 +223,19 @@ namespace JTAlertV2.Manager.Windows.About
             switch (message.RadioID)
             {
                 case 1:
-                    Radio1Status!.DxcDecodeData = message.Value;
+                    Radio1Status!.DxcDecodeData = message.Call;
                     break;
 
                 case 2:
-                    Radio2Status!.DxcDecodeData = message.Value;
+                    Radio2Status!.DxcDecodeData = message.Call;
                     break;
 
                 case 3:
-                    Radio3Status!.DxcDecodeData = message.Value;
+                    Radio3Status!.DxcDecodeData = message.Call;
                     break;
 
                 case 4:
-                    Radio4Status!.DxcDecodeData = message.Value;
+                    Radio4Status!.DxcDecodeData = message.Call;
                     break;
             }
         }
@@ -220,23 +245,23 @@ namespace JTAlertV2.Manager.Windows.About
         /// </summary>
         public void Receive(MvvmMessages.ModeRecord message)
         {
-            Debug.WriteLine("Message Data: " + message.RadioID + ": " + message.Value);
+            Debug.WriteLine("Message Data: " + message.RadioID + ": " + message.Mode);
             switch (message.RadioID)
             {
                 case 1:
-                    Radio1Status!.Mode = message.Value;
+                    Radio1Status!.Mode = message.Mode;
                     break;
 
                 case 2:
-                    Radio2Status!.Mode = message.Value;
+                    Radio2Status!.Mode = message.Mode;
                     break;
 
                 case 3:
-                    Radio3Status!.Mode = message.Value;
+                    Radio3Status!.Mode = message.Mode;
                     break;
 
                 case 4:
-                    Radio4Status!.Mode = message.Value;
+                    Radio4Status!.Mode = message.Mode;
                     break;
             }
 

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using System.Text.Json;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
@@ -15,13 +14,15 @@ namespace JTAlertV2.Manager.Windows.About;
 public class DecodeCountRequestMessage : RequestMessage<long> { }
 
 /// <summary>
-/// Request returns the current WsjtxStatus instance; changes are announced separately through
-/// WsjtxStatusChangedMessage.
+/// Request returns the current WsjtxStatus instance.
 /// </summary>
 public class WsjtxStatusRequestMessage : RequestMessage<WsjtxStatus> { }
-public class WsjtxStatusChangedMessage : ValueChangedMessage<WsjtxStatus>
+/// <summary>
+/// Announces one radio's state: Item1 active, Item2 its DXCC, Item3 the radio (1 to 4).
+/// </summary>
+public class WsjtxStatusChangedMessage : ValueChangedMessage<(bool, string, int)>
 {
-    public WsjtxStatusChangedMessage (WsjtxStatus status) : base (status) { }
+    public WsjtxStatusChangedMessage ((bool, string, int) status) : base (status) { }
 }
 
 public partial class WsjtxStatus : ObservableObject

@@ -73,7 +73,7 @@ namespace JTAlertV2.Manager.Windows.Activity
       {
         // The low four bits of an SC_* command are used by the system, so they are masked off
         // before comparing with SC_MOVE.
-        var cmd = wParam.ToInt32() & 0xfff0;
+        var cmd = ((IntPtr)wParam).ToInt32() & 0xfff0;
         if (cmd == SC_MOVE)
         {
           // Marking SC_MOVE handled stops the system from starting a move while the position is

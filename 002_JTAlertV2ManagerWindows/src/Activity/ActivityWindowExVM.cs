@@ -219,7 +219,7 @@ public class ActivityWindowExVM : DependencyObject, IVersionInfo
 	{
 		return new ObservableCollection<KeyValuePair<FilterContinent, string>>
 		{
-			new KeyValuePair<FilterContinent, string>(FilterContinent.Any, "All Continents"),
+			new KeyValuePair<FilterContinent, string>(FilterContinent.ALL, "All Continents"),
 			new KeyValuePair<FilterContinent, string>(FilterContinent.AF, "AF : Africa"),
 			new KeyValuePair<FilterContinent, string>(FilterContinent.AN, "AN : Antarctica"),
 			new KeyValuePair<FilterContinent, string>(FilterContinent.AS, "AS : Asia"),

@@ -4,7 +4,6 @@ using JTAlertV2.Manager.Windows.Helpers;
 using JTAlertV2.Manager.Windows.Models;
 using JTAlertV2.Manager.Windows.MvvmMessages;
 using JTAlertV2.Shared;
-using JTAlertV2.Shared.Models;
 using System;
 using System.Diagnostics;
 using System.Reflection;
@@ -12,7 +11,6 @@ using System.Windows;
 using System.Windows.Input;
 using GALNONIX.Common.Mixed;
 using GALNONIX.Common.Mixed.Interfaces;
-using JTAlertV2.Manager.Windows.Contracts;
 using GALNONIX.Common.Resources;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
@@ -20,6 +18,9 @@ using GALNONIX.Common.Resources.OS;
 
 namespace JTAlertV2.Manager.Windows.BandHeat
 {
+    using ColorDefaultsDark = JTAlertV2.Manager.Windows.BandHeat.Models.ColorDefaultsDark;
+    using ColorDefaultsLight = JTAlertV2.Manager.Windows.BandHeat.Models.ColorDefaultsLight;
+
     public class BandHeatWindowExVM : DependencyObject, IVersionInfo
     {
         readonly FileVersionInfo fvi;
@@ -96,7 +97,7 @@ namespace JTAlertV2.Manager.Windows.BandHeat
         {
             get
             {
-                return Util.Common.ArchitectureType();
+                return Common.ArchitectureType();
             }
         }
 

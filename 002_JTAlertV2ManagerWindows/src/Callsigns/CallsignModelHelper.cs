@@ -325,7 +325,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns
          // Assigned first because every early return still has to set the out parameter.
          datetime = default;
          // Pipe-delimited string data
-         string[] s = text.Split("|");
+         string[] s = text.Split('|');
          // Every field index read below goes up to 80, so records with fewer than 85 fields are
          // rejected as a whole rather than partly parsed. The caller gets null and datetime stays
          // at its default.
@@ -558,7 +558,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns
          {
             db = -999;
          }
-         if (!Double.TryParse(s[33], CultureInfo.InvariantCulture, out double dt))
+         if (!Double.TryParse(s[33], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double dt))
          {
             dt = -999;
          }
@@ -620,12 +620,12 @@ namespace JTAlertV2.Manager.Windows.Callsigns
       {
          ColorStatus cs = new ColorStatus
          {
-            Alert1Foreground = s[1].Replace("0x", "#", StringComparison.OrdinalIgnoreCase),
-            Alert1Background = s[2].Replace("0x", "#", StringComparison.OrdinalIgnoreCase),
-            Alert2Foreground = s[3].Replace("0x", "#", StringComparison.OrdinalIgnoreCase),
-            Alert2Background = s[4].Replace("0x", "#", StringComparison.OrdinalIgnoreCase),
-            LowConfidenceForeground = s[5].Replace("0x", "#", StringComparison.OrdinalIgnoreCase),
-            LowConfidenceBackground = s[6].Replace("0x", "#", StringComparison.OrdinalIgnoreCase)
+            Alert1Foreground = s[1].ReplaceCaseInsensitive("0x", "#"),
+            Alert1Background = s[2].ReplaceCaseInsensitive("0x", "#"),
+            Alert2Foreground = s[3].ReplaceCaseInsensitive("0x", "#"),
+            Alert2Background = s[4].ReplaceCaseInsensitive("0x", "#"),
+            LowConfidenceForeground = s[5].ReplaceCaseInsensitive("0x", "#"),
+            LowConfidenceBackground = s[6].ReplaceCaseInsensitive("0x", "#")
          };
 
          // The record carries no third alert colour, so Alert3 starts as a copy of Alert1.
@@ -794,7 +794,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns
          if (config.Display.IsBearingInsteadOfGrid && cm.Decode.Bearing >= 0)
          {
             bool isHF = IsHf(cm.Decode.Band);
-            if (config.Display.BearingBandRangeType == BandRangeType.Always ||
+            if (config.Display.BearingBandRangeType == BandRangeType.All ||
                 config.Display.BearingBandRangeType == BandRangeType.Hf && isHF ||
                 config.Display.BearingBandRangeType == BandRangeType.Vhf && !isHF)
             {
@@ -814,7 +814,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns
 
          // COUNTRY Text
          cm.CountryText = cm.Decode.CountryShort;
-         if (callDisplayType == CallDisplayType.Default || callDisplayType == CallDisplayType.CallsignCountry)
+         if (callDisplayType == CallDisplayType.CallsignCountryStatus || callDisplayType == CallDisplayType.CallsignCountry)
          {
             string prov = string.IsNullOrEmpty(cm.Decode.Prov) ? string.Empty : "[" + cm.Decode.Prov + "]";
             string state = string.IsNullOrEmpty(cm.Decode.State) ? string.Empty : "[" + cm.Decode.State + "]";

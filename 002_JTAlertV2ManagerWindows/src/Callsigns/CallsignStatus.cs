@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using JTAlertV2.Manager.Windows.Callsigns.Models;
-using JTAlertV2.Shared.Models;
 
 namespace JTAlertV2.Manager.Windows.Callsigns
 {

@@ -176,7 +176,7 @@ public partial class CallsignsWindow
 			// The low four bits of wParam are used internally by Windows, so they are masked off
 			// before comparing with SC_MOVE. For example, a drag by the caption arrives as 0xF012
 			// and masks to 0xF010.
-			int command = wParam.ToInt32() & 0xfff0;
+			int command = ((IntPtr)wParam).ToInt32() & 0xfff0;
 			if (command == SC_MOVE && vm != null!)
 			{
 				// user trying to drag window

@@ -47,6 +47,8 @@ using Quartz.Impl;
 using Quartz.Logging;
 
 namespace JTAlertV2.Manager.Windows.Callsigns;
+using ColorDefaultsDark = JTAlertV2.Manager.Windows.Callsigns.Config.ColorDefaultsDark;
+using ColorDefaultsLight = JTAlertV2.Manager.Windows.Callsigns.Config.ColorDefaultsLight;
 
 [ObservableObject]
 public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
@@ -1707,7 +1709,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
         private static List<ViewTypeModel> NewViewTypeList()
         {
             var l = new List<ViewTypeModel>();
-            foreach (ViewType v in Enum.GetValues<ViewType>())
+            foreach (ViewType v in Enum.GetValues(typeof(ViewType)).Cast<ViewType>())
             {
                 var m = new ViewTypeModel
                 {
@@ -1725,7 +1727,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
         private static List<BandTypeModel> NewBandTypeList()
         {
             var l = new List<BandTypeModel>();
-            foreach (BandType b in Enum.GetValues<BandType>())
+            foreach (BandType b in Enum.GetValues(typeof(BandType)).Cast<BandType>())
             {
                 var m = new BandTypeModel
                 {
@@ -1740,7 +1742,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
 
         private void InitCallDisplayTypeList()
         {
-            foreach (CallDisplayType c in Enum.GetValues<CallDisplayType>())
+            foreach (CallDisplayType c in Enum.GetValues(typeof(CallDisplayType)).Cast<CallDisplayType>())
             {
                 var m = new CallDisplayTypeModel
                 {
@@ -1754,7 +1756,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
 
         private void InitBandRangeTypeList()
         {
-            foreach (BandRangeType b in Enum.GetValues<BandRangeType>())
+            foreach (BandRangeType b in Enum.GetValues(typeof(BandRangeType)).Cast<BandRangeType>())
             {
                 var m = new BandRangeTypeModel
                 {
@@ -1767,7 +1769,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
 
         private void InitContentSizeTypeList()
         {
-            foreach (SizeType c in Enum.GetValues<SizeType>())
+            foreach (SizeType c in Enum.GetValues(typeof(SizeType)).Cast<SizeType>())
             {
                 var m = new SizeTypeModel
                 {
@@ -1785,7 +1787,7 @@ public partial class CallsignsWindowVM : DependencyObject, IVersionInfo
             // GetIconGeometry return null.
             res.InitializeComponent();
             
-            foreach (IconType i in Enum.GetValues<IconType>())
+            foreach (IconType i in Enum.GetValues(typeof(IconType)).Cast<IconType>())
             {
                 // LowConfidence is left out of the picker even though GetIconGeometry maps it.
                 if (i == IconType.LowConfidence)

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using JTAlertV2.Manager.Windows.Callsigns.Models;
-using JTAlertV2.Shared.Models;
 using System;
 using System.Windows;
 

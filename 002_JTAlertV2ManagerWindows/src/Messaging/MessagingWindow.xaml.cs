@@ -104,7 +104,7 @@ public partial class MessagingWindow
         {
             // Windows uses the low four bits of the command internally, so mask them off. For
             // example, 0xF012 & 0xFFF0 = 0xF010, which still counts as a move.
-            var command = wParam.ToInt32() & 0xfff0;
+            var command = ((IntPtr)wParam).ToInt32() & 0xfff0;
             if (command == SC_MOVE && vm != null)
             {
                 // Marking the message handled swallows the move while locked. When unlocked, it

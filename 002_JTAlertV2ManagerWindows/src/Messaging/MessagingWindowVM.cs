@@ -6,7 +6,6 @@ using GALNONIX.Common.Collections;
 using GALNONIX.Common.Mixed.Interfaces;
 using GALNONIX.Common.Resources;
 using GALNONIX.Core;
-using GALNONIX.Core.ViewModels;
 using JTAlertV2.Manager.Windows.MvvmMessages;
 using JTAlertV2.Manager.Windows.Messaging.Converters;
 using JTAlertV2.Shared;

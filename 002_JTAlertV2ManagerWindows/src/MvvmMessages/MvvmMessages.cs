@@ -4,10 +4,10 @@ using JTAlertV2.Manager.Windows.Callsigns.Models;
 using JTAlertV2.Shared;
 
 namespace JTAlertV2.Manager.Windows.MvvmMessages;
-public record DXCallRecord(string Call);
-public record BandRecord(string Band);
-public record ModeRecord(string Mode);
-public record DecodeCountRecord(long Count);
+public record DXCallRecord(string Call, int RadioID = 1);
+public record BandRecord(string Band, int RadioID = 1);
+public record ModeRecord(string Mode, int RadioID = 1);
+public record DecodeCountRecord(long Count, int RadioID = 1);
 
 public class CallDisplayTypeChangedMessage : ValueChangedMessage<CallDisplayType>
 {

@@ -17,8 +17,6 @@ using GALNONIX.Common.Mixed.Interfaces;
 using GALNONIX.Common.Wpf;
 using GALNONIX.Core;
 
-using JTAlertV2.Manager.Models;
-using JTAlertV2.Manager.Windows.Models.AppInfo;
 using JTAlertV2.Manager.Windows.MvvmMessages;
 using JTAlertV2.Manager.Windows.QSOPartner.Config;
 using JTAlertV2.Manager.Windows.QSOPartner.Helpers;
@@ -303,7 +301,7 @@ namespace JTAlertV2.Manager.Windows.QSOPartner
 
       /// <summary>
       /// Returns (distance, heading) as whole-number strings, in that order. Both are null when
-      /// either grid is invalid or the locator maths throws. An Unknown path is treated as Short.
+      /// either grid is invalid or the locator maths throws. A None path is treated as Short.
       /// Values are cut toward zero, so 123.9 becomes "123".
       /// </summary>
       private static Tuple<string, string> GetHeadingAndDistance(string myGrid, string grid, PropagationPathType propPath)
@@ -315,7 +313,7 @@ namespace JTAlertV2.Manager.Windows.QSOPartner
          if (!Grid.IsValidGrid(myGrid) || !Grid.IsValidGrid(grid)) return new Tuple<string, string>(null, null);
 
 
-         if (propPath == PropagationPathType.Unknown) propPath = PropagationPathType.Short;
+         if (propPath == PropagationPathType.None) propPath = PropagationPathType.Short;
 
          try
          {

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.ComponentModel;
-using JTAlertV2.Manager.Windows.Themes;
 
 namespace JTAlertV2.Manager.Windows.Callsigns.Config;
 

@@ -16,7 +16,7 @@ public partial class ViewTypesState : ObservableObject
     /// </summary>
     public ViewTypesState()
     {
-        foreach (var enumValue in Enum.GetValues<ViewType>())
+        foreach (var enumValue in Enum.GetValues(typeof(ViewType)).Cast<ViewType>())
         {
             switch (enumValue)
             {

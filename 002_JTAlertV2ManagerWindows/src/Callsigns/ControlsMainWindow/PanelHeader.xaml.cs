@@ -113,7 +113,7 @@ public partial class PanelHeader : UserControl
     private static List<ViewTypeModel> InitViewTypeList()
     {
         List<ViewTypeModel> vm = new();
-        foreach (ViewType o in Enum.GetValues<ViewType>())
+        foreach (ViewType o in Enum.GetValues(typeof(ViewType)).Cast<ViewType>())
         {
             ViewTypeModel item = new()
             {
