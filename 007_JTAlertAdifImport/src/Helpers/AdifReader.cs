@@ -1,6 +1,7 @@
 using JTAlert.AdifImport.Models;
 using GALNONIX.Common.Ham;
-using GALNONIX.Common.Numbers;
+using GALNONIX.Common;
+using GALNONIX.Common.Strings;
 using System.ComponentModel;
 using System.IO;
 using System.Text;
@@ -22,7 +23,7 @@ internal class AdifReader
     {
         _file = file;
         _isFirstRecord = true;
-        FileSize = GetBytesReadable(file, true);
+        FileSize = file.GetBytesReadable(true);
     }
 
     public string FileSize { get; }
@@ -50,7 +51,7 @@ internal class AdifReader
 
             // The header text stays in the buffer and is prefixed to the first record, so
             // GetSourceType sees the whole header.
-            if (!_headerChecked && line.Contains("<eoh>", StringComparison.OrdinalIgnoreCase))
+            if (!_headerChecked && line.IndexOf("<eoh>", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 _headerChecked = true;
                 GetSourceType(sb.ToString());
@@ -58,7 +59,7 @@ internal class AdifReader
 
             // A record is only emitted once its closing tag is seen; trailing text without one is
             // buffered and never returned.
-            if (!line.Contains("<eor>", StringComparison.OrdinalIgnoreCase))
+            if (line.IndexOf("<eor>", StringComparison.OrdinalIgnoreCase) < 0)
                 continue;
 
             RecordCount++;
@@ -86,43 +87,43 @@ internal class AdifReader
         // These four fields are read from a copy that keeps the original letter case, since
         // uppercasing would alter names and places; only the tag names are uppercased so the
         // lookup still matches.
-        var record1 = record.Replace("<name", "<NAME", StringComparison.OrdinalIgnoreCase)
-            .Replace("<cnty", "<CNTY", StringComparison.OrdinalIgnoreCase)
-            .Replace("<qth", "<QTH", StringComparison.OrdinalIgnoreCase)
-            .Replace("<address", "<ADDRESS", StringComparison.OrdinalIgnoreCase) + "??????";
+        var record1 = record.ReplaceCaseInsensitive("<name", "<NAME")
+            .ReplaceCaseInsensitive("<cnty", "<CNTY")
+            .ReplaceCaseInsensitive("<qth", "<QTH")
+            .ReplaceCaseInsensitive("<address", "<ADDRESS") + "??????";
         // All other fields are looked up on an uppercased copy, so their values come back
         // uppercase.
         var line = record.ToUpper();
         var data = new AdifRecord
         {
-            QSO_DATE = AdifLib.AdiGetField(line, "QSO_DATE"),
-            TIME_ON = AdifLib.AdiGetField(line, "TIME_ON"),
-            CALL = AdifLib.AdiGetField(line, "CALL"),
-            MODE = AdifLib.AdiGetField(line, "MODE"),
-            SUBMODE = AdifLib.AdiGetField(line, "SUBMODE"),
-            PROP_MODE = AdifLib.AdiGetField(line, "PROP_MODE"),
-            SAT_NAME = AdifLib.AdiGetField(line, "SAT_NAME"),
-            PFX = AdifLib.AdiGetField(line, "PFX"),
-            FREQ = AdifLib.AdiGetField(line, "FREQ"),
-            BAND = AdifLib.AdiGetField(line, "BAND"),
-            GRIDSQUARE = AdifLib.AdiGetField(line, "GRIDSQUARE"),
-            VUCC_GRIDS = AdifLib.AdiGetField(line, "VUCC_GRIDS"),
-            DXCC = AdifLib.AdiGetField(line, "DXCC"),
-            CNTY = AdifLib.AdiGetField(record1, "CNTY"),
-            CONT = AdifLib.AdiGetField(line, "CONT"),
-            IOTA = AdifLib.AdiGetField(line, "IOTA"),
-            STATE = AdifLib.AdiGetField(line, "STATE"),
-            VE_PROV = AdifLib.AdiGetField(line, "VE_PROV"),
-            CQZ = AdifLib.AdiGetField(line, "CQZ"),
-            ITUZ = AdifLib.AdiGetField(line, "ITUZ"),
-            QSL_RCVD = AdifLib.AdiGetField(line, "QSL_RCVD"),
-            LOTW_QSL_RCVD = AdifLib.AdiGetField(line, "LOTW_QSL_RCVD"),
-            EQSL_QSL_RCVD = AdifLib.AdiGetField(line, "EQSL_QSL_RCVD"),
-            APP_QRZLOG_QSLDATE = AdifLib.AdiGetField(line, "APP_QRZLOG_QSLDATE"),
-            NAME = AdifLib.AdiGetField(record1, "NAME"),
-            QTH = AdifLib.AdiGetField(record1, "QTH"),
-            ADDRESS = AdifLib.AdiGetField(record1, "ADDRESS"),
-            STATION_CALLSIGN = AdifLib.AdiGetField(line, "STATION_CALLSIGN")
+            QSO_DATE = AdifLib.AdiGetField("QSO_DATE", line),
+            TIME_ON = AdifLib.AdiGetField("TIME_ON", line),
+            CALL = AdifLib.AdiGetField("CALL", line),
+            MODE = AdifLib.AdiGetField("MODE", line),
+            SUBMODE = AdifLib.AdiGetField("SUBMODE", line),
+            PROP_MODE = AdifLib.AdiGetField("PROP_MODE", line),
+            SAT_NAME = AdifLib.AdiGetField("SAT_NAME", line),
+            PFX = AdifLib.AdiGetField("PFX", line),
+            FREQ = AdifLib.AdiGetField("FREQ", line),
+            BAND = AdifLib.AdiGetField("BAND", line),
+            GRIDSQUARE = AdifLib.AdiGetField("GRIDSQUARE", line),
+            VUCC_GRIDS = AdifLib.AdiGetField("VUCC_GRIDS", line),
+            DXCC = AdifLib.AdiGetField("DXCC", line),
+            CNTY = AdifLib.AdiGetField("CNTY", record1),
+            CONT = AdifLib.AdiGetField("CONT", line),
+            IOTA = AdifLib.AdiGetField("IOTA", line),
+            STATE = AdifLib.AdiGetField("STATE", line),
+            VE_PROV = AdifLib.AdiGetField("VE_PROV", line),
+            CQZ = AdifLib.AdiGetField("CQZ", line),
+            ITUZ = AdifLib.AdiGetField("ITUZ", line),
+            QSL_RCVD = AdifLib.AdiGetField("QSL_RCVD", line),
+            LOTW_QSL_RCVD = AdifLib.AdiGetField("LOTW_QSL_RCVD", line),
+            EQSL_QSL_RCVD = AdifLib.AdiGetField("EQSL_QSL_RCVD", line),
+            APP_QRZLOG_QSLDATE = AdifLib.AdiGetField("APP_QRZLOG_QSLDATE", line),
+            NAME = AdifLib.AdiGetField("NAME", record1),
+            QTH = AdifLib.AdiGetField("QTH", record1),
+            ADDRESS = AdifLib.AdiGetField("ADDRESS", record1),
+            STATION_CALLSIGN = AdifLib.AdiGetField("STATION_CALLSIGN", line)
         };
 
         // clear entity/location for /MM stations
@@ -141,14 +142,14 @@ internal class AdifReader
         if (SourceType == AdifSourceType.LOGic)
         {
             // For LOGic files a field spelled with a space overrides VE_PROV when it has a value.
-            var x = AdifLib.AdiGetField(line, "VE PROV");
+            var x = AdifLib.AdiGetField("VE PROV", line);
             if (!string.IsNullOrWhiteSpace(x))
                 data.VE_PROV = x;
         }
 
         // if null then get band by freq
         if (string.IsNullOrEmpty(data.BAND))
-            data.BAND = BandLib
+            data.BAND = Band
                 .BandString((ulong)(NumberLib.ParseDoubleSafe(data.FREQ) * 1000000));
 
         // fix for submodes as mode
@@ -215,12 +216,12 @@ internal class AdifReader
     /// </summary>
     private void GetSourceType(string line)
     {
-        ProgramId = AdifLib.AdiGetField(line, "PROGRAMID");
-        if (line.Contains("<PROGRAMID:10>QRZLogbook", StringComparison.OrdinalIgnoreCase))
+        ProgramId = AdifLib.AdiGetField("PROGRAMID", line);
+        if (line.IndexOf("<PROGRAMID:10>QRZLogbook", StringComparison.OrdinalIgnoreCase) >= 0)
             SourceType = AdifSourceType.Qrz;
-        if (line.Contains("<PROGRAMID:4>LoTW", StringComparison.OrdinalIgnoreCase))
+        if (line.IndexOf("<PROGRAMID:4>LoTW", StringComparison.OrdinalIgnoreCase) >= 0)
             SourceType = AdifSourceType.Lotw;
-        if (line.Contains("<PROGRAMID:5>LOGic", StringComparison.OrdinalIgnoreCase))
+        if (line.IndexOf("<PROGRAMID:5>LOGic", StringComparison.OrdinalIgnoreCase) >= 0)
             SourceType = AdifSourceType.LOGic;
     }
 

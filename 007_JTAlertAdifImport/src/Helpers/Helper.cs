@@ -1,7 +1,7 @@
 using System.Data.SQLite;
 using System.Diagnostics;
 using GALNONIX.Common.Data.SQLite;
-using GALNONIX.Common.IO;
+using GALNONIX.Common.Files;
 using GALNONIX.Common.Strings;
 
 namespace JTAlert.AdifImport.Helpers;
@@ -65,7 +65,7 @@ internal static class Helper
             // Any existing file is deleted, so earlier imports are lost.
             if (file.Exists)
                 file.Delete();
-            file.CreateEmptyFile();
+            FileLib.CreateEmptyFile(file);
 
             // 2 << 15 is 65536.
             using var db = SQLiteInstance.Create(file, 2 << 15, false);

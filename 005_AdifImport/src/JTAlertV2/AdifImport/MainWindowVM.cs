@@ -181,7 +181,7 @@ namespace JTAlertV2.AdifImport
             {
                 // The log holds the input path, a blank line, then the summary. Write failures are
                 // ignored so the window still closes.
-                await File.WriteAllTextAsync(logFile.FullName, inFile.FullName + Environment.NewLine + Environment.NewLine + Results);
+                await Task.Run(() => File.WriteAllText(logFile.FullName, inFile.FullName + Environment.NewLine + Environment.NewLine + Results));
             }
             catch (Exception)
             {
