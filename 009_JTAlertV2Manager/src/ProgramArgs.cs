@@ -53,7 +53,7 @@ namespace JTAlertV2.Manager
 
             string text = GALNONIX.Common.Strings.StringLib.MD5(sb.ToString());
 
-            return Common.FakeMD5Guid(text);
+            return GALNONIX.Common.Strings.StringLib.FakeMD5Guid(text);
         }
     }
 }

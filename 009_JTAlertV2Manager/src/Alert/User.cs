@@ -60,11 +60,11 @@ internal class User
           PlayAll();
 
           break;
-        case CmdType.Debug :
+        case CmdType.Dump :
           DumpArgs();
 
           break;
-        case CmdType.Data :
+        case CmdType.Store :
           Store(value);
 
           break;

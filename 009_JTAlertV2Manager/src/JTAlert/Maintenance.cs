@@ -7,7 +7,6 @@ using GALNONIX.Common.Mixed.Extensions;
 using GALNONIX.Common.Serialization;
 using GALNONIX.Common.Strings;
 using GALNONIX.Core;
-using JTAlertV2.Manager.EventLogs;
 using NLog;
 
 namespace JTAlertV2.Manager.JTAlert
@@ -149,7 +148,7 @@ namespace JTAlertV2.Manager.JTAlert
                         // The file is moved aside first so the trimmed copy can be written under
                         // the original name; if writing fails the content stays in the .~tmp~
                         // file.
-                        File.Move(file, fileMove, true);
+                        File.Delete(fileMove); File.Move(file, fileMove);
                         // Tail keeps the last maxLines lines, so with maxLines 500 a 2000-line log
                         // keeps lines 1501 to 2000.
                         var newLog = File.ReadLines(fileMove).Tail(maxLines);

@@ -43,7 +43,7 @@ namespace JTAlertV2.Manager.Support
                 case CmdType.Init:
                     Init(value);
                     break;
-                case CmdType.Debug:
+                case CmdType.Dump:
                     this.args?.DumpArgs(log);
                     break;
                 case CmdType.Execute:
@@ -59,13 +59,16 @@ namespace JTAlertV2.Manager.Support
         {
             log.Info("Show Form");
 
-            // The dialog runs on a pool thread, so Command returns without waiting for it to
-            // close.
-            Task.Run(() =>
+            // The dialog runs on its own STA thread (Windows Forms needs one), so Command returns
+            // without waiting for it to close.
+            var thread = new Thread(() =>
            {
                FormMain frm = new FormMain(this.args);
                frm.ShowDialog();
            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         private void Init(string data)

@@ -125,6 +125,7 @@ namespace JTAlertV2.Manager.Support
             this.BtnSend.TabIndex = 6;
             this.BtnSend.Text = "Send Request";
             this.BtnSend.UseVisualStyleBackColor = true;
+            this.BtnSend.Click += new System.EventHandler(this.BtnSend_Click);
             // 
             // Mnu
             // 

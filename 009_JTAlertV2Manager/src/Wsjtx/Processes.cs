@@ -44,8 +44,8 @@ public class Processes
                 {
                     // With excludeBots set, matching instances stay in the list but are marked
                     // Ignore rather than dropped.
-                    if (p.MainWindowTitle.Contains("WSJT-Z", StringComparison.InvariantCultureIgnoreCase) ||
-                        p.MainWindowTitle.Contains("N0CALL", StringComparison.InvariantCultureIgnoreCase))
+                    if (p.MainWindowTitle.IndexOf("WSJT-Z", StringComparison.InvariantCultureIgnoreCase) >= 0 ||
+                        p.MainWindowTitle.IndexOf("N0CALL", StringComparison.InvariantCultureIgnoreCase) >= 0)
                     {
                         w.Ignore = true;
                     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using GALNONIX.Common.Mixed.Network;
 
 namespace JTAlertV2.Manager.Wsjtx
 {
@@ -22,11 +23,11 @@ namespace JTAlertV2.Manager.Wsjtx
             // the non-multicast branch.
             if (string.IsNullOrWhiteSpace(ip) || !multicast)
             {
-                udpServer = new UdpServer(port, false, "239.255.0.0", true);
+                udpServer = new UdpServer(port, "239.255.0.0", true);
             }
             else
             {
-                udpServer = new UdpServer(port, true, ip, true);
+                udpServer = new UdpServer(port, ip, true);
             }
 
             udpServer.NewData += OnNewWsjtxData;

@@ -1,6 +1,7 @@
 using GALNONIX.Common.Mixed.Ham;
 using IniParser;
 using IniParser.Model;
+using JTAlertV2.Services.Wsjtx;
 using Environment = System.Environment;
 
 namespace JTAlertV2.Manager.Wsjtx;
