@@ -1,6 +1,8 @@
 using GALNONIX.Common;
 using GALNONIX.Common.DB;
 using GALNONIX.Common.DateTimes;
+using GALNONIX.Common.Ham;
+using GALNONIX.Common.Mixed.DB;
 using GALNONIX.Core;
 
 using NLog;
@@ -27,6 +29,7 @@ namespace Decodes
     /// </summary>
     private readonly SQLiteCommand insertCmd;
     private readonly string file;
+    private SQLiteTransaction transaction;
 
     private bool disposed;
 
@@ -453,14 +456,19 @@ namespace Decodes
 
     public void BeginTransaction()
     {
+      transaction ??= Connection.BeginTransaction();
     }
 
     public void CommitTransaction (bool force = false)
     {
+      transaction?.Commit();
+      transaction = null;
     }
 
     public void RollbackTransaction()
     {
+      transaction?.Rollback();
+      transaction = null;
     }
 
     public int CallCount() => CallSortedSet.Count;
@@ -593,8 +601,7 @@ namespace Decodes
     public SQLiteDataReader DecodesDataReader (string sql)
     {
       using (var cmd = new SQLiteCommand (sql, Connection))
-      using (var dataReader = cmd.ExecuteReader())
-      { return dataReader; }
+      { return cmd.ExecuteReader(); }
     }
 
     public DataTable DecodesDataTable (string sql)
@@ -803,11 +810,11 @@ namespace Decodes
       return UnixTimeLib.UnixDateTime (ExecuteScalarLong ("SELECT [tstamp] FROM [data] ORDER BY [rowid] DESC LIMIT 1"));
     }
 
-    public double MaxDT() => 0;
+    public double MaxDT() => ExecuteScalarDouble ("SELECT IFNULL(MAX(dt), 0) FROM [data];");
 
-    public double MeanDT() => 0;
+    public double MeanDT() => ExecuteScalarDouble ("SELECT IFNULL(AVG(dt), 0) FROM [data];");
 
-    public double MinDT() => 0;
+    public double MinDT() => ExecuteScalarDouble ("SELECT IFNULL(MIN(dt), 0) FROM [data];");
 
     public int ModeCount() => ModeSortedSet.Count;
 
@@ -1560,7 +1567,7 @@ namespace Decodes
               var item = new T
               {
                 Id = r.GetInt32Safe ("id"),
-                Code = r.GetStringSafe ("code"),
+                Code = r.HasColumn ("code") ? r.GetStringSafe ("code") : string.Empty,
                 Name = r.GetStringSafe ("name")
               };
               list.Add (item);
@@ -1736,6 +1743,7 @@ namespace Decodes
     /// Equality uses Id, Code and Name, but SortedSet ordering and de-duplication use only
     /// CompareTo.
     /// </summary>
+    [Serializable]
     public class Band : ILookup, IComparable<Band>, IEquatable<Band>
     {
       public int Id { get; set; }
@@ -1766,6 +1774,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class Cnty : ILookup, IComparable<Cnty>, IEquatable<Cnty>
     {
       public int Id { get; set; }
@@ -1793,6 +1802,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class CQ : ILookup, IComparable<CQ>, IEquatable<CQ>
     {
       public int Id { get; set; }
@@ -1817,6 +1827,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class DxccCountry : ILookup, IComparable<DxccCountry>, IEquatable<DxccCountry>
     {
       public int Id { get; set; }
@@ -1841,6 +1852,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class Source : ILookup, IComparable<Source>, IEquatable<Source>
     {
       public int Id { get; set; }
@@ -1865,6 +1877,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class Mode : ILookup, IComparable<Mode>, IEquatable<Mode>
     {
       public int Id { get; set; }
@@ -1889,6 +1902,7 @@ namespace Decodes
       }
     }
 
+    [Serializable]
     public class State : ILookup, IComparable<State>, IEquatable<State>
     {
       public int Id { get; set; }

@@ -1,5 +1,4 @@
 using GALNONIX.Common;
-using GALNONIX.Common.Controls.DataGridViewEx;
 using GALNONIX.Common.Files;
 using GALNONIX.Core;
 using GALNONIX.Core.Serialization;

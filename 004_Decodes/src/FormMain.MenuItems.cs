@@ -1,5 +1,4 @@
 using GALNONIX.Common;
-using GALNONIX.Common.Log;
 using System;
 
 namespace Decodes

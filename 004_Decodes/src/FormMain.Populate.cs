@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using static Decodes.Controllers.Controller;
 
 namespace Decodes
 {

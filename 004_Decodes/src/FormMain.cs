@@ -13,13 +13,13 @@ using Easy.MessageHub;
 using GALNONIX.Common;
 using GALNONIX.Common.Collections;
 using GALNONIX.Common.DateTimes;
-using GALNONIX.Common.DecodesLib;
+using GALNONIX.Common.Ham;
+using static GALNONIX.Common.DecodesLib;
 using GALNONIX.Common.MessageHub;
 using static GALNONIX.Common.MiscLibrary;
 using GALNONIX.Common.Strings;
 using GALNONIX.CommonControls.DemoStatusBar;
 using GALNONIX.Core;
-using HA.TestDataLib;
 using NLog;
 
 namespace Decodes
@@ -219,7 +219,7 @@ namespace Decodes
 			TraceElapsed(sw.Elapsed, nameof(UpdateStatusBarNew));
 
 			// This method may run off the UI thread, so all control updates go through Invoke.
-			StatusBar.Invoke(() =>
+			SynchronizeInvoke.Invoke(StatusBar, () =>
 			{
 				StatusBar.Status2 = string.Concat(
 					recs.Humanise(), " Recs (", fi.Length.GetBytesReadable(),

@@ -1,6 +1,6 @@
 namespace Decodes;
 
-using GALNONIX.Common.DecodesLib;
+using static GALNONIX.Common.DecodesLib;
 using GALNONIX.CommonControls.DHStatisticsView;
 
 partial class FormStatsDialog

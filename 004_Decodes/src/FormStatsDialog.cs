@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
 using GALNONIX.Common.MessageHub;
-using GALNONIX.Common.MiscLibrary;
-using GALNONIX.Common.DecodesLib;
+using static GALNONIX.Common.MiscLibrary;
+using static GALNONIX.Common.DecodesLib;
 using GALNONIX.CommonControls.DHStatisticsView;
 using NLog;
 using System.Data;
@@ -79,10 +79,10 @@ public partial class FormStatsDialog : Form, IChildForm,
 	{
 		SynchronizeInvoke.Invoke(DHStatsTotal, () =>
 		{
-			DHStatsTotal.Data = e.Total;
-			DHStatsToday.Data = e.Today;
-			DHStatsYesterday.Data = e.Yesterday;
-			DHStatsFiltered.Data = e.Filter;
+			DHStatsTotal.Data = e.Total ?? DHStatsTotal.Data;
+			DHStatsToday.Data = e.Today ?? DHStatsToday.Data;
+			DHStatsYesterday.Data = e.Yesterday ?? DHStatsYesterday.Data;
+			DHStatsFiltered.Data = e.Filter ?? DHStatsFiltered.Data;
 		});
 	}
 
@@ -387,64 +387,64 @@ public partial class FormStatsDialog : Form, IChildForm,
 		var type = string.Empty;
 
 		// The row index is cast straight to StatsViewRow, so the row order in DHStatisticsView
-		// must match the enum order. Period, Callsigns, Provinces and unknown rows run no query.
+		// must match the enum order. Period, Records, Province and unknown rows run no query.
 		switch ((StatsViewRow)eRowIndex)
 		{
 			default:
 				return;
 
-			case StatsViewRow.PeriodRow:
+			case StatsViewRow.Period:
 				return;
 
-			case StatsViewRow.CallsignsRow:
+			case StatsViewRow.Records:
 				return;
 
-			case StatsViewRow.CountriesRow:
+			case StatsViewRow.Countries:
 				type = "Countries";
 				sqlStatement = new StatsQuery(StatsQueryType.Dxcc, start, end);
 				break;
 
-			case StatsViewRow.StatesRow:
+			case StatsViewRow.States:
 				type = "States";
 				sqlStatement = new StatsQuery(StatsQueryType.State, start, end);
 				break;
 
-			case StatsViewRow.ContinentsRow:
+			case StatsViewRow.Continents:
 				type = "Continents";
 				sqlStatement = new StatsQuery(StatsQueryType.Continent, start, end);
 				break;
 
-			case StatsViewRow.CQZonesRow:
+			case StatsViewRow.Cqzones:
 				type = "CQ Zones";
 				sqlStatement = new StatsQuery(StatsQueryType.Cqzone, start, end);
 				break;
 
-			case StatsViewRow.ITUZonesRow:
+			case StatsViewRow.Ituzones:
 				type = "ITU Zones";
 				sqlStatement = new StatsQuery(StatsQueryType.Ituzone, start, end);
 				break;
 
-			case StatsViewRow.CntysRow:
+			case StatsViewRow.Cntys:
 				type = "Counties";
 				sqlStatement = new StatsQuery(StatsQueryType.Cnty, start, end);
 				break;
 
-			case StatsViewRow.GridsquaresRow:
+			case StatsViewRow.Gridsquares:
 				type = "Gridsquares";
 				sqlStatement = new StatsQuery(StatsQueryType.Gridsquare, start, end);
 				break;
 
-			case StatsViewRow.PrefixesRow:
+			case StatsViewRow.Prefixes:
 				type = "Prefixes";
 				sqlStatement = new StatsQuery(StatsQueryType.Prefix, start, end);
 				break;
 
-			case StatsViewRow.CallsignsDetailRow:
+			case StatsViewRow.Callsigns:
 				type = "Callsigns";
 				sqlStatement = new StatsQuery(StatsQueryType.Callsign, start, end);
 				break;
 
-			case StatsViewRow.ProvincesRow:
+			case StatsViewRow.Province:
 				return;
 		}
 

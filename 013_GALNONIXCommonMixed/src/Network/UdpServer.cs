@@ -116,22 +116,25 @@ namespace GALNONIX.Common.Mixed.Network {
 				return;
 			}
 
+			// OnReceive checks for null to stop re-arming the receive loop after dispose, so the
+			// field is cleared before the socket is closed (a receive that ends on the close must
+			// not re-arm on the closed socket).
+			Socket socket = serverSocket;
+			serverSocket = null;
+
 			if (disposing) {
 				Log.Warn($"Dispose {this}");
 
 				try {
-					serverSocket.Shutdown(SocketShutdown.Both);
+					socket.Shutdown(SocketShutdown.Both);
 				}
 				catch (Exception ) {
 					// ignored
 				}
 				finally {
-					serverSocket.Close();
+					socket.Close();
 				}
 			}
-
-			// OnReceive checks for null to stop re-arming the receive loop after dispose.
-			serverSocket = null;
 
 			disposed = true;
 		}
