@@ -151,6 +151,13 @@ namespace JTAlertV2.Manager.Windows.Activity
 
 		}
 
+		// Tells the view model the window is going, so it announces the close and drops its
+		// messenger registrations.
+		private void This_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			vm.WindowClosingCommand.Execute(null);
+		}
+
 		private void This_Activated(object sender, EventArgs e)
 		{
 			Theme.SetActiveColors(hWnd);

@@ -30,12 +30,12 @@ public class AlertStatusWindowVM : DependencyObject, IVersionInfo
 
     private IMessenger Messenger { get; }
     public AlertStatusConfig Config { get; }
-    public string ProductName { get; }
-    public string ProductVersion { get; }
+    public string ProductName => fvi.ProductName;
+    public string ProductVersion => $"{fvi.ProductMajorPart}.{fvi.ProductMinorPart}.{fvi.ProductBuildPart}";
 
-    public string Build { get; }
+    public string Build => $"{fvi.FilePrivatePart:0000}";
 
-    public string BuildType { get; }
+    public string BuildType => GALNONIX.Common.Mixed.Common.ArchitectureType();
 
     /// <summary>
     ///     Gets the .net.

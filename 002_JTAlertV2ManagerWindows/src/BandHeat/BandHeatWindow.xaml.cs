@@ -62,6 +62,13 @@ namespace JTAlertV2.Manager.Windows.BandHeat
             }
         }
 
+        // Tells the view model the window is going, so it announces the close and drops its
+        // messenger registrations.
+        private void This_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            vm.WindowClosingCommand.Execute(null);
+        }
+
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Shift is required so plain clicks are not taken as drags.

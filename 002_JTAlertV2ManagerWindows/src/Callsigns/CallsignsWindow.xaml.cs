@@ -221,6 +221,22 @@ public partial class CallsignsWindow
 		vm.SettingsVisible = false;
 	}
 
+	private void This_Closing(object sender, CancelEventArgs e)
+	{
+		vm.WindowClosingCommand.Execute(null);
+	}
+
+	private void CallView_MouseEnter(object sender, MouseEventArgs e)
+	{
+		// the hovered tile becomes the selected call and the tooltip target
+		vm.Cmd.CallViewMouseEnterCommand.Execute(sender);
+	}
+
+	private void CallView_MouseLeave(object sender, MouseEventArgs e)
+	{
+		vm.Cmd.CallViewMouseLeaveCommand.Execute(sender);
+	}
+
 	private void InitPanels(int maxPanels)
 	{
 		SubPanelBorders = new Dictionary<int, Border>

@@ -147,7 +147,33 @@ public partial class MessagingWindow
 
     private void CboReceiver_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
+        // A reset of the selection to -1 passes no item, so the receiver is kept.
+        if (cboReceiver.SelectedItem is string call)
+        {
+            vm.ReceiverSelectionChangedCommand.Execute(call);
+        }
+
         Keyboard.Focus(txtMessage);
+    }
+
+    private void CboSaveMsgs_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    {
+        if (cboSaveMsgs.SelectedItem is string msg)
+        {
+            vm.SavedMessagesSelectionChangedCommand.Execute(msg);
+        }
+
+        Keyboard.Focus(txtMessage);
+    }
+
+    private void TxtReceiver_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+    {
+        vm.ReceiverLostFocusCommand.Execute(txtReceiver.Text);
+    }
+
+    private void This_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+        vm.WindowClosingCommand.Execute(null);
     }
 
     private void ControlSetFocused(object sender, ContextMenuEventArgs e)

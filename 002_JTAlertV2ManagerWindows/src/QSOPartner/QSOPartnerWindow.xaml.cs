@@ -28,6 +28,7 @@ namespace JTAlertV2.Manager.Windows.QSOPartner
             DataContext = vm;
             PopupOptions.CustomPopupPlacementCallback = new CustomPopupPlacementCallback(Common.OptionsPopupPlacement);
             SourceInitialized += QSOPartnerWindow_SourceInitialized;
+            Closing += (_, _) => vm.WindowClosingCommand.Execute(null);
             if (vm.CloseAction == null) { vm.CloseAction = Close; }
             Icon = IconHelper.WindowIcon(jtAppType);
         }
@@ -58,6 +59,17 @@ namespace JTAlertV2.Manager.Windows.QSOPartner
                 }
             }
             return IntPtr.Zero;
+        }
+
+        // Distance and heading follow the grid and path the user enters in the log fields.
+        private void LogGrid_SourceUpdated(object sender, DataTransferEventArgs e)
+        {
+            vm.GridChangedCommand.Execute(null);
+        }
+
+        private void LogPath_SourceUpdated(object sender, DataTransferEventArgs e)
+        {
+            vm.PathChangedCommand.Execute(null);
         }
 
         private void This_PreviewMouseWheel(object sender, MouseWheelEventArgs e)

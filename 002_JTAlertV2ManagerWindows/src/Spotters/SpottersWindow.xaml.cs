@@ -39,6 +39,7 @@ public partial class SpottersWindow : Window
     this.PopupOptions.CustomPopupPlacementCallback = Common.OptionsPopupPlacement;
 
     this.SourceInitialized += this.DXCallWindow_SourceInitialized;
+    this.Closing += ( _, _ ) => this.vm.WindowClosingCommand.Execute( null );
 
     // Keep a close action the view model already has; otherwise let it close this window.
     if ( vm.CloseAction is null ) 

@@ -131,7 +131,7 @@ namespace JTAlertV2.Manager.Windows.Spotters
         #endregion Properties
 
         /// <summary>
-        /// Keys are minutes and are matched against Config.DataDownload.Period through
+        /// Keys are minutes and are matched against Config.Data.Period through
         /// SelectedValuePath. A period not in this list shows no selection.
         /// </summary>
         private static ObservableCollection<KeyValuePair<int, string>> NewDataPeriodCollection()

@@ -9,4 +9,8 @@ public partial class UCModeOptions : UserControl
         // Loads the XAML; until then the CboContFilter field is null.
         InitializeComponent();
     }
+
+    // A new continent is sent through the same debounced filter command as the mode check boxes.
+    private void CboContFilter_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        => (DataContext as ActivityWindowVM)?.FilterChangeCommand.Execute(null);
 }

@@ -9,7 +9,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns.Controls
     public partial class UCCallsignToolTip : UserControl
     {
         /// <summary>
-        /// Loads the XAML layout, an empty Grid, as the tooltip body.
+        /// Loads the XAML layout: the call details (CallInfo) framed in the window's colours.
         /// </summary>
         public UCCallsignToolTip()
         {

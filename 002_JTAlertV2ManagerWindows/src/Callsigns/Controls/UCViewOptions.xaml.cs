@@ -56,6 +56,18 @@ namespace JTAlertV2.Manager.Windows.Callsigns.Controls
 
         }
 
+        /// <summary>
+        /// A sort or tooltip combo holds its view model command in Tag; a choice made by the user
+        /// (the combo is loaded) runs it with the chosen index, so the new order applies at once.
+        /// </summary>
+        private void Command_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (sender is ComboBox { IsLoaded: true, Tag: ICommand command } cbo && command.CanExecute(cbo.SelectedIndex))
+            {
+                command.Execute(cbo.SelectedIndex);
+            }
+        }
+
 
     }
 }

@@ -143,6 +143,10 @@ public partial class PanelHeader : UserControl
 
                 // The new type is stored before this panel's collection is cleared.
                 vm.Config.Panels.View[PanelNumber].ViewType = s;
+                // The header shows Name and the kept flag follows the type, as a type chosen
+                // through PanelViewTypeChangedCommand sets them.
+                vm.Config.Panels.View[PanelNumber].Name = ((ViewTypeModel)mi.DataContext).Header;
+                vm.Config.Panels.View[PanelNumber].IsPersisted = vm.Config.ViewTypes.Property[s].IsPersisted;
                 vm.ClearViewCollection(this.PanelNumber);
             }
         }
