@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
 using CommandLine;
 using CommunityToolkit.Mvvm.Messaging;
@@ -10,6 +11,7 @@ using GALNONIX.Core;
 using JTAlertV2.Manager.Alert;
 using JTAlertV2.Manager.JTAlert;
 using JTAlertV2.Manager.Support;
+using JTAlertV2.Manager.Window;
 using JTAlertV2.Manager.Wsjtx;
 using JTAlertV2.Services;
 using JTAlertV2.Services.Activity;
@@ -28,7 +30,8 @@ namespace JTAlertV2.Manager;
 /// JSON of ProgramArgs; its Key must be ApiKey() of its own values, else the program refuses to run. It
 /// then runs the services and takes commands on UDP 127.0.0.1:LocalUdpPort, one per datagram:
 /// "&lt;target&gt;|&lt;type&gt;|&lt;data&gt;" (018's CmdTarget and CmdType numbers, the data as the service
-/// takes it) until Manager Close. No WPF type is touched here.
+/// takes it) until Manager Close. No WPF type is touched here: the window commands go through
+/// WindowCommand, and the windows' data and answers that need no window are WindowMessages'.
 /// </summary>
 internal static class Program
 {
@@ -37,7 +40,9 @@ internal static class Program
     private static Logger log = null!;
     private static ProgramArgs args = null!;
     private static UdpRouter? router;
+    private static WindowMessages windowMessages = null!;
     private static bool isDebugging;
+    private static bool windowsStarted;
 
     private static int Main(string[] commandLine)
     {
@@ -93,7 +98,8 @@ internal static class Program
 
     private static void CreateServices(string logDir)
     {
-        Add(CmdTarget.BandData, new ActivityService(logDir));
+        var activity = new ActivityService(logDir);
+        Add(CmdTarget.BandData, activity);
         Add(CmdTarget.HamSpots, new SpottingService(logDir));
         Add(CmdTarget.ClubLog, new OnlineLogs.ClubLog(logDir));
         Add(CmdTarget.EqslLog, new OnlineLogs.Eqsl(logDir));
@@ -114,6 +120,10 @@ internal static class Program
         Services[CmdTarget.UserAlert] = new Service(user.Command, user.GetStatus, user.Close, user.FlushLogs, b => user.Debugging(b));
         var contact = new Contact(logDir);
         Services[CmdTarget.Support] = new Service(contact.Command, contact.GetStatus, contact.Close, contact.FlushLogs, null);
+
+        // The windows share the messenger their view models and the About window use.
+        windowMessages = new WindowMessages(WeakReferenceMessenger.Default, logDir, args.OutDir, args.RemoteUdpPort1, activity, dxLab, play);
+        activity.NewData += windowMessages.OnActivityData;
     }
 
     private static void Add(CmdTarget target, IService s) =>
@@ -157,7 +167,11 @@ internal static class Program
 
         try
         {
-            if (cmd.Target is CmdTarget.Manager or CmdTarget.Controller)
+            if (windowMessages.Command(cmd))
+            {
+                // Status* and the messaging data: window data that needs no window.
+            }
+            else if (cmd.Target is CmdTarget.Manager or CmdTarget.Controller)
             {
                 ManagerCommand(cmd, e.EndPoint, (UdpServer)sender!);
             }
@@ -169,9 +183,13 @@ internal static class Program
             {
                 service.Command(cmd.Type, cmd.Data);
             }
+            else if (cmd.Target is >= CmdTarget.CallsignsWindow and <= CmdTarget.AboutWindow)
+            {
+                WindowCommand(cmd);
+            }
             else
             {
-                // TextMessages and Environment have only their settings classes; windows come later.
+                // TextMessages and Environment have only their settings classes.
                 log.Warn("Unhandled : {Target} {Type} {Data}", cmd.Target, cmd.Type, cmd.Data);
             }
         }
@@ -211,11 +229,29 @@ internal static class Program
             case CmdType.Status:
                 WriteStatus();
                 break;
+            case CmdType.WsjtxDecodesCleared or CmdType.NewPeriodDecodesCleared or CmdType.BandChangeDecodesCleared or CmdType.ModeChangeDecodesCleared:
+                // Only a Callsigns window ever opened holds decodes to clear.
+                if (windowsStarted) WindowCommand(cmd);
+                break;
             default:
                 log.Warn("Unhandled : {Target} {Type} {Data}", cmd.Target, cmd.Type, cmd.Data);
                 break;
         }
     }
+
+    /// <summary>
+    /// The one way into the window code (WPF): not inlined, so the JIT meets its types only when a window
+    /// command arrives, and the Manager runs under Mono until then.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void WindowCommand(CmdArgs cmd)
+    {
+        windowsStarted = true;
+        WindowCommands.Command(cmd, windowMessages, () => string.Join(Environment.NewLine, StatusLines()));
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void CloseWindows() => WindowCommands.CloseAll();
 
     private static void Debugging(bool state)
     {
@@ -226,9 +262,11 @@ internal static class Program
     /// <summary>
     /// One line per service, "&lt;target&gt; : &lt;its GetStatus()&gt;", in OutDir/StatusFileName.
     /// </summary>
-    private static void WriteStatus()
+    private static void WriteStatus() => File.WriteAllLines(Path.Combine(args.OutDir ?? string.Empty, args.StatusFileName), StatusLines());
+
+    private static List<string> StatusLines()
     {
-        var lines = Services.Select(s =>
+        return Services.Select(s =>
         {
             try
             {
@@ -239,13 +277,21 @@ internal static class Program
                 return $"{s.Key} : Status error : {ex.Message}";
             }
         }).ToList();
-        File.WriteAllLines(Path.Combine(args.OutDir ?? string.Empty, args.StatusFileName), lines);
     }
 
     private static void Close()
     {
         log.Info("Close");
         router?.Dispose();
+        try
+        {
+            if (windowsStarted) CloseWindows();
+        }
+        catch (Exception ex)
+        {
+            log.Error(ex, "Close windows");
+        }
+
         foreach (KeyValuePair<CmdTarget, Service> s in Services)
         {
             try

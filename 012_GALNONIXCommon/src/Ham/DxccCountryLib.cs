@@ -56,7 +56,7 @@ namespace GALNONIX.Common.Ham
 41|FT5W|Crozet I.
 43|KP5|Desecheo I.
 45|SV5|Dodecanese
-46|9M2|West Malaysia
+46|9M6|East Malaysia
 47|CE0Y|Easter I.
 48|T32|East Kiribati
 49|3C|Equatorial Guinea
@@ -138,7 +138,6 @@ namespace GALNONIX.Common.Ham
 148|YV|Venezuela
 149|CU|Azores
 150|VK|Australia
-151|R1MV|Malyj Vysotskij I.
 152|XX9|Macao
 153|VK0M|Macquarie I.
 157|C2|Nauru
@@ -255,7 +254,7 @@ namespace GALNONIX.Common.Ham
 296|YU|Serbia
 297|KH9|Wake I.
 298|FW|Wallis & Futuna Is.
-299|9M6|East Malaysia
+299|9M2|West Malaysia
 301|T30|West Kiribati
 302|S0|Western Sahara
 303|VK9W|Willis I.
@@ -303,8 +302,8 @@ namespace GALNONIX.Common.Ham
 409|D4|Cape Verde
 410|TT|Chad
 411|D6|Comoros
-412|9Q|Dem. Rep. of the Congo
-414|TN|Republic of the Congo
+412|TN|Republic of the Congo
+414|9Q|Dem. Rep. of the Congo
 416|TY|Benin
 420|TR|Gabon
 422|C5|The Gambia
@@ -345,8 +344,8 @@ namespace GALNONIX.Common.Ham
 502|Z3|North Macedonia
 503|OK|Czech Republic
 504|OM|Slovak Republic
-505|BS7|Scarborough Reef
-506|BV9P|Pratas I.
+505|BV9P|Pratas I.
+506|BS7|Scarborough Reef
 507|H40|Temotu Province
 508|FO/A|Austral I.
 509|FO/M|Marquesas Is.

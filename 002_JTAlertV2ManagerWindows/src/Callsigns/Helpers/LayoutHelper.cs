@@ -62,13 +62,17 @@ namespace JTAlertV2.Manager.Windows.Callsigns.Helpers
             return layoutConfig;
         }
 
+        /// <summary>
+        /// A layout file is a config file (BSON with a .json copy), read back only when it exists.
+        /// </summary>
         public static void WriteLayoutFile ( LayoutConfig config, FileInfo file )
         {
+            JTAlertV2.Core.Configuration.WriteConfigFile(file, config);
         }
 
         public static LayoutConfig? ReadLayoutFile ( FileInfo file )
         {
-            return null;
+            return file.Exists ? JTAlertV2.Core.Configuration.ReadConfigFile<LayoutConfig>(file) : null;
         }
 
         /// <summary>
