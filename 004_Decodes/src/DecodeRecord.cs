@@ -279,9 +279,25 @@ namespace Decodes
     }
 
     /// <summary>
-    /// A decode in short, listed per callsign by CallsignStats; nothing fills it yet.
+    /// A decode in short, listed per callsign by CallsignStats and shown as a grid row.
     /// </summary>
     public class DecodeRecordBrief
     {
+        public DecodeRecordBrief(DecodeRecord rec)
+        {
+            Date = rec.Date;
+            Time = rec.Time;
+            Band = rec.BandVal;
+            Mode = rec.ModeVal;
+            DB = rec.DBVal;
+            Source = rec.InstanceName;
+        }
+
+        public string Date { get; }
+        public string Time { get; }
+        public string Band { get; }
+        public string Mode { get; }
+        public string DB { get; }
+        public string Source { get; }
     }
 }

@@ -604,11 +604,12 @@ namespace Decodes
       { return cmd.ExecuteReader(); }
     }
 
-    public DataTable DecodesDataTable (string sql)
+    public DataTable DecodesDataTable (string sql, params SQLiteParameter[] parameters)
     {
       using (var cmd = new SQLiteDataAdapter (sql, Connection))
       using (var dt = new DataTable())
       {
+        cmd.SelectCommand.Parameters.AddRange (parameters);
         Stopwatch sw = Stopwatch.StartNew();
         cmd.Fill (dt);
         return dt;

@@ -236,8 +236,8 @@ namespace Decodes
     }
 
     /// <summary>
-    /// Mono's DataGridView never asks for a cell's context menu, so there a right click opens the
-    /// menu Dgv_CellContextMenuStripNeeded chooses.
+    /// Mono's DataGridView never asks for a cell's context menu, so there a right click on a cell
+    /// or a column header opens the menu Dgv_CellContextMenuStripNeeded chooses.
     /// </summary>
     private void DgvMonoContextMenu(object sender, DataGridViewCellMouseEventArgs e)
     {

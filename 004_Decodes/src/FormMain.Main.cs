@@ -111,6 +111,7 @@ namespace Decodes
       if (Type.GetType("Mono.Runtime") != null)
       {
         Dgv.CellMouseClick += DgvMonoContextMenu;
+        Dgv.ColumnHeaderMouseClick += DgvMonoContextMenu;
       }
 
       this.appArgs = appArgs;

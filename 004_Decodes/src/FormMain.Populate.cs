@@ -51,7 +51,7 @@ namespace Decodes
       UpdateCombo(combo, dbList.Invoke(), lastSelected);
     }
 
-    private static void CreateSqliteDecodesFile(FileInfo file)
+    internal static void CreateSqliteDecodesFile(FileInfo file)
     {
       try
       {

@@ -301,7 +301,7 @@ public partial class FormStatsDialog : Form, IChildForm,
 			return;
 		}
 
-		var decodesDataTable = db.DecodesDataTable(statsQuery.Sql);
+		var decodesDataTable = db.DecodesDataTable(statsQuery.Sql, statsQuery.Parameters);
 		var query = new DataTable();
 
 		query.Columns.Add("Row", typeof(int));

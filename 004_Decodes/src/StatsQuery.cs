@@ -1,5 +1,6 @@
 namespace Decodes
 {
+    using System.Data.SQLite;
     using System.Globalization;
 
     using GALNONIX.Common.DateTimes;
@@ -22,6 +23,11 @@ namespace Decodes
         public StatsQueryType Type { get; }
         public long Start { get; }
         public long End { get; }
+
+        /// <summary>
+        /// The period bounds, bound to @start and @end in Sql.
+        /// </summary>
+        public SQLiteParameter[] Parameters => new[] { new SQLiteParameter("@start", Start), new SQLiteParameter("@end", End) };
 
         public string Sql
         {
@@ -70,10 +76,9 @@ namespace Decodes
                         break;
                 }
 
-                // The bounds are whole numbers from the program, never user text.
                 if (Start != 0 || End != 0)
                 {
-                    where += string.Format(CultureInfo.InvariantCulture, " AND data.tstamp >= {0} AND data.tstamp <= {1}", Start, End);
+                    where += " AND data.tstamp >= @start AND data.tstamp <= @end";
                 }
 
                 // SQLite takes the bare columns from the row that holds MIN(tstamp).

@@ -8,7 +8,7 @@ using Decodes;
 using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
 
-public class DecodesTests : IDisposable
+public partial class DecodesTests : IDisposable
 {
     private readonly DirectoryInfo dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "decodes-" + Guid.NewGuid()));
     private FileInfo Data => new FileInfo(Path.Combine(dir.FullName, "Decodes.sqlite"));
@@ -21,7 +21,7 @@ public class DecodesTests : IDisposable
     }
 
     private static object Call(object target, string name, params object[] args) =>
-        (target as Type ?? target.GetType()).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance)
+        (target as Type ?? target.GetType()).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null)
             .Invoke(target is Type ? null : target, args);
 
     private static T Field<T>(object target, string name) =>

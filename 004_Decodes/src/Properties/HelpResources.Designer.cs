@@ -11,7 +11,8 @@ namespace Decodes.Properties
             resourceMan ??= new System.Resources.ResourceManager("Decodes.Properties.HelpResources", typeof(HelpResources).Assembly);
 
         /// <summary>
-        /// File name of the help file, looked for beside the program.
+        /// File name of the help file (an HTML page), looked for beside the program; the topics are
+        /// anchors in it.
         /// </summary>
         internal static string HelpFile => ResourceManager.GetString("HelpFile");
 
