@@ -684,8 +684,8 @@ namespace Decodes
     {
       var dbNames = new List<string>();
 
-      SQLiteCommand cmd = new SQLiteCommand ("PRAGMA database_list", Connection);
-      SQLiteDataReader dr = cmd.ExecuteReader();
+      using (SQLiteCommand cmd = new SQLiteCommand ("PRAGMA database_list", Connection))
+      using (SQLiteDataReader dr = cmd.ExecuteReader())
 
       while (dr.Read())
       {
@@ -1496,7 +1496,7 @@ namespace Decodes
           using (var cmd = new SQLiteCommand (sql, Connection))
           {
             Stopwatch sw = Stopwatch.StartNew();
-            SQLiteDataReader r = cmd.ExecuteReader();
+            using (SQLiteDataReader r = cmd.ExecuteReader())
 
             while (r.Read())
               list.Add (Convert.ToInt32 (r[0]));
@@ -1520,7 +1520,7 @@ namespace Decodes
           using (var cmd = new SQLiteCommand (sql, Connection))
           {
             Stopwatch sw = Stopwatch.StartNew();
-            SQLiteDataReader r = cmd.ExecuteReader();
+            using (SQLiteDataReader r = cmd.ExecuteReader())
 
             while (r.Read())
               list.Add (Convert.ToInt32 (r[0]));
@@ -1561,7 +1561,7 @@ namespace Decodes
           using (var cmd = new SQLiteCommand (sql, Connection))
           {
             Stopwatch sw = Stopwatch.StartNew();
-            SQLiteDataReader r = cmd.ExecuteReader();
+            using (SQLiteDataReader r = cmd.ExecuteReader())
 
             while (r.Read())
             {
@@ -1593,7 +1593,7 @@ namespace Decodes
           using (var cmd = new SQLiteCommand (sql, Connection))
           {
             Stopwatch sw = Stopwatch.StartNew();
-            SQLiteDataReader r = cmd.ExecuteReader();
+            using (SQLiteDataReader r = cmd.ExecuteReader())
 
             while (r.Read())
               list.Add (Convert.ToString (r[0]));
@@ -1617,7 +1617,7 @@ namespace Decodes
           using (var cmd = new SQLiteCommand (sql, Connection))
           {
             Stopwatch sw = Stopwatch.StartNew();
-            SQLiteDataReader r = cmd.ExecuteReader();
+            using (SQLiteDataReader r = cmd.ExecuteReader())
 
             while (r.Read())
               list.Add (Convert.ToString (r[0]));

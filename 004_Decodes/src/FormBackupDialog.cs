@@ -61,7 +61,6 @@ namespace Decodes
         /// </summary>
         internal static DirectoryInfo Backup(FileInfo dataFile, FileInfo lookupFile, string folder)
         {
-            FormMaintenanceDialog.ReleaseFiles();
             var dir = Directory.CreateDirectory(Path.Combine(folder, DateTime.UtcNow.ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture)));
             dataFile.CopyTo(Path.Combine(dir.FullName, dataFile.Name), true);
             lookupFile.CopyTo(Path.Combine(dir.FullName, lookupFile.Name), true);

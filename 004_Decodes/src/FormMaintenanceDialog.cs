@@ -99,7 +99,6 @@ namespace Decodes
                 }
             }
 
-            ReleaseFiles();
             if (trim == AppSettings.DbTrimType.Delete)
             {
                 a.DBDataFile.Delete();
@@ -116,16 +115,6 @@ namespace Decodes
             }
 
             return $"{rows.Count} decodes exported to {Path.GetFileName(file)} : history {trim}";
-        }
-
-        /// <summary>
-        /// A closed connection whose readers were not all disposed lets go of its file, and folds
-        /// the write-ahead log into it, only once finalized.
-        /// </summary>
-        internal static void ReleaseFiles()
-        {
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>

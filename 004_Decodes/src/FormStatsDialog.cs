@@ -200,9 +200,9 @@ public partial class FormStatsDialog : Form, IChildForm,
 
 		foreach (Control control in FLPanel.Controls)
 		{
-			// Each statistics view is stretched to the panel's client width, giving one view per
-			// line.
-			control.Width = FLPanel.ClientSize.Width;
+			// Each statistics view is stretched to the panel's width inside its margins and the
+			// vertical scroll bar (which Mono counts in the client width), giving one view per line.
+			control.Width = FLPanel.Width - control.Margin.Horizontal - (FLPanel.VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0);
 		}
 
 		FLPanel.ResumeLayout();

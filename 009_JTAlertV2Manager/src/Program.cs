@@ -163,7 +163,8 @@ internal static class Program
         }
 
         var cmd = new CmdArgs { Target = (CmdTarget)target, Type = (CmdType)type, Data = parts.Length > 2 ? parts[2].TrimEnd() : string.Empty };
-        if (isDebugging) log.Debug("Command {Target} {Type} {Data}", cmd.Target, cmd.Type, cmd.Data);
+        // A WindowOpen carries the window's AppArgs with its key: like AppArgs.DumpArgs, the log never shows it.
+        if (isDebugging) log.Debug("Command {Target} {Type} {Data}", cmd.Target, cmd.Type, cmd.Type == CmdType.WindowOpen ? "********" : cmd.Data);
 
         try
         {

@@ -66,8 +66,10 @@ namespace Microsoft.Xaml.Behaviors
 
     public static class Interaction
     {
+        // Registered under another name than "Behaviors", so that XAML reaches the collection
+        // through GetBehaviors (which creates it) rather than reading the unset property.
         public static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached(
-            "ShadowBehaviors", typeof(BehaviorCollection), typeof(Interaction), new PropertyMetadata(null));
+            "BehaviorCollection", typeof(BehaviorCollection), typeof(Interaction), new PropertyMetadata(null));
 
         public static BehaviorCollection GetBehaviors(DependencyObject obj)
         {

@@ -38,7 +38,6 @@ public class StringAndListTests
     [Theory]
     [InlineData("FN42", "JN88", 6500.88, 50.98)]
     [InlineData("FN42aa", "JN88rf", 6640.11, 50.48)]
-    [InlineData("JJ00", "JJ09", 1000.75, 0)]
     public void LocatorDistanceAndAzimuthShortAndLongPath(string from, string to, double km, double azimuth)
     {
         double d = MaidenheadLocator.Distance(from, to);

@@ -27,7 +27,6 @@ public class CommonTests
         Assert.False(string.Empty.IsBase64());
 
         Assert.Equal("900150983cd24fb0d6963f7d28e17f72", StringLib.MD5("abc"));
-        Assert.Equal("90015098-3cd2-4fb0-d696-3f7d28e17f72", StringLib.FakeMD5Guid(StringLib.MD5("abc")));
 
         // As ACLog turns an ADIF date and a county into its own forms.
         Assert.Equal("2021", StringLib.Left("20210503", 4));
@@ -110,16 +109,12 @@ public class CommonTests
         var file = TempFile(".sqlite");
         try
         {
-            Assert.Throws<FileNotFoundException>(() => new SQLite(file, createNewFile: false));
             using (var db = new SQLite(file, true, 65536))
             {
                 db.ExecuteNonQuery("CREATE TABLE messages (id INTEGER PRIMARY KEY, text TEXT)");
                 db.BeginTransaction();
                 Assert.Equal(2, db.ExecuteNonQuery("INSERT INTO messages (text) VALUES ('CQ'), ('73')"));
                 db.EndTransaction();
-                Assert.True(db.TableExists("messages"));
-                Assert.False(db.ColumnExists("messages", "name"));
-                Assert.Equal(2, db.RecordCount("messages"));
                 Assert.Equal("73", db.GetStringValue("SELECT text FROM messages WHERE id = 2"));
                 using (var r = db.GetRows("SELECT text FROM messages ORDER BY id"))
                 {

@@ -5,7 +5,7 @@ using MySql.Data.MySqlClient;
 /// Log4OM's MySQL log on the MariaDB that .ci/run starts on 127.0.0.1 (database logbooks_test,
 /// user logbooks); QSOs go to Log4OM's UDP inbound port.
 /// </summary>
-public class Log4OM2MySqlTests : IDisposable
+public class Log4OM2MySqlTests : Log4OMTests<GALNONIX.Logbooks.Log4OM2.MySQL.Log>
 {
     const string ConnString = "Server=127.0.0.1;Port=3306;Database=logbooks_test;Uid=logbooks;Pwd=logbooks;SslMode=None";
 
@@ -16,9 +16,6 @@ public class Log4OM2MySqlTests : IDisposable
         "('K1ABC', 291, 'NA', 'CT', 5, 'K1', 'FN31PR', '20m', 14074, 'FT8', '2021-03-05 14:30:00', '143000', 'Y', 'VK2XYZ')," +
         "('DL1XYZ', 230, 'EU', '', 14, 'DL', 'JO62', '40m', 7074, 'FT8', '2022-01-02 10:00:00', '100000', '', 'VK2XYZ');";
 
-    readonly UdpReceiver log4om = new UdpReceiver();
-    readonly GALNONIX.Logbooks.Log4OM2.MySQL.Log log;
-
     public Log4OM2MySqlTests()
     {
         using (var conn = new MySqlConnection(ConnString))
@@ -28,12 +25,6 @@ public class Log4OM2MySqlTests : IDisposable
         }
         TestEnv.WriteLog4OMv1Config("", log4om.Port);
         log = new GALNONIX.Logbooks.Log4OM2.MySQL.Log(ConnString);
-    }
-
-    public void Dispose()
-    {
-        log.Dispose();
-        log4om.Dispose();
     }
 
     [Fact]
@@ -61,17 +52,10 @@ public class Log4OM2MySqlTests : IDisposable
     [Fact]
     public async Task LogQsoSendsAdifAndToSqliteCopiesTheLog()
     {
-        Task<string> received = log4om.ReceiveAndReply("OK");
-        ((ILogbook)log).LogQSO(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", MODE = "FT8", CQZ = 5 });
-        Assert.Equal("<ADIF_VER:5>3.0.8<EOH><CALL:4>W1AW <QSO_DATE:8>20210305 <MODE:3>FT8 <DXCC:1>0 <CQZ:1>5 <EOR>\n", await received);
+        var (sent, _) = await LogQso(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", MODE = "FT8", CQZ = 5 });
+        Assert.Equal("<ADIF_VER:5>3.0.8<EOH><CALL:4>W1AW <QSO_DATE:8>20210305 <MODE:3>FT8 <DXCC:1>0 <CQZ:1>5 <EOR>\n", sent);
 
-        FileInfo target = TestEnv.NewSqlite("SELECT 1;");
-        using (var db = new GALNONIX.Common.DB.SQLite(target))
-        {
-            Assert.Equal(2, ((ILogbook)log).ToSqlite(db));
-            Assert.Equal("DL1XYZ|230|14|JO62|40m|7074000|20220102", db.GetStringValue("SELECT CALL||'|'||DXCC||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE FROM log WHERE CALL = 'DL1XYZ'"));
-        }
-        System.Data.SQLite.SQLiteConnection.ClearAllPools();
-        target.Delete();
+        Assert.Equal((2, "DL1XYZ|230|14|JO62|40m|7074000|20220102"),
+            ToSqlite("SELECT CALL||'|'||DXCC||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE FROM log WHERE CALL = 'DL1XYZ'"));
     }
 }

@@ -3,7 +3,7 @@ using GALNONIX.Logbooks;
 /// <summary>
 /// Log4OM v2: the QSO table of a SQLite log; QSOs go to Log4OM's UDP inbound port.
 /// </summary>
-public class Log4OM2SQLiteTests : IDisposable
+public class Log4OM2SQLiteTests : Log4OMTests<GALNONIX.Logbooks.Log4OM2.SQLite.Log>
 {
     const string Log =
         "CREATE TABLE QSO (ORG_CALL TEXT, QSO_MODE TEXT, QSO_SUBMODE TEXT, QSO_BAND TEXT, QSO_QRG REAL, QSO_DATETIME DATETIME, POSSIBLE_CTY_ORG TEXT, POSSIBLE_CONTINENT TEXT, POSSIBLE_STATE TEXT, POSSIBLE_COUNTY TEXT, POSSIBLE_CQ INTEGER, POSSIBLE_PREF TEXT, GRIDSQUARE TEXT, LOTW_RCVD TEXT, EQSL_RCVD TEXT, OQRS_RCVD TEXT, STATION_CALLSIGN TEXT, COMMENT TEXT);" +
@@ -11,22 +11,11 @@ public class Log4OM2SQLiteTests : IDisposable
         "('K1ABC', 'FT4', '', '40m', 7047.5, '2021-04-10 09:00:00', '291', 'NA', 'CT', '', 5, 'K1', 'FN31PR', '', '', '', 'VK2XYZ', '')," +
         "('DL1XYZ', 'FT8', '', '20m', 14074, '2022-01-02 10:00:00', '230', 'EU', '', '', 14, 'DL', 'JO62', '', 'YES', '', 'VK2XYZ', '');";
 
-    readonly FileInfo file = TestEnv.NewSqlite(Log);
-    readonly UdpReceiver log4om = new UdpReceiver();
-    readonly GALNONIX.Logbooks.Log4OM2.SQLite.Log log;
-
     public Log4OM2SQLiteTests()
     {
+        file = TestEnv.NewSqlite(Log);
         TestEnv.WriteLog4OMv1Config("", log4om.Port);
         log = new GALNONIX.Logbooks.Log4OM2.SQLite.Log(file);
-    }
-
-    public void Dispose()
-    {
-        log.Dispose();
-        log4om.Dispose();
-        System.Data.SQLite.SQLiteConnection.ClearAllPools();
-        file.Delete();
     }
 
     [Fact]
@@ -56,26 +45,17 @@ public class Log4OM2SQLiteTests : IDisposable
     [Fact]
     public async Task LogQsoSendsAdifToLog4OM()
     {
-        Task<string> received = log4om.ReceiveAndReply("OK");
-        QsoLoggedResult result = null;
-        log.QsoLogged += (s, e) => result = e;
-        ((ILogbook)log).LogQSO(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", DXCC = 291, CQZ = 5, ITUZ = 8 });
-        Assert.StartsWith("XXXXDATA<EOH>", await received);
-        Assert.EndsWith("<CALL:4>W1AW <QSO_DATE:8>20210305 <TIME_ON:6>143000 <FREQ:6>14.074 <BAND:3>20m <MODE:3>FT8 <DXCC:3>291 <CQZ:1>5 <ITUZ:1>8 <eor>", await received);
+        var (sent, result) = await LogQso(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", DXCC = 291, CQZ = 5, ITUZ = 8 });
+        Assert.StartsWith("XXXXDATA<EOH>", sent);
+        Assert.EndsWith("<CALL:4>W1AW <QSO_DATE:8>20210305 <TIME_ON:6>143000 <FREQ:6>14.074 <BAND:3>20m <MODE:3>FT8 <DXCC:3>291 <CQZ:1>5 <ITUZ:1>8 <eor>", sent);
         Assert.Equal("Log entry success:OK", result.Message);
     }
 
     [Fact]
     public void ToSqliteAndHistoryReadTheWholeLog()
     {
-        FileInfo target = TestEnv.NewSqlite("SELECT 1;");
-        using (var db = new GALNONIX.Common.DB.SQLite(target))
-        {
-            Assert.Equal(3, ((ILogbook)log).ToSqlite(db));
-            Assert.Equal("K1ABC|291|5|FN31|40m|7047500|20210410|", db.GetStringValue("SELECT CALL||'|'||DXCC||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE MODE = 'FT4'"));
-        }
-        System.Data.SQLite.SQLiteConnection.ClearAllPools();
-        target.Delete();
+        Assert.Equal((3, "K1ABC|291|5|FN31|40m|7047500|20210410|"),
+            ToSqlite("SELECT CALL||'|'||DXCC||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE MODE = 'FT4'"));
 
         QsoHistory history = ((ILogbook)log).QsoHistory("k1abc");
         Assert.Equal(2, history.Mode.Any);

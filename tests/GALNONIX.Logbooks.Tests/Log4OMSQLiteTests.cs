@@ -3,7 +3,7 @@ using GALNONIX.Logbooks;
 /// <summary>
 /// Log4OM v1: TABLE1 of the SQLite file its config.xml names; QSOs go to its UDP inbound port.
 /// </summary>
-public class Log4OMSQLiteTests : IDisposable
+public class Log4OMSQLiteTests : Log4OMTests<Log4OMSQLite>
 {
     const string Log =
         "CREATE TABLE TABLE1 (id INTEGER PRIMARY KEY, CALL TEXT, DXCC TEXT, CONT TEXT, STATE TEXT, CNTY TEXT, CQZ INTEGER, PFX TEXT, APP_PFXOLD TEXT, GRIDSQUARE TEXT, BAND TEXT, FREQ TEXT, MODE TEXT, SUBMODE TEXT, QSO_DATE TEXT, TIME_ON TEXT, LOTW_QSL_RCVD TEXT, EQSL_QSL_RCVD TEXT, QSL_RCVD TEXT, STATION_CALLSIGN TEXT);" +
@@ -11,22 +11,11 @@ public class Log4OMSQLiteTests : IDisposable
         "('K1ABC', '291', 'NA', 'CT (Hartford)', 5, 'K1', 'FN31PR', '20M', '14074', 'FT8', '20210305', '143000', 'Y', 'VK2XYZ')," +
         "('DL1XYZ', '230', 'EU', '', 14, 'DL1', 'JO62', '40M', '7074', 'FT8', '20210410', '090000', '', 'VK2XYZ');";
 
-    readonly FileInfo file = TestEnv.NewSqlite(Log);
-    readonly UdpReceiver log4om = new UdpReceiver();
-    readonly Log4OMSQLite log;
-
     public Log4OMSQLiteTests()
     {
+        file = TestEnv.NewSqlite(Log);
         TestEnv.WriteLog4OMv1Config(file.FullName, log4om.Port);
         log = new Log4OMSQLite();
-    }
-
-    public void Dispose()
-    {
-        log.Dispose();
-        log4om.Dispose();
-        System.Data.SQLite.SQLiteConnection.ClearAllPools();
-        file.Delete();
     }
 
     [Fact]
@@ -58,11 +47,8 @@ public class Log4OMSQLiteTests : IDisposable
     [Fact]
     public async Task LogQsoSendsAdifToLog4OM()
     {
-        Task<string> received = log4om.ReceiveAndReply("OK");
-        QsoLoggedResult result = null;
-        log.QsoLogged += (s, e) => result = e;
-        ((ILogbook)log).LogQSO(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", TX_PWR = "100W", DXCC = 291, CQZ = 5 });
-        Assert.Equal("<ADIF_VER:5>3.0.8<EOH><CALL:4>W1AW<QSO_DATE:8>20210305<TIME_ON:6>143000<FREQ:6>14.074<BAND:3>20m<MODE:3>FT8<TX_PWR:3>100<CQZ:1>5<DXCC:3>291<EOR>", await received);
+        var (sent, result) = await LogQso(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", TX_PWR = "100W", DXCC = 291, CQZ = 5 });
+        Assert.Equal("<ADIF_VER:5>3.0.8<EOH><CALL:4>W1AW<QSO_DATE:8>20210305<TIME_ON:6>143000<FREQ:6>14.074<BAND:3>20m<MODE:3>FT8<TX_PWR:3>100<CQZ:1>5<DXCC:3>291<EOR>", sent);
         Assert.True(result.Success);
         Assert.Equal("Log4OM replied with: OK", result.Message);
     }
@@ -70,13 +56,7 @@ public class Log4OMSQLiteTests : IDisposable
     [Fact]
     public void ToSqliteCopiesTheLog()
     {
-        FileInfo target = TestEnv.NewSqlite("SELECT 1;");
-        using (var db = new GALNONIX.Common.DB.SQLite(target))
-        {
-            Assert.Equal(2, ((ILogbook)log).ToSqlite(db));
-            Assert.Equal("K1ABC|291|CT|5|FN31|20m|14074000|20210305|Y", db.GetStringValue("SELECT CALL||'|'||DXCC||'|'||STATE||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE CALL = 'K1ABC'"));
-        }
-        System.Data.SQLite.SQLiteConnection.ClearAllPools();
-        target.Delete();
+        Assert.Equal((2, "K1ABC|291|CT|5|FN31|20m|14074000|20210305|Y"),
+            ToSqlite("SELECT CALL||'|'||DXCC||'|'||STATE||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE CALL = 'K1ABC'"));
     }
 }

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using GALNONIX.Logbooks;
 
 // Every test shares the scratch HOME (test.runsettings) and its settings files.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -34,7 +35,7 @@ static class TestEnv
 /// <summary>
 /// A UDP port on 127.0.0.1 that takes one datagram and answers it.
 /// </summary>
-sealed class UdpReceiver : IDisposable
+public sealed class UdpReceiver : IDisposable
 {
     readonly UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
 
@@ -51,4 +52,53 @@ sealed class UdpReceiver : IDisposable
     });
 
     public void Dispose() => udp.Close();
+}
+
+/// <summary>
+/// A Log4OM logbook and Log4OM's UDP inbound port on 127.0.0.1, where its QSOs go; file is its
+/// SQLite log, when it has one.
+/// </summary>
+public abstract class Log4OMTests<T> : IDisposable where T : LogBook, ILogbook, IDisposable
+{
+    protected readonly UdpReceiver log4om = new UdpReceiver();
+    protected FileInfo file;
+    protected T log;
+
+    public void Dispose()
+    {
+        log.Dispose();
+        log4om.Dispose();
+        System.Data.SQLite.SQLiteConnection.ClearAllPools();
+        file?.Delete();
+    }
+
+    /// <summary>
+    /// Logs the record; gives the datagram Log4OM received (answered "OK") and the result raised.
+    /// </summary>
+    protected async Task<(string Sent, QsoLoggedResult Result)> LogQso(LogRecord record)
+    {
+        Task<string> received = log4om.ReceiveAndReply("OK");
+        QsoLoggedResult result = null;
+        log.QsoLogged += (s, e) => result = e;
+        log.LogQSO(record);
+        return (await received, result);
+    }
+
+    /// <summary>
+    /// Copies the log into a new SQLite file: the rows written and the value sql reads there.
+    /// </summary>
+    protected (int Rows, string Value) ToSqlite(string sql)
+    {
+        FileInfo target = TestEnv.NewSqlite("SELECT 1;");
+        try
+        {
+            using (var db = new GALNONIX.Common.DB.SQLite(target))
+                return (log.ToSqlite(db), db.GetStringValue(sql));
+        }
+        finally
+        {
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            target.Delete();
+        }
+    }
 }

@@ -115,7 +115,7 @@ public sealed class WindowMessagesTests : IDisposable
         // The service downloads from 127.0.0.1 on a port where nothing listens.
         activity.Command(CmdType.Init, ManagerProcess.B64(new { HostIp = "127.0.0.1", HostPort = ManagerProcess.FreePort(), OutDir = dir, Interval = 3600 }));
         messenger.Send(new ActivityFilterMessage(new ActivityModesState(), FilterContinent.EU));
-        Assert.Contains("started", activity.GetStatus());
+        Assert.True(ManagerProcess.WaitFor(() => activity.GetStatus().Contains("started")));   // stopped while a download runs
 
         while (DdeClient.Executed.TryDequeue(out _)) { }
         dxLab.Command(CmdType.Init, ManagerProcess.B64(new DxLabServiceArgs()));

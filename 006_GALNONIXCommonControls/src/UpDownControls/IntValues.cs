@@ -39,7 +39,5 @@ namespace GALNONIX.CommonControls.UpDownControls
         public static bool operator ==(IntValues left, IntValues right) => left.Equals(right);
 
         public static bool operator !=(IntValues left, IntValues right) => !left.Equals(right);
-
-        public override string ToString() => $"{One}, {Two}, {Three}, {Four}";
     }
 }

@@ -1,5 +1,3 @@
-using System.Text.RegularExpressions;
-
 namespace GALNONIX.Common.Mixed.Strings;
 
 public static class StringLib
@@ -14,20 +12,20 @@ public static class StringLib
     }
 
     /// <summary>
-    /// Lays a 32 hex digit hash out in GUID form, 8-4-4-4-12, lowercase, e.g.
-    /// "00112233-4455-6677-8899-aabbccddeeff". Anything that is not 32 hex digits throws a
-    /// FormatException.
+    /// GALNONIX.Common.Strings.StringLib.FakeMD5Guid: the 32 hex digits in GUID form, 8-4-4-4-12,
+    /// lowercase; anything else throws a FormatException.
     /// </summary>
     public static string FakeMD5Guid(string md5)
     {
-        return Guid.ParseExact(md5, "N").ToString("D");
+        return GALNONIX.Common.Strings.StringLib.FakeMD5Guid(md5);
     }
 
     /// <summary>
-    /// Replaces every occurrence of oldValue, ignoring case; newValue is taken literally.
+    /// GALNONIX.Common.Strings.StringLib.ReplaceCaseInsensitive: every occurrence of oldValue,
+    /// ignoring case; newValue is taken literally.
     /// </summary>
     public static string ReplaceCaseInsensitive(this string text, string oldValue, string newValue)
     {
-        return Regex.Replace(text, Regex.Escape(oldValue), (newValue ?? string.Empty).Replace("$", "$$"), RegexOptions.IgnoreCase);
+        return GALNONIX.Common.Strings.StringLib.ReplaceCaseInsensitive(text, oldValue, newValue);
     }
 }
