@@ -1,6 +1,9 @@
 #region using directives
 
+using System;
 using System.Windows.Forms;
+
+using Easy.MessageHub;
 
 using static GALNONIX.Common.DecodesLib;
 
@@ -32,6 +35,23 @@ namespace Decodes
         public DbConnActionType DbConnActionType { get; set; }
         public bool RefreshStats { get; set; }
         #endregion
+
+        /// <summary>
+        /// Runs work while the holders have closed their connections, and has them open again
+        /// afterwards, also when work fails.
+        /// </summary>
+        public static T WhileClosed<T>(IMessageHub hub, string source, bool refreshStats, Func<T> work)
+        {
+            hub.Publish(new EventDbConnActionRequired { Source = source, DbConnActionType = DbConnActionType.Close });
+            try
+            {
+                return work();
+            }
+            finally
+            {
+                hub.Publish(new EventDbConnActionRequired { Source = source, DbConnActionType = DbConnActionType.Open, RefreshStats = refreshStats });
+            }
+        }
     }
     #endregion
 

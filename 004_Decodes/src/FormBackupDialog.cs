@@ -81,16 +81,21 @@ namespace Decodes
             TxtDir.Text = Path.Combine(args.DBDataFile.DirectoryName, "Backup");
         }
 
-        private void BtnBrowse_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Lets the user pick the folder that box holds; also the export dialog's Browse.
+        /// </summary>
+        internal static void BrowseFolder(IWin32Window owner, TextBox box)
         {
-            using (var dialog = new FolderBrowserDialog { SelectedPath = TxtDir.Text })
+            using (var dialog = new FolderBrowserDialog { SelectedPath = box.Text })
             {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
+                if (dialog.ShowDialog(owner) == DialogResult.OK)
                 {
-                    TxtDir.Text = dialog.SelectedPath;
+                    box.Text = dialog.SelectedPath;
                 }
             }
         }
+
+        private void BtnBrowse_Click(object sender, EventArgs e) => BrowseFolder(this, TxtDir);
 
         private void BtnBackup_Click(object sender, EventArgs e)
         {
@@ -106,15 +111,7 @@ namespace Decodes
 
         private void BwBackup_DoWork(object sender, DoWorkEventArgs e)
         {
-            args.Hub.Publish(new EventDbConnActionRequired { Source = Name, DbConnActionType = DbConnActionType.Close });
-            try
-            {
-                e.Result = Backup(args.DBDataFile, args.DBLookupFile, (string)e.Argument);
-            }
-            finally
-            {
-                args.Hub.Publish(new EventDbConnActionRequired { Source = Name, DbConnActionType = DbConnActionType.Open });
-            }
+            e.Result = EventDbConnActionRequired.WhileClosed(args.Hub, Name, false, () => Backup(args.DBDataFile, args.DBLookupFile, (string)e.Argument));
         }
 
         private void BwBackup_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -27,157 +27,87 @@ namespace Decodes
 
     #region Filter combos
 
-    private void CboFilterCQ_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      // A copy, because the filter clears its values in place and the combo's items are the
-      // database's cached entries.
-      filter.CQ = CboFilterCQ.SelectedItem is CQ cq ? new CQ { Id = cq.Id, Name = cq.Name } : new CQ();
-      FilterApply();
-    }
+    // Each combo's filter value is a copy, because the filter clears its values in place and the
+    // combo's items are the database's cached entries.
 
-    private void CboFilterCQ_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.CQ = new CQ();
-      FilterApply();
-    }
+    private void CboFilterCQ_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ChangeFilter(() => filter.CQ = CboFilterCQ.SelectedItem is CQ cq ? new CQ { Id = cq.Id, Name = cq.Name } : new CQ());
 
-    private void CboFilterInstanceName_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Source = CboFilterSource.SelectedItem is Source source ? new Source { Id = source.Id, Name = source.Name } : new Source();
-      FilterApply();
-    }
+    private void CboFilterCQ_SelectionCleared(object sender, EventArgs e) => ChangeFilter(() => filter.CQ = new CQ());
 
-    private void CboFilterInstanceName_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Source = new Source();
-      FilterApply();
-    }
+    private void CboFilterInstanceName_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ChangeFilter(() => filter.Source = CboFilterSource.SelectedItem is Source source ? new Source { Id = source.Id, Name = source.Name } : new Source());
 
-    private void CboFilterBand_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Band = CboFilterBand.SelectedItem is Band band ? new Band { Id = band.Id, Name = band.Name } : new Band();
-      FilterApply();
-    }
+    private void CboFilterInstanceName_SelectionCleared(object sender, EventArgs e) => ChangeFilter(() => filter.Source = new Source());
 
-    private void CboFilterBand_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Band = new Band();
-      FilterApply();
-    }
+    private void CboFilterBand_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ChangeFilter(() => filter.Band = CboFilterBand.SelectedItem is Band band ? new Band { Id = band.Id, Name = band.Name } : new Band());
 
-    private void CboFilterMode_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Mode = CboFilterMode.SelectedItem is Mode mode ? new Mode { Id = mode.Id, Name = mode.Name } : new Mode();
-      FilterApply();
-    }
+    private void CboFilterBand_SelectionCleared(object sender, EventArgs e) => ChangeFilter(() => filter.Band = new Band());
 
-    private void CboFilterMode_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Mode = new Mode();
-      FilterApply();
-    }
+    private void CboFilterMode_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ChangeFilter(() => filter.Mode = CboFilterMode.SelectedItem is Mode mode ? new Mode { Id = mode.Id, Name = mode.Name } : new Mode());
+
+    private void CboFilterMode_SelectionCleared(object sender, EventArgs e) => ChangeFilter(() => filter.Mode = new Mode());
 
     // The column filters below exclude each other: setting one clears the rest, so every combo
     // of the group is set again from the filter.
 
-    private void CboFilterCallsign_SelectionChangeCommitted(object sender, EventArgs e)
+    private void CboFilterCallsign_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.Callsign = CboFilterCallsign.SelectedItem as string ?? string.Empty);
+
+    private void CboFilterCallsign_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.Callsign = string.Empty);
+
+    private void CboFilterDxccName_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.Dxcc = CboFilterDxccName.SelectedItem is DxccCountry dxcc ? new DxccCountry { Id = dxcc.Id, Name = dxcc.Name } : new DxccCountry());
+
+    private void CboFilterDxccName_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.Dxcc = new DxccCountry());
+
+    private void CboFilterCqZone_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.CqZone = CboFilterCqZone.SelectedItem is int zone ? zone : 0);
+
+    private void CboFilterCqZone_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.CqZone = 0);
+
+    private void CboFilterItuZone_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.ItuZone = CboFilterItuZone.SelectedItem is int zone ? zone : 0);
+
+    private void CboFilterItuZone_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.ItuZone = 0);
+
+    private void CboFilterStateCode_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.State = CboFilterStateCode.SelectedItem is State state ? new State { Id = state.Id, Code = state.Code, Name = state.Name } : new State());
+
+    private void CboFilterStateCode_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.State = new State());
+
+    private void CboFilterContinent_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.Continent = CboFilterCont.SelectedItem as string ?? string.Empty);
+
+    private void CboFilterContinent_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.Continent = string.Empty);
+
+    private void CboFilterPrefix_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.Prefix = CboFilterPrefix.SelectedItem as string ?? string.Empty);
+
+    private void CboFilterPrefix_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.Prefix = string.Empty);
+
+    private void CboFilterGrid_SelectionChangeCommitted(object sender, EventArgs e) =>
+      ApplyColumnFilter(() => filter.Grid = CboFilterGrid.SelectedItem as string ?? string.Empty);
+
+    private void CboFilterGrid_SelectionCleared(object sender, EventArgs e) => ApplyColumnFilter(() => filter.Grid = string.Empty);
+
+    /// <summary>
+    /// Makes one change to the filter and applies it.
+    /// </summary>
+    private void ChangeFilter(Action change)
     {
-      filter.Callsign = CboFilterCallsign.SelectedItem as string ?? string.Empty;
-      ApplyColumnFilter();
+      change();
+      FilterApply();
     }
 
-    private void CboFilterCallsign_SelectionCleared(object sender, EventArgs e)
+    /// <summary>
+    /// Makes the change, if any, sets the combos from the filter and applies it.
+    /// </summary>
+    private void ApplyColumnFilter(Action change = null)
     {
-      filter.Callsign = string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterDxccName_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Dxcc = CboFilterDxccName.SelectedItem is DxccCountry dxcc ? new DxccCountry { Id = dxcc.Id, Name = dxcc.Name } : new DxccCountry();
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterDxccName_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Dxcc = new DxccCountry();
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterCqZone_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.CqZone = CboFilterCqZone.SelectedItem is int zone ? zone : 0;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterCqZone_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.CqZone = 0;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterItuZone_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.ItuZone = CboFilterItuZone.SelectedItem is int zone ? zone : 0;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterItuZone_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.ItuZone = 0;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterStateCode_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.State = CboFilterStateCode.SelectedItem is State state ? new State { Id = state.Id, Code = state.Code, Name = state.Name } : new State();
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterStateCode_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.State = new State();
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterContinent_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Continent = CboFilterCont.SelectedItem as string ?? string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterContinent_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Continent = string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterPrefix_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Prefix = CboFilterPrefix.SelectedItem as string ?? string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterPrefix_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Prefix = string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterGrid_SelectionChangeCommitted(object sender, EventArgs e)
-    {
-      filter.Grid = CboFilterGrid.SelectedItem as string ?? string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void CboFilterGrid_SelectionCleared(object sender, EventArgs e)
-    {
-      filter.Grid = string.Empty;
-      ApplyColumnFilter();
-    }
-
-    private void ApplyColumnFilter()
-    {
+      change?.Invoke();
       SetFilterCombos();
       FilterApply();
     }
@@ -200,71 +130,33 @@ namespace Decodes
     /// <summary>
     /// Source, band and mode.
     /// </summary>
-    private void ClearCombosGroup2()
-    {
-      filter.ClearGroup2();
-      SetFilterCombos();
-      FilterApply();
-    }
+    private void ClearCombosGroup2() => ApplyColumnFilter(() => filter.ClearGroup2());
 
     /// <summary>
     /// The column filters: callsign, country, state, county, continent, grid, zones and prefix.
     /// </summary>
-    private void ClearCombosGroup3()
-    {
-      filter.ClearGroup3();
-      SetFilterCombos();
-      FilterApply();
-    }
+    private void ClearCombosGroup3() => ApplyColumnFilter(() => filter.ClearGroup3());
 
     #endregion
 
     #region Filter toggles
 
-    private void ToggleFilterHideB4(bool value)
-    {
-      filter.HideB4 = value;
-      FilterApply();
-    }
+    private void ToggleFilterHideB4(bool value) => ChangeFilter(() => filter.HideB4 = value);
 
-    private void ToggleFilterHideIgnored(bool value)
-    {
-      filter.HideIgnored = value;
-      FilterApply();
-    }
+    private void ToggleFilterHideIgnored(bool value) => ChangeFilter(() => filter.HideIgnored = value);
 
-    private void ToggleFilterHideNotEqsl(bool value)
-    {
-      filter.HideNotEqsl = value;
-      FilterApply();
-    }
+    private void ToggleFilterHideNotEqsl(bool value) => ChangeFilter(() => filter.HideNotEqsl = value);
 
-    private void ToggleFilterHideNotLotw(bool value)
-    {
-      filter.HideNotLotw = value;
-      FilterApply();
-    }
+    private void ToggleFilterHideNotLotw(bool value) => ChangeFilter(() => filter.HideNotLotw = value);
 
-    private void ToggleFilterShowOnlyAlerts(bool value)
-    {
-      filter.ShowOnlyAlerts = value;
-      FilterApply();
-    }
+    private void ToggleFilterShowOnlyAlerts(bool value) => ChangeFilter(() => filter.ShowOnlyAlerts = value);
 
-    private void ToggleFilterShowOnlyCq(bool value)
-    {
-      filter.ShowOnlyCQ = value;
-      FilterApply();
-    }
+    private void ToggleFilterShowOnlyCq(bool value) => ChangeFilter(() => filter.ShowOnlyCQ = value);
 
     /// <summary>
     /// With only-alerts on, limits the alerts to those enabled per instance in the settings.
     /// </summary>
-    private void ToggleFilterJTAlertEnabled(bool value)
-    {
-      filter.EnabledAlertsOnly = value;
-      FilterApply();
-    }
+    private void ToggleFilterJTAlertEnabled(bool value) => ChangeFilter(() => filter.EnabledAlertsOnly = value);
 
     #endregion
 
@@ -307,11 +199,7 @@ namespace Decodes
       }
     }
 
-    private void ClearHidden(HiddenKind kind)
-    {
-      HiddenSet(kind).Clear();
-      FilterApply();
-    }
+    private void ClearHidden(HiddenKind kind) => ChangeFilter(HiddenSet(kind).Clear);
 
     /// <summary>
     /// Lists the hidden values of one kind; the dialog removes the ones unticked and asks for a
@@ -516,17 +404,9 @@ namespace Decodes
     /// <summary>
     /// Empties the view: only decodes newer than now are shown until Refresh.
     /// </summary>
-    private void TsMnuViewClear_Click(object sender, EventArgs e)
-    {
-      filter.TempClearTimeStamp = UnixTimeLib.NowUtcUnixSeconds();
-      FilterApply();
-    }
+    private void TsMnuViewClear_Click(object sender, EventArgs e) => ChangeFilter(() => filter.TempClearTimeStamp = UnixTimeLib.NowUtcUnixSeconds());
 
-    private void TsMnuViewRefresh_Click(object sender, EventArgs e)
-    {
-      filter.TempClearTimeStamp = 0;
-      FilterApply();
-    }
+    private void TsMnuViewRefresh_Click(object sender, EventArgs e) => ChangeFilter(() => filter.TempClearTimeStamp = 0);
 
     private void TsMnuViewRecordsCount_Click(object sender, EventArgs e)
     {

@@ -498,10 +498,7 @@ namespace Decodes
 
       try
       {
-        using (var reader = new StringReader(e.Text))
-        {
-          rec = (DecodeRecord)DecodeSerializer.Deserialize(reader);
-        }
+        rec = ReadDecode(e.Text);
       }
       catch (InvalidOperationException ex)
       {
@@ -514,6 +511,18 @@ namespace Decodes
       rec.UdpPort = e.Port;
       AddMedianSample(rec.DT);
       decodeQueue.Produce(rec);
+    }
+
+    /// <summary>
+    /// One DecodeRecord from its XML form; InvalidOperationException for any other text.
+    /// FormUdpClient reads its record box with it too.
+    /// </summary>
+    internal static DecodeRecord ReadDecode(string text)
+    {
+      using (var reader = new StringReader(text))
+      {
+        return (DecodeRecord)DecodeSerializer.Deserialize(reader);
+      }
     }
 
     /// <summary>

@@ -186,16 +186,7 @@ namespace Decodes
             ChkFooter.Checked = args.Settings.Exporting.Footer;
         }
 
-        private void BtnBrowse_Click(object sender, EventArgs e)
-        {
-            using (var dialog = new FolderBrowserDialog { SelectedPath = TxtDir.Text })
-            {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    TxtDir.Text = dialog.SelectedPath;
-                }
-            }
-        }
+        private void BtnBrowse_Click(object sender, EventArgs e) => FormBackupDialog.BrowseFolder(this, TxtDir);
 
         /// <summary>
         /// The choices go into the settings, which the main window saves, and the export runs off
@@ -220,15 +211,7 @@ namespace Decodes
 
         private void BwExport_DoWork(object sender, DoWorkEventArgs e)
         {
-            args.Hub.Publish(new EventDbConnActionRequired { Source = Name, DbConnActionType = DbConnActionType.Close });
-            try
-            {
-                e.Result = ExportAndTrim(args);
-            }
-            finally
-            {
-                args.Hub.Publish(new EventDbConnActionRequired { Source = Name, DbConnActionType = DbConnActionType.Open, RefreshStats = true });
-            }
+            e.Result = EventDbConnActionRequired.WhileClosed(args.Hub, Name, true, () => ExportAndTrim(args));
         }
 
         private void BwExport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

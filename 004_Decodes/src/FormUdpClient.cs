@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
-using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 
 using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
@@ -18,8 +16,6 @@ namespace Decodes
     /// </summary>
     public class FormUdpClient : Form, IChildForm
     {
-        private static readonly XmlSerializer DecodeSerializer = new XmlSerializer(typeof(DecodeRecord));
-
         #region Class Variables
 
         private IContainer components;
@@ -104,12 +100,7 @@ namespace Decodes
         {
             try
             {
-                DecodeRecord rec;
-                using (var reader = new StringReader(TxtRecord.Text))
-                {
-                    rec = (DecodeRecord)DecodeSerializer.Deserialize(reader);
-                }
-
+                var rec = FormMain.ReadDecode(TxtRecord.Text);
                 rec.TimeStamp = UnixTimeLib.NowUtcUnixSeconds();
                 var bytes = Encoding.UTF8.GetBytes(rec.Serialize());
                 udpClient.Send(bytes, bytes.Length, "127.0.0.1", args.Port);

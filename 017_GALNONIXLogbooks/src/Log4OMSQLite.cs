@@ -574,8 +574,8 @@ namespace GALNONIX.Logbooks
 
             // A count is always returned, so worked means a count above zero. The date value holds
             // the count, not a date.
-            var wkb4 = result != string.Empty && Convert.ToInt32(result) > 0;
             var date = result != string.Empty ? Convert.ToInt32(result) : 0;
+            var wkb4 = date > 0;
             OnQsoB4Result(new QsoB4CheckResult { Result = wkb4, Date = date, Elapsed = sw.Elapsed });
 
             return (wkb4, date);

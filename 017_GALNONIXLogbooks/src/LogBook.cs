@@ -180,8 +180,7 @@ namespace GALNONIX.Logbooks
         protected static int ToSqlite(Func<List<LogRecord>> readLog, Common.DB.SQLite db)
         {
             List<LogRecord> records = readLog();
-            using (var create = new SQLiteCommand(SqliteTable, db.Connection))
-                create.ExecuteNonQuery();
+            db.ExecuteNonQuery(SqliteTable);
             using (SQLiteTransaction transaction = db.Connection.BeginTransaction())
             using (var insert = new SQLiteCommand($"INSERT INTO log ({string.Join(",", SqliteColumns)}) VALUES (@{string.Join(",@", SqliteColumns)})", db.Connection, transaction))
             {

@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using JTAlertV2.Services.Tests;
 using Newtonsoft.Json;
 
 namespace JTAlertV2.Manager.Tests;
@@ -36,8 +37,6 @@ internal sealed class ManagerProcess : IDisposable
     public int Port { get; }
     public Process Process { get; }
 
-    public static string B64(object o) => Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(o)));
-
     public void Send(string text)
     {
         var bytes = Encoding.ASCII.GetBytes(text);
@@ -61,22 +60,7 @@ internal sealed class ManagerProcess : IDisposable
         return null;
     }
 
-    public static bool WaitFor(Func<bool> done, int ms = 20000)
-    {
-        var sw = Stopwatch.StartNew();
-        while (!done())
-        {
-            if (sw.ElapsedMilliseconds > ms) return false;
-            Thread.Sleep(50);
-        }
-        return true;
-    }
-
-    public string Read(string name)
-    {
-        using var stream = new FileStream(Path.Combine(Dir, name), FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
-        return new StreamReader(stream).ReadToEnd();
-    }
+    public string Read(string name) => Local.Read(Path.Combine(Dir, name));
 
     public static int FreePort()
     {

@@ -13,6 +13,7 @@ using JTAlertV2.Manager.Windows.MvvmMessages;
 using JTAlertV2.Services.Activity;
 using JTAlertV2.Services.Audio;
 using JTAlertV2.Services.DxLab;
+using JTAlertV2.Services.Tests;
 using JTAlertV2.Shared;
 using Newtonsoft.Json;
 
@@ -86,7 +87,7 @@ public sealed class WindowMessagesTests : IDisposable
     {
         messenger.Send(new MessagingMessageToSend(new MessageModel { Sender = "N0CALL", Receiver = "K1ABC", Text = "hello", IsSentByMe = true, Id = Guid.NewGuid() }));
         string sent = FromManager();
-        Assert.True(Command(CmdTarget.MessagingWindow, CmdType.Store, ManagerProcess.B64(new MessageModel { Sender = "W1AW", SenderName = "Hiram", Receiver = "N0CALL", Text = "hi", Id = Guid.NewGuid() })));
+        Assert.True(Command(CmdTarget.MessagingWindow, CmdType.Store, Local.B64(new MessageModel { Sender = "W1AW", SenderName = "Hiram", Receiver = "N0CALL", Text = "hi", Id = Guid.NewGuid() })));
         messenger.Send(new MessagingSaveReusableMessage("73"));
 
         Assert.Equal("hello", JsonConvert.DeserializeObject<MessageModel>(Encoding.UTF8.GetString(Convert.FromBase64String(sent.Substring("MessageToSend:".Length)))).Text);
@@ -113,12 +114,12 @@ public sealed class WindowMessagesTests : IDisposable
         Assert.Equal(("3", "+1K", 1500), (windows.ActivityData.Band20m.Mode4Tx, windows.ActivityData.Band20m.Mode4Rx, windows.BandHeat.Band20m));
 
         // The service downloads from 127.0.0.1 on a port where nothing listens.
-        activity.Command(CmdType.Init, ManagerProcess.B64(new { HostIp = "127.0.0.1", HostPort = ManagerProcess.FreePort(), OutDir = dir, Interval = 3600 }));
+        activity.Command(CmdType.Init, Local.B64(new { HostIp = "127.0.0.1", HostPort = ManagerProcess.FreePort(), OutDir = dir, Interval = 3600 }));
         messenger.Send(new ActivityFilterMessage(new ActivityModesState(), FilterContinent.EU));
-        Assert.True(ManagerProcess.WaitFor(() => activity.GetStatus().Contains("started")));   // stopped while a download runs
+        Assert.True(Local.WaitFor(() => activity.GetStatus().Contains("started")));   // stopped while a download runs
 
         while (DdeClient.Executed.TryDequeue(out _)) { }
-        dxLab.Command(CmdType.Init, ManagerProcess.B64(new DxLabServiceArgs()));
+        dxLab.Command(CmdType.Init, Local.B64(new DxLabServiceArgs()));
         messenger.Send(new DxlabCommandMessage(DxlabTarget.DxView, DxlabCommandType.Lookup, "K1ABC"));
         Assert.True(DdeClient.Executed.TryDequeue(out var executed));
         Assert.Equal(("DXView", "003lookupK1ABC"), (executed.Item1, executed.Item3));

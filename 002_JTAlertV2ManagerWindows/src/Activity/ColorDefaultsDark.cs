@@ -1,12 +1,12 @@
 namespace JTAlertV2.Manager.Windows.Activity;
 
 /// <summary>
-/// Dark theme activity colours in #AARRGGBB form: white text on dimmed versions of the light
-/// mode colours.
+/// Dark theme activity colours in #AARRGGBB form: the shared dark grid lines, and white text on
+/// dimmed versions of the light mode colours.
 /// </summary>
 public static class ColorDefaultsDark
 {
-    public static readonly string ActivityGridLines = "#FF808080";
+    public static readonly string ActivityGridLines = Windows.ColorDefaultsDark.GridLines;
     public static readonly string ActivityModeFT8Background = "#FF2B3F66";
     public static readonly string ActivityModeFT8Foreground = "#FFFFFFFF";
     public static readonly string ActivityModeFT4Background = "#FF5C5C1F";

@@ -17,15 +17,10 @@ namespace GALNONIX.CommonControls.ComboBoxEx
             if ((keyData == Keys.Delete || keyData == Keys.Back) && SelectedIndex != -1)
             {
                 SelectedIndex = -1;
-                OnSelectionCleared(EventArgs.Empty);
+                SelectionCleared?.Invoke(this, EventArgs.Empty);
                 return true;
             }
             return base.ProcessCmdKey(ref msg, keyData);
-        }
-
-        protected virtual void OnSelectionCleared(EventArgs e)
-        {
-            SelectionCleared?.Invoke(this, e);
         }
     }
 }

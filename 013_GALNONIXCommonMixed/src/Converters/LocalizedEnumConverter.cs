@@ -5,8 +5,7 @@ using GALNONIX.Common.Mixed.Extensions;
 namespace GALNONIX.Common.Mixed.Converters;
 
 /// <summary>
-/// Shows enum members by their [Description] text (their name when they have none) and reads
-/// either form back.
+/// Shows enum members by their [Description] text (their name when they have none).
 /// </summary>
 public class LocalizedEnumConverter : EnumConverter
 {
@@ -22,21 +21,5 @@ public class LocalizedEnumConverter : EnumConverter
         }
 
         return base.ConvertTo(context, culture, value, destinationType);
-    }
-
-    public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
-    {
-        if (value is string text)
-        {
-            foreach (Enum e in Enum.GetValues(EnumType))
-            {
-                if (e.GetEnumDescription() == text)
-                {
-                    return e;
-                }
-            }
-        }
-
-        return base.ConvertFrom(context, culture, value);
     }
 }

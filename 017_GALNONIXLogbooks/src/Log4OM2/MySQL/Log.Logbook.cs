@@ -100,44 +100,39 @@ namespace GALNONIX.Logbooks.Log4OM2.MySQL
             var records = new List<LogRecord>();
             try
             {
-                using (var conn = new MySqlConnection(ConnString))
-                using (var cmd = new MySqlCommand("SELECT `CALL`, DXCC, CONT, STATE, CNTY, CQZ, PFX, GRIDSQUARE, BAND, FREQ, MODE, SUBMODE, QSO_DATE, LOTW_QSL_RCVD, EQSL_QSL_RCVD, QSL_RCVD, STATION_CALLSIGN FROM " + Translations.log4om, conn))
+                using (var dr = qso.GetRows("SELECT `CALL`, DXCC, CONT, STATE, CNTY, CQZ, PFX, GRIDSQUARE, BAND, FREQ, MODE, SUBMODE, QSO_DATE, LOTW_QSL_RCVD, EQSL_QSL_RCVD, QSL_RCVD, STATION_CALLSIGN FROM " + Translations.log4om))
                 {
-                    conn.Open();
-                    using (var dr = cmd.ExecuteReader())
+                    while (dr.Read())
                     {
-                        while (dr.Read())
+                        var callsign = dr.GetStringSafe("CALL").ToUpper();
+                        var dxcc = dr.GetInt32Safe("DXCC");
+                        var freq = dr.GetDoubleSafe("FREQ") * 1000d;
+                        var band = dr.GetStringSafe("BAND").ToLower();
+                        var qsoDate = dr.GetDateTimeSafe("QSO_DATE");
+                        var pfx = dr.GetStringSafe("PFX").ToUpper();
+                        records.Add(new LogRecord
                         {
-                            var callsign = dr.GetStringSafe("CALL").ToUpper();
-                            var dxcc = dr.GetInt32Safe("DXCC");
-                            var freq = dr.GetDoubleSafe("FREQ") * 1000d;
-                            var band = dr.GetStringSafe("BAND").ToLower();
-                            var qsoDate = dr.GetDateTimeSafe("QSO_DATE");
-                            var pfx = dr.GetStringSafe("PFX").ToUpper();
-                            records.Add(new LogRecord
-                            {
-                                CALL = callsign,
-                                DXCC = dxcc,
-                                APP_DXCCWAE = DxccWae(callsign, dxcc, DateTimeLib.AdifDate(qsoDate)).ToString(),
-                                CONT = dr.GetStringSafe("CONT").ToUpper(),
-                                STATE = HamMisc.StripComments(dr.GetStringSafe("STATE").ToUpper()),
-                                CNTY = HamMisc.StripComments(dr.GetStringSafe("CNTY")),
-                                CQZ = dr.GetInt32Safe("CQZ"),
-                                PFX = pfx,
-                                APP_PFXOLD = pfx,
-                                GRIDSQUARE = dr.GetStringSafe("GRIDSQUARE").ToUpper().Left(4),
-                                BAND = string.IsNullOrWhiteSpace(band) ? Band.BandString((long)freq) : band,
-                                FREQ = freq.ToString(CultureInfo.InvariantCulture),
-                                MODE = dr.GetStringSafe("MODE").ToUpper(),
-                                SUBMODE = dr.GetStringSafe("SUBMODE").ToUpper(),
-                                QSO_DATE = DateTimeLib.AdifDate(qsoDate),
-                                TIME_ON = DateTimeLib.AdifTime(qsoDate),
-                                LOTW_QSL_RCVD = Received(dr.GetStringSafe("LOTW_QSL_RCVD")),
-                                EQSL_QSL_RCVD = Received(dr.GetStringSafe("EQSL_QSL_RCVD")),
-                                QSL_RCVD = Received(dr.GetStringSafe("QSL_RCVD")),
-                                STATION_CALLSIGN = dr.GetStringSafe("STATION_CALLSIGN").ToUpper()
-                            });
-                        }
+                            CALL = callsign,
+                            DXCC = dxcc,
+                            APP_DXCCWAE = DxccWae(callsign, dxcc, DateTimeLib.AdifDate(qsoDate)).ToString(),
+                            CONT = dr.GetStringSafe("CONT").ToUpper(),
+                            STATE = HamMisc.StripComments(dr.GetStringSafe("STATE").ToUpper()),
+                            CNTY = HamMisc.StripComments(dr.GetStringSafe("CNTY")),
+                            CQZ = dr.GetInt32Safe("CQZ"),
+                            PFX = pfx,
+                            APP_PFXOLD = pfx,
+                            GRIDSQUARE = dr.GetStringSafe("GRIDSQUARE").ToUpper().Left(4),
+                            BAND = string.IsNullOrWhiteSpace(band) ? Band.BandString((long)freq) : band,
+                            FREQ = freq.ToString(CultureInfo.InvariantCulture),
+                            MODE = dr.GetStringSafe("MODE").ToUpper(),
+                            SUBMODE = dr.GetStringSafe("SUBMODE").ToUpper(),
+                            QSO_DATE = DateTimeLib.AdifDate(qsoDate),
+                            TIME_ON = DateTimeLib.AdifTime(qsoDate),
+                            LOTW_QSL_RCVD = Received(dr.GetStringSafe("LOTW_QSL_RCVD")),
+                            EQSL_QSL_RCVD = Received(dr.GetStringSafe("EQSL_QSL_RCVD")),
+                            QSL_RCVD = Received(dr.GetStringSafe("QSL_RCVD")),
+                            STATION_CALLSIGN = dr.GetStringSafe("STATION_CALLSIGN").ToUpper()
+                        });
                     }
                 }
             }
