@@ -40,6 +40,11 @@ public class Log4OM2SQLiteTests : Log4OMTests<GALNONIX.Logbooks.Log4OM2.SQLite.L
         Assert.Equal((true, 2), book.WorkedB4("K1ABC", "", "", "FN31AA", 30));
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "", "", "", 36500));
         Assert.Equal((false, 0), book.WorkedB4("W1AW", "", "", "", 0));
+
+        // A band without limits matches on the stored band name alone.
+        using (var db = new GALNONIX.Common.DB.SQLite(file))
+            db.ExecuteNonQuery("INSERT INTO QSO (ORG_CALL, QSO_MODE, QSO_BAND, QSO_DATETIME) VALUES ('W1AW', 'FT8', '9cm', '2021-01-01 10:00:00');");
+        Assert.Equal((true, 1), book.WorkedB4("W1AW", "9cm", "", "", 0));
     }
 
     [Fact]

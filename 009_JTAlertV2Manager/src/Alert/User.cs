@@ -20,6 +20,7 @@ internal class User
     private        UserArgs?            args;
     private readonly BlockingCollection<AlertToPlay> alertList = [];
     private        bool isDebugging;
+    private static readonly object envLock = new();
 
     /// <summary>
     /// The logger is static, so creating a second User re-initialises the logger shared by all
@@ -177,10 +178,6 @@ internal class User
 
       log.Info("Play : {Alert}", ap);
 
-      // The variables are set on this process, and the child started below inherits them. With
-      // alerts running concurrently, one task can overwrite another's values between this call and
-      // Start, so a program may see a mix of two alerts.
-      SetEnvVars(ap);
 
       var directory = Path.GetDirectoryName(args.Executable);
       using var process = new Process();
@@ -203,7 +200,13 @@ internal class User
                                                         log.Info(e.Data);
                                                       }
                                                     };
-        process.Start();
+        // The variables are set on this process and the child inherits them at Start; the lock
+        // keeps alerts running at once from overwriting each other's values in between.
+        lock (envLock)
+        {
+          SetEnvVars(ap);
+          process.Start();
+        }
         // BeginOutputReadLine must follow Start. Each non-empty output line is then logged at Info
         // as it arrives.
         process.BeginOutputReadLine();

@@ -542,9 +542,9 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
                 return $@"QSO_QRG BETWEEN {bottom} and {top}";
             }
 
-            // An unknown band gives no range, so callers must not wrap this in a clause on its
-            // own.
-            return string.Empty; ;
+            // An unknown band gives no range: a clause that is never true, so only the stored
+            // band name can match.
+            return "0";
 
 
         }
