@@ -231,6 +231,8 @@ namespace Decodes
       if (menu != null)
       {
         menu.Items[0].Tag = new CellLocation(e.RowIndex, e.ColumnIndex);
+        // The QRZ page and Send Callsign act on a callsign: offered on the Callsign column only.
+        TsMnuFHBrowser.Available = TsMnuFHTextMessage.Available = name == "Callsign";
         e.ContextMenuStrip = menu;
       }
     }

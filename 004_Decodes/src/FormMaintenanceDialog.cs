@@ -95,6 +95,8 @@ namespace Decodes
                 if (trim == AppSettings.DbTrimType.Clear && rows.Count > 0)
                 {
                     db.TrimDbTable("data", rows.Max(r => r.TimeStamp) + 1);
+                    // Their datagrams go too: the next decodes take their ids again.
+                    db.ExecuteNoQuery("DELETE FROM udp;");
                     db.Vacuum();
                 }
             }

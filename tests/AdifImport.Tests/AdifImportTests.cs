@@ -47,16 +47,25 @@ namespace AdifImport.Tests
         [Fact]
         public void HeadlessImportsAndEndsWhenNoWindowAnswers()
         {
-            // A plain stand-in for the JTAlertV2 main program: a process of that name without a window.
+            // A plain stand-in for the JTAlertV2 main program: a process of that name without a
+            // window, started only once the import waits for it.
             var standIn = Path.Combine(dir, "JTAlertV2");
             File.Copy("/bin/sleep", standIn);
             Process.Start("chmod", "+x " + standIn).WaitForExit();
+            File.WriteAllBytes(sqlite, new byte[0]);
+            var import = Start(adif, sqlite, "N0CALL");
+            var logFile = Path.Combine("JTDX", "AdifImport.log");
+            var deadline = DateTime.Now.AddSeconds(60);
+            while (!File.Exists(Path.Combine(dir, logFile)) || !Log(logFile).Contains("Waiting for JTAlertV2 to start..."))
+            {
+                Assert.True(DateTime.Now < deadline, "no wait logged");
+                Thread.Sleep(200);
+            }
             using (var host = Process.Start(standIn, "60"))
             {
                 try
                 {
-                    File.WriteAllBytes(sqlite, new byte[0]);
-                    Run(Start(adif, sqlite, "N0CALL"));
+                    Run(import);
                 }
                 finally
                 {
@@ -65,7 +74,7 @@ namespace AdifImport.Tests
             }
 
             Assert.Equal(Expected, Rows());
-            var log = Log(Path.Combine("JTDX", "AdifImport.log"));
+            var log = Log(logFile);
             Assert.Contains("Imported 4 rows.", log);
             Assert.Contains("Window JTAlertV2 not found!", log);
         }

@@ -222,9 +222,13 @@ public partial class DecodesTests : IDisposable
             {
                 if (!sent && Grid(form).Rows.Count == 1)
                 {
-                    var menu = Field<ContextMenuStrip>(form, "CmsCellFilterAndHide");
-                    menu.Items[0].Tag = new MiscLibrary.CellLocation(0, Grid(form).Columns["Callsign"].Index);
-                    Call(form, "TsMnuFHTextMessage_Click", Field<ToolStripMenuItem>(form, "TsMnuFHTextMessage"), EventArgs.Empty);
+                    // The menu opened on a Country cell does not offer it; on the Callsign cell it does.
+                    var item = Field<ToolStripMenuItem>(form, "TsMnuFHTextMessage");
+                    Call(form, "Dgv_CellContextMenuStripNeeded", Grid(form), new DataGridViewCellContextMenuStripNeededEventArgs(Grid(form).Columns["Country"].Index, 0));
+                    Assert.False(item.Available);
+                    Call(form, "Dgv_CellContextMenuStripNeeded", Grid(form), new DataGridViewCellContextMenuStripNeededEventArgs(Grid(form).Columns["Callsign"].Index, 0));
+                    Assert.True(item.Available);
+                    Call(form, "TsMnuFHTextMessage_Click", item, EventArgs.Empty);
                     sent = true;
                 }
                 return sent;

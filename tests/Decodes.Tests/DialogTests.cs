@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using Decodes;
+using GALNONIX.Common;
 using GALNONIX.Common.DateTimes;
 
 /// <summary>
@@ -61,11 +62,20 @@ public partial class DecodesTests
     [InlineData(AppSettings.DbTrimType.Clear, 0)]
     [InlineData(AppSettings.DbTrimType.Delete, 0)]
     [InlineData(AppSettings.DbTrimType.Archive, 1)]
-    public void EachTrimChoiceLeavesAnEmptyHistoryAndArchiveKeepsTheOldFile(AppSettings.DbTrimType trim, int archives)
+    public void EachTrimChoiceLeavesAnEmptyHistoryThatTakesNewDecodesAndArchiveKeepsTheOldFile(AppSettings.DbTrimType trim, int archives)
     {
         ExportHistory(trim);
 
         Assert.Equal(0, HistoryCount(Data));
+        // The next decode is stored as the window stores it, with its datagram.
+        using (var db = new DecodesDB(Data, Lookup))
+        {
+            var rec = Rec("W1AW", 291, 9, UnixTimeLib.NowUtcUnixSeconds());
+            rec.UdpData = rec.Serialize();
+            db.AddRecord(rec, 2000);
+            Assert.Equal(1, db.RecordCount());
+            Assert.Equal(rec.UdpData, db.UdpData(1).Data);
+        }
         var archived = ExportDir.GetFiles("Decodes_*.sqlite");
         Assert.Equal(archives, archived.Length);
         Assert.All(archived, file => Assert.Equal(2, HistoryCount(file)));

@@ -53,10 +53,14 @@ namespace AdifImport
                 Instance   = this.callsign
             };
 
+            // The form installs its synchronization context on this thread, which Program then
+            // blocks while it waits; the thread's own context comes back when the form is done.
+            var context = System.Threading.SynchronizationContext.Current;
             using (var form = new FormMain(appArgs))
             {
                 form.ProcessFile(appArgs.AdifFile);
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
 
             using (var db = new SQLite(appArgs.SqliteFile))
             {

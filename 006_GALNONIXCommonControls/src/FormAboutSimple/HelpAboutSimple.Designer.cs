@@ -54,7 +54,7 @@ namespace GALNONIX.CommonControls.FormAboutSimple
             tableLayoutPanel1.ColumnCount = 2;
             tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 40F));
             tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 60F));
-            tableLayoutPanel1.Controls.Add(LblDbVersion, 0, 4);
+            tableLayoutPanel1.Controls.Add(LblDbVersion, 1, 4);
             tableLayoutPanel1.Controls.Add(LblDescription, 1, 7);
             tableLayoutPanel1.Controls.Add(LabelDescription, 0, 7);
             tableLayoutPanel1.Controls.Add(LblBuildDate, 1, 3);
