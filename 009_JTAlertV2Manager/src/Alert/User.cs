@@ -178,7 +178,6 @@ internal class User
 
       log.Info("Play : {Alert}", ap);
 
-
       var directory = Path.GetDirectoryName(args.Executable);
       using var process = new Process();
       try
