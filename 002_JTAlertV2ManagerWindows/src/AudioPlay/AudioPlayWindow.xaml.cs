@@ -61,10 +61,17 @@ public partial class AudioPlayWindow : Window
                 // Invoke blocks this loop until Play returns, and Play shows a modal window that
                 // closes when the media ends, so queued sounds play one after another without
                 // overlapping.
-                Dispatcher.Invoke(() =>
+                try
                 {
-                    AudioPlayWpf.Play(sp);
-                });
+                    Dispatcher.Invoke(() =>
+                    {
+                        AudioPlayWpf.Play(sp);
+                    });
+                }
+                catch (Exception ex)
+                {
+                    Status($"! Error : {sp} {ex.Message}");
+                }
 
                 Status($"- End : {sp}{Environment.NewLine}");
             }
