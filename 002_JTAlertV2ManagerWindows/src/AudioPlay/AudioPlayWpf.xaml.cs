@@ -15,6 +15,7 @@ public partial class AudioPlayWpf
         try
         {
             InitializeComponent();
+            MediaElement.MediaFailed += (_, _) => Close();
         }
         catch
         {
