@@ -25,7 +25,7 @@ namespace JTAlertV2.Manager.Windows.BandHeat
         public static readonly DependencyProperty TestColorProperty =
             DependencyProperty.Register("TestColor",
                 typeof(object),
-                typeof(BandHeatWindow),
+                typeof(BandHeatWindowEx),
                 new PropertyMetadata(null));
 
 
