@@ -22,7 +22,7 @@ namespace JTAlertV2.Manager.Windows.BandHeat
 			if (values[0] == DependencyProperty.UnsetValue) { return Binding.DoNothing; }
 			int heat = (int)values[0]!;
 
-			HeatLevelColors colors = (HeatLevelColors)values[1]!;
+			if (!(values[1] is HeatLevelColors colors)) { return Binding.DoNothing; }
 
 			if (colors.Lvl0 == null) { return Binding.DoNothing; }
 
