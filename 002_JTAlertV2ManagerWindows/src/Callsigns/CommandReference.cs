@@ -24,6 +24,8 @@ public class CommandReference : Freezable, ICommand
     public void Execute(object parameter) => Command?.Execute(parameter);
     public event EventHandler CanExecuteChanged;
 
+    private void OnInnerCanExecuteChanged(object sender, EventArgs e) => CanExecuteChanged?.Invoke(this, e);
+
     public static readonly DependencyProperty CommandProperty = DependencyProperty.Register("Command", typeof(ICommand), typeof(CommandReference), new PropertyMetadata(OnCommandChanged));
     /// <summary>
     /// Moves the CanExecuteChanged subscription from the old command to the new one, so listeners
@@ -35,8 +37,8 @@ public class CommandReference : Freezable, ICommand
         var oldCommand = e.OldValue as ICommand;
         var newCommand = e.NewValue as ICommand;
 
-        if (oldCommand != null) oldCommand.CanExecuteChanged -= commandReference.CanExecuteChanged;
-        if (newCommand != null) newCommand.CanExecuteChanged += commandReference.CanExecuteChanged;
+        if (oldCommand != null) oldCommand.CanExecuteChanged -= commandReference.OnInnerCanExecuteChanged;
+        if (newCommand != null) newCommand.CanExecuteChanged += commandReference.OnInnerCanExecuteChanged;
     }
     /// <summary>
     /// Freezable needs this to create instances when it clones.
