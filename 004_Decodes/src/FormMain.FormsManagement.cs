@@ -29,8 +29,8 @@ namespace Decodes
         FormStartPosition startPosition = FormStartPosition.CenterParent,
         Point location = new Point()) where T : Form, IChildForm, new()
     {
-      var target = Application.OpenForms.OfType<T>().LastOrDefault();
-      if (target != null && target.Tag.ToString() == id)
+      var target = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Tag?.ToString() == id);
+      if (target != null)
       {
         target.WindowState = FormWindowState.Normal;
         target.Show();

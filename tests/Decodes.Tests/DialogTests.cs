@@ -183,4 +183,15 @@ public partial class DecodesTests
             Call(form, "ShowUdpClientForm", true, 1, 3);
         }, form => Grid(form).Rows.Count == 3 && (string)Grid(form).Rows[0].Cells["InstanceName"].Value == "Instance1");
     }
+
+    [Fact]
+    public void EachHiddenListOpensOneWindowWhicheverWasOpenedSince()
+    {
+        WithMainWindow(0, form =>
+        {
+            Call(form, "TsMnuFilterManageHiddenCalls_Click", form, EventArgs.Empty);
+            Call(form, "TsMnuFilterManageHiddenDXCCs_Click", form, EventArgs.Empty);
+            Call(form, "TsMnuFilterManageHiddenCalls_Click", form, EventArgs.Empty);
+        }, form => Application.OpenForms.OfType<FormHiddenDialog>().Count() == 2);
+    }
 }
