@@ -96,9 +96,10 @@ namespace Decodes
         return;
       }
 
+      DecodesHistoryLayout load = null;
       try
       {
-        var load = GALNONIX.Core.Serialization.Binary.ReadFromFile<DecodesHistoryLayout>(file, true);
+        load = GALNONIX.Core.Serialization.Binary.ReadFromFile<DecodesHistoryLayout>(file, true);
         settings.Layout = load;
         SuspendLayout();
         Dgv.SuspendLayout();
@@ -118,8 +119,11 @@ namespace Decodes
       catch (Exception ex)
       {
         Nlog.Error(ex);
-        file.Delete();
-        mruLayoutList.RemoveFile(file);
+        if (load == null)
+        {
+          file.Delete();
+          mruLayoutList.RemoveFile(file);
+        }
         if (showError)
         {
           MsgBox.ReadFileFail(file, ex);
