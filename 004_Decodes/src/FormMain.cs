@@ -188,9 +188,9 @@ namespace Decodes
 
 			var sw = Stopwatch.StartNew();
 			long recs = 0;
-			// The count runs on the thread pool, and because of ConfigureAwait(false) the rest of
-			// the method continues there rather than on the UI thread.
-			await Task.Run(() => recs = db.RecordCount()).ConfigureAwait(false);
+			// The count runs on the thread pool, and the rest of the method continues on the
+			// calling UI thread.
+			await Task.Run(() => recs = db.RecordCount()).ConfigureAwait(true);
 
 			var fi = dbDataFile;
 			// update status bar
