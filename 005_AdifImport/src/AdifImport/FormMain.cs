@@ -190,10 +190,18 @@ namespace AdifImport
 
 		private void BwImport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			// If the view is collapsed the window closes itself. If expanded, it stays open so the
-			// results can be read, with Close enabled.
+			// If the view is collapsed the window closes itself, unless the import failed. If
+			// expanded, it stays open so the results can be read, with Close enabled.
 			this.finished = true;
 			this.btnClose.Enabled = true;
+
+			if (e.Error != null)
+			{
+				nlog.Error(e.Error);
+				this.Description("Import failed : " + e.Error.Message);
+				this.ShowResult("Import failed : " + e.Error.Message);
+				return;
+			}
 
 			if (this.settings.Expanded)
 			{
