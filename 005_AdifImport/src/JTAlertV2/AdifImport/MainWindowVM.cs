@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Shell;
+using System.Windows.Threading;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using GALNONIX.Common.Serialization;
@@ -81,8 +82,10 @@ namespace JTAlertV2.AdifImport
         {
             // The continuation runs when StartImport ends, whether or not it failed, and closes
             // the application after a delay.
-            _ = Task.Run(StartImport).ContinueWith(_ =>
+            _ = Task.Run(StartImport).ContinueWith(t =>
             {
+                if (t.Exception != null)
+                    Nlog.Error(t.Exception, "ADIF import failed");
                 // Results visible keeps the window open 10 s, otherwise 2.5 s; NoUi closes at
                 // once.
                 var delay = Config.IsResultsVisible ? 10_000 : 2_500;
@@ -151,9 +154,13 @@ namespace JTAlertV2.AdifImport
             OnProgressMessage(null);
             OnProgressMessage(new StatusMessage("ADIF Read", "Elapsed", $"{importer.ElapsedToArray:N0} ms"));
             var exporter = new SqliteExporter(outFile, recs, importer.SourceType, step);
-            // Progress objects created here run off the UI thread, and so does everything after
-            // this await, so every UI update goes through the Dispatcher.
-            await exporter.Run(new Progress<int>(OnExportProgress), new Progress<StatusMessage>(OnProgressMessage)).ConfigureAwait(false);
+            // Progress objects are created on the UI thread so their callbacks run there in order;
+            // everything after this await runs off the UI thread, so every UI update goes through the Dispatcher.
+            var exportProgress = Dispatcher.Invoke(() => new Progress<int>(OnExportProgress));
+            var messageProgress = Dispatcher.Invoke(() => new Progress<StatusMessage>(OnProgressMessage));
+            await exporter.Run(exportProgress, messageProgress).ConfigureAwait(false);
+            // Lets progress callbacks still queued on the UI thread finish before the summary.
+            Dispatcher.Invoke(() => { }, DispatcherPriority.Normal);
             sw.Stop();
             OnProgressMessage(null);
             OnProgressMessage(new StatusMessage("SQLite File", "Size", exporter.FileSize ?? ""));
