@@ -1158,6 +1158,10 @@ namespace GALNONIX.CommonControls.AlertTile
                 Debug.WriteLine($"{ClientSize} - {Tile.Size}");
                 base.SetBoundsCore(x, y, Tile.Size.Width, Tile.Size.Height, specified);
             }
+            else
+            {
+                base.SetBoundsCore(x, y, width, height, specified);
+            }
         }
 
         #endregion
@@ -2029,7 +2033,7 @@ namespace GALNONIX.CommonControls.AlertTile
 
             // If the tile property changed doesn't change currently
             // flashing mode then nothing to do.
-            if (Flash.Enabled && tmrFlash.Enabled)
+            if (Flash.Enabled == tmrFlash.Enabled)
                 return;
 
             // Past the early return, a true Flash.Enabled means flashing is starting, so the
