@@ -119,6 +119,22 @@ public class ControlsTests
     }
 
     [Fact]
+    public void AlertTileKeepsItsColourWhenFlashSettingsChangeAndANullCallsignClearsIt()
+    {
+        var tile = new AlertTile();
+        foreach (var text in new[] { tile.TextCallsign, tile.TextCountry, tile.TextState, tile.TextSignal, tile.TextMode, tile.TextB4 })
+            text.Font = SystemFonts.DefaultFont;
+        tile.TextStatus.Font = SystemFonts.DefaultFont;
+        tile.Tile.Color = Color.Navy;
+        tile.Flash.Interval = 777; // not flashing: there is nothing to restore
+        Assert.Equal(Color.Navy, tile.Tile.Color);
+
+        tile.Data.Callsign = "k1abc";
+        tile.Data.Callsign = null;
+        Assert.Null(tile.Data.Callsign);
+    }
+
+    [Fact]
     public void TriStateLabelClickCyclesThreeStatesOrTwo()
     {
         var box = new TriStateCheckBox();

@@ -69,12 +69,12 @@ namespace GALNONIX.CommonControls.AlertTile
             {
                 // The check uses the raw value before upper-casing. Assigning "k1abc" while
                 // "K1ABC" is stored still stores it again and raises Callsign. A null value is
-                // ignored while the field is null, but throws at ToUpper once a callsign is set.
+                // ignored while the field is null, and clears a stored callsign otherwise.
                 if (callsign == value) { return; }
 
                 // ToUpper follows the current culture: under Turkish rules "i" becomes a dotted
                 // capital I.
-                callsign = value.ToUpper();
+                callsign = value?.ToUpper();
                 DataPropChanged?.Invoke(DataChange.Callsign);
             }
         }
