@@ -120,10 +120,10 @@ namespace GALNONIX.CommonControls.AlertTile
         /// Loading calls that setter, so the copies follow the saved Segments.
         /// </summary>
         [XmlIgnore]
-        public int SegGap { get; set; }
+        public int SegGap { get; set; } = 1;
 
         [XmlIgnore]
-        public int SegHeight { get; set; }
+        public int SegHeight { get; set; } = 10;
 
         public IntValues Segments
         {
@@ -147,7 +147,7 @@ namespace GALNONIX.CommonControls.AlertTile
         }
 
         [XmlIgnore]
-        public int SegWidth { get; set; }
+        public int SegWidth { get; set; } = 2;
 
         public LevelStyle Style
         {
