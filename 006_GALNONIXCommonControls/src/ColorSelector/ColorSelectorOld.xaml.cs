@@ -33,7 +33,7 @@ public partial class ColorSelectorOld : UserControl
     /// Contains Text value
     /// </summary>
     public static readonly DependencyProperty TextProperty =
-        DependencyProperty.Register("Text", typeof(string), typeof(ColorSelector),
+        DependencyProperty.Register("Text", typeof(string), typeof(ColorSelectorOld),
             new PropertyMetadata("ColorSelector"));
 
     /// <summary>
@@ -49,7 +49,7 @@ public partial class ColorSelectorOld : UserControl
     /// Contains Selected color Value
     /// </summary>
     public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register("SelectedColor",
-        typeof(string), typeof(ColorSelector),
+        typeof(string), typeof(ColorSelectorOld),
         new PropertyMetadata("Black"));
 
     /// <summary>
@@ -65,7 +65,7 @@ public partial class ColorSelectorOld : UserControl
     /// Contains Popup Control IsOpen property value
     /// </summary>
     public static readonly DependencyProperty IsPopupOpenProperty =
-        DependencyProperty.Register("IsPopupOpen", typeof(bool), typeof(ColorSelector),
+        DependencyProperty.Register("IsPopupOpen", typeof(bool), typeof(ColorSelectorOld),
             new PropertyMetadata(false));
 
     /// <summary>
