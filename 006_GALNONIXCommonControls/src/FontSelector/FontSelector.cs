@@ -33,6 +33,8 @@ namespace GALNONIX.CommonControls.FontSelector
                 var size = Convert.ToInt32(Math.Round(FontSize, 0));
                 var sizeX = sizes.Aggregate((x, y) => Math.Abs(x - size) < Math.Abs(y - size) ? x : y);
                 CboSize.Text = sizeX.ToString();
+                fontName = CboName.Text;
+                fontSize = sizeX;
             }
         }
 
