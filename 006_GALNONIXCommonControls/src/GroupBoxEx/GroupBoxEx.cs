@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
+using System.Collections.Generic;
 
 namespace GALNONIX.CommonControls.GroupBoxEx {
   /// <summary>
@@ -10,6 +11,8 @@ namespace GALNONIX.CommonControls.GroupBoxEx {
   [ToolboxBitmap(typeof(GroupBox))]
 	public sealed class GroupBoxEx : GroupBox {
 		public Color BorderColor { get; set; }
+
+		private readonly List<Control> subscribedAncestors = new List<Control>();
 
 		[Localizable(true)]
 		public GroupBoxEx() {
@@ -63,14 +66,24 @@ namespace GALNONIX.CommonControls.GroupBoxEx {
 
             // regester to parent to receive paint event
             // and always Refresh to avoid diplicate graph bug in scrolling
+			foreach(var ancestor in subscribedAncestors) ancestor.Paint -= OnParentPaint;
+			subscribedAncestors.Clear();
 			for(var parent = Parent; parent != null; parent = parent.Parent) {
                 // Subscribes to every ancestor up the chain, not only the direct parent.
-                if (parent != null) parent.Paint += OnParentPaint;
+                if (parent != null) { parent.Paint += OnParentPaint; subscribedAncestors.Add(parent); }
             }
 		}
 
 		private void OnParentPaint(object sender, PaintEventArgs e) {
 			Refresh();
+		}
+
+		protected override void Dispose(bool disposing) {
+			if(disposing) {
+				foreach(var ancestor in subscribedAncestors) ancestor.Paint -= OnParentPaint;
+				subscribedAncestors.Clear();
+			}
+			base.Dispose(disposing);
 		}
 	}
 }
