@@ -56,7 +56,7 @@ namespace GALNONIX.CommonControls.LabelEx
         /// <summary>
         /// Label Alignment
         /// </summary>
-        public virtual ContentAlignment TextAlign { get => textAlign; set => textAlign = value; }
+        public virtual ContentAlignment TextAlign { get => Label.TextAlign; set { textAlign = value; Label.TextAlign = value; } }
         #endregion
 
         #region " Properties - ToolTips "
