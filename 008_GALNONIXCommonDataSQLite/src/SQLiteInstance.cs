@@ -261,12 +261,12 @@ namespace GALNONIX.Common.Data.SQLite
 
         public void EndConcurrent()
         {
-            ExecuteNonQuery("COMMIT CONCURRENT;");
+            ExecuteNonQuery("COMMIT;");
         }
 
         public async Task EndConcurrentAsync()
         {
-            await ExecuteNonQueryAsync("COMMIT CONCURRENT;");
+            await ExecuteNonQueryAsync("COMMIT;");
         }
 
         public void Close()
