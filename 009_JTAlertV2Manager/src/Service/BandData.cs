@@ -248,7 +248,7 @@ namespace JTAlertV2.Manager.Service
                 // Stopping during the download keeps periodic ticks from piling up. The next start
                 // is scheduled after the download ends, so with Interval 30 and a 4 s download the
                 // starts are about 34 s apart.
-                this.TimerStop();
+                _ = this.timer?.Change(Timeout.Infinite, Timeout.Infinite);
 
                 this.DownloadData();
             }
@@ -258,9 +258,12 @@ namespace JTAlertV2.Manager.Service
                 {
                     Monitor.Exit(lockObj);
 
-                    // Rearms only when this tick held the lock. A tick that bailed out leaves the
-                    // timer as it was.
-                    this.TimerStart(dueTime: this.args.Interval * 1000);
+                    // Rearms only when this tick held the lock and no Stop or Close came during the
+                    // download. A tick that bailed out leaves the timer as it was.
+                    if (!this.timerStopped)
+                    {
+                        this.TimerStart(dueTime: this.args.Interval * 1000);
+                    }
                 }
             }
         }
