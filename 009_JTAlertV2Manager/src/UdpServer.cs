@@ -175,7 +175,14 @@ public class UdpServer : IDisposable
         {
             // Runs even when EndReceiveFrom or a handler throws. Those exceptions are swallowed,
             // so one bad datagram does not stop listening.
-            serverSocket?.BeginReceiveFrom(byteData, 0, byteData.Length, SocketFlags.None, ref receivedFrom, OnReceive, receivedFrom);
+            try
+            {
+                serverSocket?.BeginReceiveFrom(byteData, 0, byteData.Length, SocketFlags.None, ref receivedFrom, OnReceive, receivedFrom);
+            }
+            catch (ObjectDisposedException)
+            {
+                // Socket was closed by Dispose; stop listening.
+            }
         }
     }
 }
