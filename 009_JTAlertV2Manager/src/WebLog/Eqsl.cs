@@ -48,7 +48,7 @@ internal class Eqsl
             return;
         }
 
-        LogDebug ("Command {CmdType} {Value}", type, value);
+        LogDebug ("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
 
         switch (type)
         {
