@@ -102,9 +102,8 @@ namespace GALNONIX.Common.DB
             using (var cmd = new OleDbCommand(sql, Connection))
             {
                 object obj = cmd.ExecuteScalar();
-                // A query that returns no rows gives 0. A database NULL comes back as DBNull,
-                // which Convert.ToInt32 rejects.
-                return obj == null ? 0 : Convert.ToInt32(obj);
+                // A query that returns no rows or a database NULL gives 0.
+                return obj == null || obj == DBNull.Value ? 0 : Convert.ToInt32(obj);
             }
         }
 
@@ -113,7 +112,7 @@ namespace GALNONIX.Common.DB
             using (var cmd = new OleDbCommand(sql, Connection))
             {
                 object obj = cmd.ExecuteScalar();
-                return obj == null ? 0 : Convert.ToInt64(obj);
+                return obj == null || obj == DBNull.Value ? 0 : Convert.ToInt64(obj);
             }
         }
 
