@@ -150,6 +150,14 @@ public class CommonTests
             var first = menu.DropDownItems[1];
             Assert.Equal("&1. dx : [Q1]", first.Text);
             Assert.Equal(filter.FullName, ((FileInfo)first.Tag).FullName);
+
+            // A list that holds fewer files than were saved shows the newest it has room for.
+            var newer = new FileInfo(Path.Combine(dir.FullName, "eu.filter"));
+            File.WriteAllText(newer.FullName, "x");
+            new MruList(new ToolStripMenuItem(), 5, dir, "mru.bin").AddFile(newer, "");
+            var small = new ToolStripMenuItem();
+            new MruList(small, 1, dir, "mru.bin");
+            Assert.Equal("&1. eu.filter", small.DropDownItems[1].Text);
         }
         finally
         {

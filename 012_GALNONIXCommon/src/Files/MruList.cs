@@ -52,8 +52,7 @@ namespace GALNONIX.Common.Files
         /// <param name="hideFileExtension">Flag to hide a file's extension in the menu</param>
         public MruList(ToolStripMenuItem menu, int num_files, DirectoryInfo saveDir, string fileName, bool hideFileExtension = false)
         {
-            // The settings file is saved with compression but read back without it; LoadFiles
-            // relies on Binary accepting both forms.
+            // The settings file is saved and read back with compression.
             this.settingsFile = new FileInfo(Path.Combine(saveDir.FullName, fileName));
             this.numFiles = num_files;
             this.hideFileExtension = hideFileExtension;
@@ -157,7 +156,7 @@ namespace GALNONIX.Common.Files
             this.fileDataList = new List<FileData>();
 
             // Read the file list
-            List<FileData> files = Binary.ReadFromFile<List<FileData>>(this.settingsFile, compress: false);
+            List<FileData> files = Binary.ReadFromFile<List<FileData>>(this.settingsFile, compress: true);
             // A missing or unreadable settings file leaves the list empty rather than failing.
             if (files == null) return;
 
@@ -166,7 +165,7 @@ namespace GALNONIX.Common.Files
             {
                 // Entries whose file no longer exists on disk are dropped here, so the menu never
                 // lists a missing file.
-                if (File.Exists(file.FullName))
+                if (File.Exists(file.FullName) && this.fileDataList.Count < this.numFiles)
                 {
                     this.fileDataList.Add(new FileData { FullName = file.FullName, Description = file.Description });
                 }
