@@ -191,8 +191,13 @@ namespace GALNONIX.Common.Mixed.Network {
 			finally {
 				// Re-arming in finally keeps listening after errors; serverSocket is null only
 				// after dispose.
-				serverSocket?.BeginReceiveFrom(byteData, 0, byteData.Length, SocketFlags.None, ref ep
-					, OnReceive, ep);
+				try {
+					serverSocket?.BeginReceiveFrom(byteData, 0, byteData.Length, SocketFlags.None, ref ep
+						, OnReceive, ep);
+				}
+				catch (ObjectDisposedException) {
+					// socket closed by Dispose; the receive loop ends here
+				}
 			}
 		}
 
