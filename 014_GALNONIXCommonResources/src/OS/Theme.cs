@@ -42,13 +42,13 @@ namespace GALNONIX.Common.Resources.OS
         private static extern int DwmSetWindowAttribute(nint hwnd, int attr, ref int attrValue, int attrSize);
 
         /// <summary>
-        /// PreserveSig = false turns a failing HRESULT into an exception, so SetColor callers that
-        /// discard the result still see failures.
+        /// These overloads return the HRESULT, and SetColor passes it to Marshal.ThrowExceptionForHR,
+        /// so SetColor callers still see failures as exceptions.
         /// </summary>
-        [DllImport("dwmapi.dll", EntryPoint = "DwmSetWindowAttribute", CharSet = CharSet.Unicode, PreserveSig = false)]
+        [DllImport("dwmapi.dll", EntryPoint = "DwmSetWindowAttribute", CharSet = CharSet.Unicode)]
         private static extern int DwmSetWindowAttribute(nint hwnd, DWMWINDOWATTRIBUTE dwAttribute, ref int pvAttribute, int cbAttribute);
 
-        [DllImport("dwmapi.dll", EntryPoint = "DwmSetWindowAttribute", CharSet = CharSet.Unicode, PreserveSig = false)]
+        [DllImport("dwmapi.dll", EntryPoint = "DwmSetWindowAttribute", CharSet = CharSet.Unicode)]
         private static extern int DwmSetWindowAttribute(nint hwnd, DWMWINDOWATTRIBUTE dwAttribute, ref uint pvAttribute, int cbAttribute);
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace GALNONIX.Common.Resources.OS
             // Marshal.SizeOf of an int is 4, the COLORREF size DWM expects. The value is passed
             // unchanged.
             int nativeColorValue = color;
-            _ = DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue));
+            Marshal.ThrowExceptionForHR(DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue)));
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace GALNONIX.Common.Resources.OS
             // The uint overload lets DWMWA_COLOR_DEFAULT (0xFFFFFFFF) through, which is above
             // int.MaxValue (0x7FFFFFFF).
             uint nativeColorValue = color;
-            _ = DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue));
+            Marshal.ThrowExceptionForHR(DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue)));
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace GALNONIX.Common.Resources.OS
             // ToWin32 puts red in the low byte and drops alpha: R 0x12, G 0x34, B 0x56 gives
             // 0x00563412, so translucent colours arrive opaque.
             int nativeColorValue = ColorTranslator.ToWin32(ToDrawingColor(mediaColor));
-            _ = DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue));
+            Marshal.ThrowExceptionForHR(DwmSetWindowAttribute(hWnd, dwAttribute, ref nativeColorValue, Marshal.SizeOf(nativeColorValue)));
         }
 
         /// <summary>
