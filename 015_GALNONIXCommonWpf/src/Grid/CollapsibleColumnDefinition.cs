@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -20,7 +19,14 @@ public class CollapsibleColumnDefinition : ColumnDefinition
 	/// Both widths default to Auto, so a column with neither set has the same size in both states.
 	/// </summary>
 	public static readonly DependencyProperty CollapsedWidthProperty = DependencyProperty.Register("CollapsedWidth", typeof(GridLength), typeof(CollapsibleColumnDefinition),
-		new PropertyMetadata(new GridLength(1, GridUnitType.Auto)));
+		new PropertyMetadata(new GridLength(1, GridUnitType.Auto), (s, e) =>
+		{
+			var column = (CollapsibleColumnDefinition)s;
+			if (!column.IsExpanded)
+			{
+				column.Width = (GridLength)e.NewValue;
+			}
+		}));
 
 	public static readonly DependencyProperty ExpandedWidthProperty = DependencyProperty.Register("ExpandedWidth", typeof(GridLength), typeof(CollapsibleColumnDefinition),
 		new PropertyMetadata(new GridLength(1, GridUnitType.Auto)));
@@ -50,6 +56,7 @@ public class CollapsibleColumnDefinition : ColumnDefinition
 			}
 
 			this.isExpanded = value;
+			SetCurrentValue(IsExpandedProperty, value);
 			// Only a real change of the flag swaps the width, so setting the same value twice
 			// keeps any width applied in between.
 			this.Width = this.isExpanded ? ExpandedWidth : CollapsedWidth;
@@ -58,16 +65,20 @@ public class CollapsibleColumnDefinition : ColumnDefinition
 
 	public CollapsibleColumnDefinition()
 	{
-		DependencyPropertyDescriptor
-				.FromProperty(WidthProperty, typeof(ColumnDefinition)).AddValueChanged(this, delegate
-				{
-					// While expanded, any width set from outside, for example by a splitter, is
-					// remembered so that expanding again restores it. Collapsed widths are not
-					// stored.
-					if (IsExpanded)
-					{
-						ExpandedWidth = Width;
-					}
-				});
+	}
+
+	protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+	{
+		base.OnPropertyChanged(e);
+		if (e.Property == WidthProperty)
+		{
+			// While expanded, any width set from outside, for example by a splitter, is
+			// remembered so that expanding again restores it. Collapsed widths are not
+			// stored.
+			if (IsExpanded)
+			{
+				ExpandedWidth = Width;
+			}
+		}
 	}
 }
