@@ -1,5 +1,3 @@
-using System;
-using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -22,7 +20,14 @@ public class CollapsibleRowDefinition : RowDefinition
 	/// expanded.
 	/// </summary>
 	public static readonly DependencyProperty CollapsedHeightProperty = DependencyProperty.Register("CollapsedHeight", typeof(GridLength), typeof(CollapsibleRowDefinition),
-		new PropertyMetadata(new GridLength(1, GridUnitType.Auto)));
+		new PropertyMetadata(new GridLength(1, GridUnitType.Auto), (s, e) =>
+		{
+			var row = (CollapsibleRowDefinition)s;
+			if (!row.IsExpanded)
+			{
+				row.Height = (GridLength)e.NewValue;
+			}
+		}));
 
 	public static readonly DependencyProperty ExpandedHeightProperty = DependencyProperty.Register("ExpandedHeight", typeof(GridLength), typeof(CollapsibleRowDefinition),
 		new PropertyMetadata(new GridLength(1, GridUnitType.Auto)));
@@ -49,6 +54,7 @@ public class CollapsibleRowDefinition : RowDefinition
 			if (this._isExpanded == value)
                 return;
 			this._isExpanded = value;
+			SetCurrentValue(IsExpandedProperty, value);
 			// Only a real change of the flag swaps the height, so repeating the same value keeps
 			// any height applied in between.
 			this.Height = this._isExpanded ? this.ExpandedHeight : this.CollapsedHeight;
@@ -57,15 +63,19 @@ public class CollapsibleRowDefinition : RowDefinition
 
 	public CollapsibleRowDefinition()
 	{
-		DependencyPropertyDescriptor
-				.FromProperty(HeightProperty, typeof(RowDefinition)).AddValueChanged(this, (object? sender, EventArgs args) =>
-				{
-					// While expanded, outside height changes, such as from a splitter, become the
-					// height restored on the next expand. Collapsed heights are not stored.
-					if (IsExpanded)
-					{
-						ExpandedHeight = Height;
-					}
-				});
+	}
+
+	protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+	{
+		base.OnPropertyChanged(e);
+		if (e.Property == HeightProperty)
+		{
+			// While expanded, outside height changes, such as from a splitter, become the
+			// height restored on the next expand. Collapsed heights are not stored.
+			if (IsExpanded)
+			{
+				ExpandedHeight = Height;
+			}
+		}
 	}
 }
