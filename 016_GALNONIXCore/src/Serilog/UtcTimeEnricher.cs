@@ -9,7 +9,7 @@ namespace GALNONIX.Core.Serilog {
         public void Enrich(LogEvent logEvent, ILogEventPropertyFactory pf) {
             // Uses the event timestamp in UTC with a 24-hour clock; an existing UtcTime property
             // is left unchanged.
-            logEvent.AddPropertyIfAbsent(pf.CreateProperty("UtcTime", logEvent.Timestamp.UtcDateTime.ToString("HH:mm:ssuu")));
+            logEvent.AddPropertyIfAbsent(pf.CreateProperty("UtcTime", logEvent.Timestamp.UtcDateTime.ToString("HH:mm:ss.ff")));
         }
     }
 }
