@@ -32,9 +32,9 @@ public class ACLogTests
         var acLog = (ACLog)FormatterServices.GetUninitializedObject(typeof(ACLog));
         QsoLoggedResult result = null;
         acLog.QsoLogged += (s, e) => result = e;
-        ((ILogbook)acLog).LogQSO(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", CQZ = 5, GRIDSQUARE = "FN31" });
+        ((ILogbook)acLog).LogQSO(new LogRecord { CALL = "W1AW", QSO_DATE = "20210305", TIME_ON = "143000", FREQ = "14.074", BAND = "20m", MODE = "FT8", STATE = "IL", CNTY = "IL,Cook", CQZ = 5, GRIDSQUARE = "FN31" });
 
-        Assert.Equal(@"<call>W1AW <date>2021/03/05 <time_on>14:30:00 <frequency>14.074 <band>20 <mode>FT8 <zone>5 <gridsquare>FN31 \LOG\", await received);
+        Assert.Equal(@"<call>W1AW <date>2021/03/05 <time_on>14:30:00 <frequency>14.074 <band>20 <mode>FT8 <state>IL <cnty>Cook <zone>5 <gridsquare>FN31 \LOG\", await received);
         Assert.True(result.Success);
         listener.Stop();
     }

@@ -142,7 +142,7 @@ namespace GALNONIX.Logbooks
 
         public static string CntyNameFromAdifCnty(string adifCnty)
         {
-            if (StringLib.Mid(adifCnty, 2, 2) == @"IL")
+            if (StringLib.Left(adifCnty, 2) == @"IL")
                 return StringLib.Mid(adifCnty, 3, adifCnty.Length - 3).Trim();
             return adifCnty;
         }
