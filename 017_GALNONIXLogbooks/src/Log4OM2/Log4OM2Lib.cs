@@ -108,7 +108,7 @@ namespace GALNONIX.Logbooks.Log4OM2
                     sb.AppendLine(Status(Translations.Port___, 13, DbConfiguration.Port));
                     sb.AppendLine(Status(Translations.DB_Name___, 13, DbConfiguration.DatabaseName));
                     sb.AppendLine(Status(Translations.User___, 13, DbConfiguration.User));
-                    sb.AppendLine(Status(Translations.Password___, 13, DbConfiguration.Password));
+                    sb.AppendLine(Status(Translations.Password___, 13, string.IsNullOrEmpty(DbConfiguration.Password) ? string.Empty : "********"));
                     sb.AppendLine(Status(Translations.Secure_Connection___, 13, DbConfiguration.SecureConnection));
                     break;
             }
