@@ -19,15 +19,8 @@ public class ActivityTests
     private static string Init(LineServer server, string dir) => Local.B64(new ActivityServiceStartupArgs
     {
         Callsign = "K1ABC", Version = "2.60", HostIp = "127.0.0.1", HostPort = server.Port,
-        Modes = "FT8", Conts = "EU", OutDir = dir, AutoStart = true
+        Modes = "FT8", Conts = "EU", OutDir = dir, AutoStart = true, Debug = true
     });
-
-    // The download lock is shared by every ActivityService: close only once the download is over and the timer re-armed.
-    private static void Close(ActivityService service)
-    {
-        Assert.True(Local.WaitFor(() => service.GetStatus().Contains("started")));
-        service.Close();
-    }
 
     [Fact]
     public void InitDownloadsTheBandDataFilesAndLookupSwitchesModesAndContinents()
@@ -47,12 +40,14 @@ public class ActivityTests
         Assert.Contains("[[DATA]] /type=\"FT8_EU\" /call=\"K1ABC\" /ver=\"2.60\" [[END]]", server.Lines);
 
         // A Lookup during a running download waits for the next interval, so wait until the timer is re-armed.
-        Assert.True(Local.WaitFor(() => service.GetStatus().Contains("started")));
+        Assert.True(Local.WaitFor(() => Local.Log(dir, typeof(ActivityService)).Contains("Timer Start : 55000")));
         var ft4Only = new ActivityModesState { ModeFT8 = false, ModeFT2 = false, ModeJT9 = false, ModeJT65 = false, ModeFST4 = false, ModeQ65 = false };
         service.Command(CmdType.Lookup, Local.B64((ft4Only, FilterContinent.AS)));
 
         Assert.True(Local.WaitFor(() => File.Exists(Path.Combine(dir, "BandData_FT4_AS.txt"))));
-        Close(service);
+        // Closing during this download leaves the timer stopped once the download ends.
+        service.Close();
+        Assert.False(Local.WaitFor(() => service.GetStatus().Contains("started"), 2000));
     }
 
     [Fact]
@@ -67,7 +62,7 @@ public class ActivityTests
         Assert.True(Local.WaitFor(() => server.Lines.Contains("[[CLOSE]]")));
         Assert.DoesNotContain(server.Lines, l => l.Contains("FT8_EU"));
         Assert.False(File.Exists(Path.Combine(dir, "BandData_status.txt")));
-        Close(service);
+        service.Close();
     }
 
     [Fact]

@@ -35,7 +35,10 @@ public class ActivityService : IService, IDisposable
         LogDebug(nameof(Close));
 
         TimerStop();
-        timer?.Dispose();
+        lock (LockObj)
+        {
+            timer?.Dispose();
+        }
 
         FlushLogs();
     }
@@ -174,15 +177,23 @@ public class ActivityService : IService, IDisposable
                 return;
             }
 
-            TimerStop();
+            if (timerStopped)
+            {
+                return;
+            }
+
+            timer?.Change(Timeout.Infinite, Timeout.Infinite);
             DownloadData();
         }
         finally
         {
             if (lockWasTaken)
             {
+                if (!timerStopped)
+                {
+                    TimerStart(args.Interval * 1000);
+                }
                 Monitor.Exit(LockObj);
-                TimerStart(args.Interval * 1000);
             }
         }
 
