@@ -117,6 +117,7 @@ namespace JTAlertV2.Services.Activity
             DumpArgs();
             // Due time -1 creates the timer disabled; the period is Interval seconds, e.g. 55
             // becomes 55000 ms.
+            timer?.Dispose();
             timer = new Timer(TimerElapsed, null, -1, this.args.Interval * 1000);
             // Sets timerStopped as well, so a tick that slips through returns at once.
             TimerStop();
@@ -189,7 +190,7 @@ namespace JTAlertV2.Services.Activity
                 }
 
                 // Stops the timer while downloading so a slow server cannot pile up ticks.
-                TimerStop();
+                timer?.Change(-1, -1);
                 DownloadData();
             }
             finally
@@ -197,9 +198,10 @@ namespace JTAlertV2.Services.Activity
                 if (lockTaken)
                 {
                     Monitor.Exit(LockObj);
-                    // Restarts only when this tick held the lock, waiting a full interval before
-                    // the next download.
-                    TimerStart(args.Interval * 1000);
+                    // Restarts only when this tick held the lock and no stop came meanwhile,
+                    // waiting a full interval before the next download.
+                    if (!timerStopped)
+                        TimerStart(args.Interval * 1000);
                 }
             }
         }
