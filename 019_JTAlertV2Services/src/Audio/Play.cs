@@ -21,7 +21,7 @@ namespace JTAlertV2.Services.Audio;
 public class Play
 {
     private readonly object LockObj = new();
-    private readonly WavOutEventBlocking wavOut = new();
+    private WavOutEventBlocking wavOut = new();
     private readonly Dictionary<string, DateTime> lastPlayed = new();
 
     private readonly BlockingCollectionQueue<SoundToPlay> soundQueue;
@@ -220,6 +220,7 @@ public class Play
         DumpArgs();
 
         wavOut?.Dispose();
+        wavOut = new WavOutEventBlocking();
         TimerStop();
         timer?.Dispose();
         // Created stopped (Infinite due time) and then armed by TimerStart, so the first device
