@@ -33,6 +33,7 @@ public class WsjtxDataHelper
 		var iPort = reader.GetOrdinal("port");
 		var iData = reader.GetOrdinal("data");
 
+		_data = null;
 		while (reader.Read())
 		{
 			var ip = reader.GetStringSafe(iIp);
@@ -49,6 +50,7 @@ public class WsjtxDataHelper
 			if (!int.TryParse(port, out var i)) { return; }
 			_port = i;
 		}
+		if (_data == null) { return; }
 		using UdpClient udpClient = new();
 		try
 		{
