@@ -56,7 +56,7 @@ internal class Qrz
             return;
         }
 
-        LogDebug("Command {CmdType} {Value}", type, value);
+        LogDebug("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
 
         switch (type)
         {

@@ -50,7 +50,7 @@ public class ClubLog : IService, IDisposable
             return;
         }
 
-        LogDebug("Command {CmdType} {Value}", type, value);
+        LogDebug("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
 
         switch (type)
         {

@@ -61,7 +61,7 @@ public class Eqsl : IService, IDisposable
             return;
         }
 
-        LogDebug("Command {CmdType} {Value}", type, value);
+        LogDebug("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
         switch (type)
         {
             case CmdType.Init :

@@ -60,7 +60,7 @@ public class HrdLog : IService, IDisposable
             return;
         }
 
-        LogDebug("Command {CmdType} {Value}", type, value);
+        LogDebug("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
         switch (type)
         {
             case CmdType.Init :

@@ -59,7 +59,7 @@ public class Qrz : IService, IDisposable
             log.Error("Not Instantiated : Command {CmdType} {Value}", type, value);
             return;
         }
-        LogDebug("Command {CmdType} {Value}", type, value);
+        LogDebug("Command {CmdType} {Value}", type, type == CmdType.Init ? "********" : value);
         switch (type)
         {
             case CmdType.Init :
