@@ -296,15 +296,15 @@ namespace GALNONIX.Common.Data.SQLite
         }
 
         /// <summary>
-        /// A SQL NULL comes back as DBNull, not null, and Convert.ToInt32 turns that into 0. A
-        /// value outside the int range throws OverflowException.
+        /// A SQL NULL comes back as DBNull, not null, and gives 0. A value outside the int range
+        /// throws OverflowException.
         /// </summary>
         public int GetIntValue(string sql)
         {
             using (var cmd = new SQLiteCommand(sql, Connection))
             {
                 var val = cmd.ExecuteScalar();
-                return val == null ? 0 : Convert.ToInt32(val);
+                return val == null || val == DBNull.Value ? 0 : Convert.ToInt32(val);
             }
         }
 
@@ -317,7 +317,7 @@ namespace GALNONIX.Common.Data.SQLite
             try
             {
                 var val = cmd.ExecuteScalar();
-                return val == null ? 0 : Convert.ToInt32(val);
+                return val == null || val == DBNull.Value ? 0 : Convert.ToInt32(val);
             }
             finally
             {
@@ -330,7 +330,7 @@ namespace GALNONIX.Common.Data.SQLite
             using (var cmd = new SQLiteCommand(sql, Connection))
             {
                 var val = cmd.ExecuteScalar();
-                return val == null ? 0 : Convert.ToInt64(val);
+                return val == null || val == DBNull.Value ? 0 : Convert.ToInt64(val);
             }
         }
 
@@ -340,7 +340,7 @@ namespace GALNONIX.Common.Data.SQLite
             try
             {
                 var val = cmd.ExecuteScalar();
-                return val == null ? 0 : Convert.ToInt64(val);
+                return val == null || val == DBNull.Value ? 0 : Convert.ToInt64(val);
             }
             finally
             {
