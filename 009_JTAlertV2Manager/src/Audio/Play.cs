@@ -20,7 +20,7 @@ namespace JTAlertV2.Manager.Audio
         private static Logger log = null!;
         private static readonly object LockObj = new();
         private readonly BlockingCollectionQueue<SoundToPlay> soundQueue;
-        private readonly WavOutEventBlocking wavOut = new();
+        private WavOutEventBlocking wavOut = new();
         private readonly Dictionary<string, DateTime> lastPlayed = new();
         private readonly int remoteUdpPort;
         private Devices? devices;
@@ -173,9 +173,8 @@ namespace JTAlertV2.Manager.Audio
             LogDebug("Init {Json}", json);
             DumpArgs();
 
-            // The wavOut field is readonly and is not recreated, so after a second Init it remains
-            // disposed.
             wavOut?.Dispose();
+            wavOut = new WavOutEventBlocking();
             TimerStop();
             timer?.Dispose();
             // Re-Init replaces the timer, so ticks follow the new Interval; the first refresh
