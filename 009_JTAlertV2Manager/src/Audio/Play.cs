@@ -277,7 +277,7 @@ namespace JTAlertV2.Manager.Audio
                     return;
                 }
 
-                TimerStop();
+                timer?.Change(Timeout.Infinite, Timeout.Infinite);
 
                 GetDevices();
             }
@@ -286,8 +286,9 @@ namespace JTAlertV2.Manager.Audio
                 if (lockTaken)
                 {
                     Monitor.Exit(LockObj);
-                    // The next refresh is a full Interval after this one finishes.
-                    TimerStart(args!.Interval * 1000);
+                    // The next refresh is a full Interval after this one finishes, unless a Stop
+                    // or Close came meanwhile.
+                    if (!timerStopped) TimerStart(args!.Interval * 1000);
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace JTAlertV2.Manager.JTAlert
 
                 // Stop the timer before the pass so a slow pass over many files cannot be
                 // re-entered by the next period.
-                TimerStop();
+                timer?.Change(Timeout.Infinite, Timeout.Infinite);
                 foreach (var fd in args.FilesToDelete)
                 {
                     if (fd.MaxLines > 0) TrimFiles(fd);
@@ -91,9 +91,9 @@ namespace JTAlertV2.Manager.JTAlert
                 if (lockTaken)
                 {
                     Monitor.Exit(LockObj);
-                    // Restarts only when this tick held the lock; the next run comes a full
-                    // Interval after this pass ends, not after it began.
-                    TimerStart(args!.Interval * 1000);
+                    // Restarts only when this tick held the lock and no Stop or Close came
+                    // meanwhile; the next run comes a full Interval after this pass ends.
+                    if (!timerStopped) TimerStart(args!.Interval * 1000);
                 }
             }
         }

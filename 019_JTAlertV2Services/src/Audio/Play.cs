@@ -333,7 +333,7 @@ public class Play
                 return;
             }
 
-            TimerStop();
+            timer?.Change(Timeout.Infinite, Timeout.Infinite);
             GetDevices();
         }
         finally
@@ -341,7 +341,10 @@ public class Play
             if (lockWasTaken)
             {
                 Monitor.Exit(LockObj);
-                TimerStart(args.Interval * 1000);
+                if (!timerStopped)
+                {
+                    TimerStart(args.Interval * 1000);
+                }
             }
         }
     }

@@ -143,7 +143,7 @@ public class Check : IService, IDisposable
 				return;
 			}
 
-			TimerStop();
+			timer?.Change(Timeout.Infinite, Timeout.Infinite);
 
 			Download();
 		}
@@ -152,7 +152,7 @@ public class Check : IService, IDisposable
 			if (lockTaken)
 			{
 				Monitor.Exit(LockObj);
-				TimerStart(args.Interval * 1000);
+				if (!timerStopped) { TimerStart(args.Interval * 1000); }
 			}
 		}
 	}
