@@ -8,7 +8,7 @@ public class CoreTests
     [Fact]
     public void CLParserReadsSwitchesByKey()
     {
-        // The command line AdifImport is started with (005 Program.2.cs reads in, out, call, instance).
+        // The command line AdifImport is started with (005 Program.Main.cs reads in, out, call, instance).
         var cl = new CLParser(new[] { "/in=C:\\Logs\\my log.adi", "-OUT:C:\\Data\\out.sqlite", "--call=\"k1abc\"", "stray", "/call=VK2XYZ" });
 
         Assert.Equal("C:\\Logs\\my log.adi", cl["in"]);
