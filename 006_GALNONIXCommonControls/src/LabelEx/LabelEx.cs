@@ -18,7 +18,6 @@ namespace GALNONIX.CommonControls.LabelEx
         /// and balloon settings belong to the one shared ToolTip.
         /// </summary>
         private string toolTipText;
-        private ContentAlignment textAlign;
 
 
         #region " Constructors "
@@ -56,7 +55,7 @@ namespace GALNONIX.CommonControls.LabelEx
         /// <summary>
         /// Label Alignment
         /// </summary>
-        public virtual ContentAlignment TextAlign { get => Label.TextAlign; set { textAlign = value; Label.TextAlign = value; } }
+        public virtual ContentAlignment TextAlign { get => Label.TextAlign; set => Label.TextAlign = value; }
         #endregion
 
         #region " Properties - ToolTips "
