@@ -56,6 +56,10 @@ public partial class CallsignsWindowEx : MyWindow
         }
 
         InitializeComponent();
+
+        vm = new CallsignsWindowExVM(cfg, viewCollection, instance, jtAppType);
+        DataContext = vm;
+
         PopupOptions.CustomPopupPlacementCallback = Common.OptionsPopupPlacement;
 
         // A bit ugly to do these here, but it's not really neccessary to pass
@@ -106,8 +110,8 @@ public partial class CallsignsWindowEx : MyWindow
     {
         base.OnSourceInitialized(e);
 
-        // The view model comes from the DataContext and is only picked up here, after the window
-        // handle exists.
+        // The view model comes from the DataContext: the one the constructor made, or, for the
+        // parameterless constructor, the one set from outside.
         vm = DataContext as CallsignsWindowExVM;
 
         // EnsureHandle makes sure the HWND exists before it is used for theming and for the
