@@ -137,7 +137,7 @@ namespace JTAlertV2.Manager.Windows.Callsigns.ViewModels
             Callsign = cm.Decode.Callsign;
             // Must be set before the alert and ATNO flags below, because each of them reads it.
             // While it is false, those flags simply copy the AlertState values.
-            IsLowConfidence = false;
+            IsLowConfidence = cm.Decode.LowConfidence;
             Message = cm.Decode.Message;
             Country = cm.Decode.Country;
             Dxcc = cm.Decode.Dxcc;
