@@ -180,15 +180,14 @@ namespace JTAlertV2.Manager.Windows.Messaging
                 return;
             }
 
-            // This runs off the UI thread. The check request is sent first and the UI is then
-            // marked busy through Dispatcher.Invoke, because dependency properties can only be set
-            // on the dispatcher's thread.
+            // This runs off the UI thread. The UI is marked busy through Dispatcher.Invoke, because
+            // dependency properties can only be set on the dispatcher's thread, and the check request
+            // is sent only after that and the new source, so a quick reply is not overwritten.
             _ = Task.Run(async () =>
             {
                 // The trimmed call is used for both the check request and the Receiver box, so "
                 // K1ABC " is sent and shown as "K1ABC".
                 call = call.Trim();
-                Messenger.Send(new MessagingCallsignCheck(call));
                 Dispatcher.Invoke(() =>
                 {
                     Receiver = call;
@@ -199,6 +198,7 @@ namespace JTAlertV2.Manager.Windows.Messaging
                 // A new source replaces any earlier one without cancelling or disposing it.
                 // OnCallsignStatus and OnClearMessage cancel only the most recent one.
                 ctsOnlineCheck = new CancellationTokenSource(TimeSpan.FromSeconds(10));
+                Messenger.Send(new MessagingCallsignCheck(call));
                 try
                 {
                     // The delay (11 s) is longer than the source's timeout (10 s), so when no

@@ -289,8 +289,6 @@ namespace JTAlertV2.Manager.Windows.Messaging
 
                 call = call.Trim();
 
-                Messenger.Send(new MessagingCallsignCheck(call));
-
                 Dispatcher.Invoke(() =>
                 {
                     Receiver = call;
@@ -305,6 +303,8 @@ namespace JTAlertV2.Manager.Windows.Messaging
                     // the wait always ends through cancellation after at most 10 seconds, or
                     // sooner when a reply arrives.
                     ctsOnlineCheck = new CancellationTokenSource(TimeSpan.FromSeconds(10));
+                    // Sent only now, so a quick reply finds the busy state set and the source to cancel.
+                    Messenger.Send(new MessagingCallsignCheck(call));
 
                     await Task.Delay(
                         TimeSpan.FromSeconds(11),
