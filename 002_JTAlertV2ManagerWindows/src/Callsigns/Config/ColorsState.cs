@@ -15,8 +15,9 @@ namespace JTAlertV2.Manager.Windows.Callsigns.Config
         /// </summary>
         private string badgeCQForeground = ColorBadgesDefaults.BadgeCQForeground;
         private string badgeCQBackground = ColorBadgesDefaults.BadgeCQBackground;
-        private string badgeDXForeground = ColorBadgesDefaults.BadgeDXForeground;
-        private string badgeDXBackground = ColorBadgesDefaults.BadgeDXBackground;
+        // The one DX badge here takes the colours of the first of the two DX badges.
+        private string badgeDXForeground = ColorBadgesDefaults.BadgeDX1Foreground;
+        private string badgeDXBackground = ColorBadgesDefaults.BadgeDX1Background;
         private string badge73Foreground = ColorBadgesDefaults.Badge73Foreground;
         private string badge73Background = ColorBadgesDefaults.Badge73Background;
         private string badgePOTAForeground = ColorBadgesDefaults.BadgePOTAForeground;
