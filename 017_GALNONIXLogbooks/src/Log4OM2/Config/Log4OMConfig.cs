@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace GALNONIX.Logbooks.Log4OM2.Config
 {
@@ -173,11 +174,14 @@ namespace GALNONIX.Logbooks.Log4OM2.Config
 	public class ExternalSourceHistoricPriority
 	{
 		/// <summary>
-		/// Keep these names as they stand, because renaming them changes the member names that any
-		/// name-based mapping relies on.
+		/// Stored under the numeric keys "1" to "3", as in ExternalSourcePriority; the attributes
+		/// map them, whatever the member names.
 		/// </summary>
+		[JsonProperty("1")]
 		public int __invalid_name__1 { get; set; }
+		[JsonProperty("2")]
 		public int __invalid_name__2 { get; set; }
+		[JsonProperty("3")]
 		public int __invalid_name__3 { get; set; }
 	}
 }
