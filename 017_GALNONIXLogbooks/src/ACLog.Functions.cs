@@ -133,11 +133,12 @@ namespace GALNONIX.Logbooks
                         lastLogRecord.FREQ = lastQSO.GetStringSafe(i_FREQ);
                         string dateValue = lastQSO.GetStringSafe(i_QSO_DATE);
                         string timeValue = lastQSO.GetStringSafe(i_TIME_ON);
-                        // ACLog stores date and time in separate text columns. For example,
-                        // "5/3/2021" and "7:04" parse as 5 March 2021 07:04. If parsing fails, the
+                        // ACLog stores date and time in separate text columns, year first as the
+                        // rest of this file writes and reads them. For example, "2021/03/05" and
+                        // "07:04:30" parse as 5 March 2021 07:04:30. If parsing fails, the
                         // exception is caught below and CALL, MODE, BAND and FREQ are already
                         // filled while the dates stay empty.
-                        qsoDate = DateTime.ParseExact(dateValue + " " + timeValue, "d/M/yyyy H:mm",
+                        qsoDate = DateTime.ParseExact(dateValue + " " + timeValue, "yyyy/MM/dd HH:mm:ss",
                             CultureInfo.InvariantCulture);
 
                         lastLogRecord.QSO_DATE = DateTimeLib.AdifDate(qsoDate, string.Empty);
@@ -452,9 +453,9 @@ namespace GALNONIX.Logbooks
 
             Stopwatch swTimer = Stopwatch.StartNew();
 
-            // Grids shorter than 4 characters are ignored, and longer ones are cut to 4 so they
-            // compare with LEFT(fldLoc, 4). For example, JN97MM becomes JN97.
-            if (grid.Length < 4) grid = string.Empty;
+            // A null grid and grids shorter than 4 characters are ignored, and longer ones are cut
+            // to 4 so they compare with LEFT(fldLoc, 4). For example, JN97MM becomes JN97.
+            if (grid == null || grid.Length < 4) grid = string.Empty;
             if (grid.Length > 4) grid = StringLib.Left(grid, 4);
 
             // An empty filter is the true term 1=1, so the AND chain stays valid.

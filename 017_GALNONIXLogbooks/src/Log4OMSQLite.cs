@@ -400,6 +400,7 @@ namespace GALNONIX.Logbooks
                         var indexCNTY = reader.GetOrdinal("CNTY");
                         var indexCQZ = reader.GetOrdinal("CQZ");
                         var indexPFX = reader.GetOrdinal("PFX");
+                        var indexPFXOLD = reader.GetOrdinal("APP_PFXOLD");
                         var indexGRIDSQUARE = reader.GetOrdinal("GRIDSQUARE");
                         var indexMODE = reader.GetOrdinal("MODE");
                         var indexSUBMODE = reader.GetOrdinal("SUBMODE");
@@ -420,9 +421,7 @@ namespace GALNONIX.Logbooks
                             strCounty = HamMisc.StripComments(reader.GetStringSafe(indexCNTY));
                             iCQZ = reader.GetInt32Safe(indexCQZ);
                             strPREFIX = reader.GetStringSafe(indexPFX).ToUpper();
-                            // This reads the same PFX column as strPREFIX, so APP_PFXOLD always
-                            // equals PFX here even though APP_PFXOLD is selected by the query.
-                            var strPrefixOld = reader.GetStringSafe(indexPFX).ToUpper();
+                            var strPrefixOld = reader.GetStringSafe(indexPFXOLD).ToUpper();
                             // Grid squares are cut to the first four characters (for example
                             // "JO01ab" becomes "JO01"), the same precision WorkedB4 uses.
                             strGRID = StringLib.Left(reader.GetStringSafe(indexGRIDSQUARE).ToUpper(), 4);
@@ -533,9 +532,9 @@ namespace GALNONIX.Logbooks
 
             var sw = Stopwatch.StartNew();
 
-            // Grids shorter than four characters are dropped from the filter entirely, and longer
-            // ones are cut to four, so matching is always at four-character square level.
-            if (grid.Length < 4) { grid = string.Empty; }
+            // A null grid and grids shorter than four characters are dropped from the filter entirely,
+            // and longer ones are cut to four, so matching is always at four-character square level.
+            if (grid == null || grid.Length < 4) { grid = string.Empty; }
             if (grid.Length > 4) { grid = StringLib.Left(grid, 4); }
 
             var strMode = "";

@@ -38,6 +38,7 @@ public class Log4OM2SQLiteTests : Log4OMTests<GALNONIX.Logbooks.Log4OM2.SQLite.L
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "40m", "FT8", "", 0));
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "20m", "FT4", "", 0));
         Assert.Equal((true, 2), book.WorkedB4("K1ABC", "", "", "FN31AA", 30));
+        Assert.Equal((true, 1), book.WorkedB4("K1ABC", "20m", "FT8", null, 0));
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "", "", "", 36500));
         Assert.Equal((false, 0), book.WorkedB4("W1AW", "", "", "", 0));
 

@@ -7,9 +7,9 @@ public class Log4OMSQLiteTests : Log4OMTests<Log4OMSQLite>
 {
     const string Log =
         "CREATE TABLE TABLE1 (id INTEGER PRIMARY KEY, CALL TEXT, DXCC TEXT, CONT TEXT, STATE TEXT, CNTY TEXT, CQZ INTEGER, PFX TEXT, APP_PFXOLD TEXT, GRIDSQUARE TEXT, BAND TEXT, FREQ TEXT, MODE TEXT, SUBMODE TEXT, QSO_DATE TEXT, TIME_ON TEXT, LOTW_QSL_RCVD TEXT, EQSL_QSL_RCVD TEXT, QSL_RCVD TEXT, STATION_CALLSIGN TEXT);" +
-        "INSERT INTO TABLE1 (CALL, DXCC, CONT, STATE, CQZ, PFX, GRIDSQUARE, BAND, FREQ, MODE, QSO_DATE, TIME_ON, LOTW_QSL_RCVD, STATION_CALLSIGN) VALUES " +
-        "('K1ABC', '291', 'NA', 'CT (Hartford)', 5, 'K1', 'FN31PR', '20M', '14074', 'FT8', '20210305', '143000', 'Y', 'VK2XYZ')," +
-        "('DL1XYZ', '230', 'EU', '', 14, 'DL1', 'JO62', '40M', '7074', 'FT8', '20210410', '090000', '', 'VK2XYZ');";
+        "INSERT INTO TABLE1 (CALL, DXCC, CONT, STATE, CQZ, PFX, APP_PFXOLD, GRIDSQUARE, BAND, FREQ, MODE, QSO_DATE, TIME_ON, LOTW_QSL_RCVD, STATION_CALLSIGN) VALUES " +
+        "('K1ABC', '291', 'NA', 'CT (Hartford)', 5, 'K1', 'W1', 'FN31PR', '20M', '14074', 'FT8', '20210305', '143000', 'Y', 'VK2XYZ')," +
+        "('DL1XYZ', '230', 'EU', '', 14, 'DL1', '', 'JO62', '40M', '7074', 'FT8', '20210410', '090000', '', 'VK2XYZ');";
 
     public Log4OMSQLiteTests()
     {
@@ -40,6 +40,7 @@ public class Log4OMSQLiteTests : Log4OMTests<Log4OMSQLite>
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "40m", "FT8", "", 0));
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "20m", "CW", "", 0));
         Assert.Equal((true, 1), book.WorkedB4("K1ABC", "", "", "FN31AA", 20210101));
+        Assert.Equal((true, 1), book.WorkedB4("K1ABC", "20m", "FT8", null, 0));
         Assert.Equal((false, 0), book.WorkedB4("K1ABC", "", "", "", 20210401));
         Assert.Equal((false, 0), book.WorkedB4("W1AW", "", "", "", 0));
     }
@@ -56,7 +57,7 @@ public class Log4OMSQLiteTests : Log4OMTests<Log4OMSQLite>
     [Fact]
     public void ToSqliteCopiesTheLog()
     {
-        Assert.Equal((2, "K1ABC|291|CT|5|FN31|20m|14074000|20210305|Y"),
-            ToSqlite("SELECT CALL||'|'||DXCC||'|'||STATE||'|'||CQZ||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE CALL = 'K1ABC'"));
+        Assert.Equal((2, "K1ABC|291|CT|5|K1|W1|FN31|20m|14074000|20210305|Y"),
+            ToSqlite("SELECT CALL||'|'||DXCC||'|'||STATE||'|'||CQZ||'|'||PFX||'|'||APP_PFXOLD||'|'||GRIDSQUARE||'|'||BAND||'|'||FREQ||'|'||QSO_DATE||'|'||LOTW_QSL_RCVD FROM log WHERE CALL = 'K1ABC'"));
     }
 }

@@ -469,9 +469,9 @@ namespace GALNONIX.Logbooks.Log4OM2.SQLite
         {
             var stopWatch = Stopwatch.StartNew();
 
-            // Grids shorter than four characters are dropped from the filter; longer ones are cut
-            // to four, e.g. "JO01AB" becomes "JO01".
-            if (grid.Length < 4)
+            // A null grid and grids shorter than four characters are dropped from the filter; longer
+            // ones are cut to four, e.g. "JO01AB" becomes "JO01".
+            if (grid == null || grid.Length < 4)
             {
                 grid = string.Empty;
             }
