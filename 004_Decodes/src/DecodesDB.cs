@@ -380,8 +380,8 @@ namespace Decodes
     public int AddRecord (DecodeRecord rec, int udpRecLimit) => AddRecord (rec, udpRecLimit, insertCmd);
 
     /// <summary>
-    /// Records are added in list order. The first exception is logged and ends the loop, so records
-    /// after it are not added, while the commit in finally still runs.
+    /// Records are added in list order. A record that fails is logged and the loop goes on with
+    /// the next one, and the commit in finally still runs.
     /// </summary>
     public void AddRecords (List<DecodeRecord> buffer, int udpRecLimit)
     {
@@ -389,10 +389,11 @@ namespace Decodes
       try
       {
         foreach (var rec in buffer)
-          AddRecord (rec, udpRecLimit, insertCmd);
+          try
+          { AddRecord (rec, udpRecLimit, insertCmd); }
+          catch (Exception ex)
+          { Nlog.Error (ex); }
       }
-      catch (Exception ex)
-      { Nlog.Error (ex); }
       finally
       { CommitTransaction(); }
     }
@@ -1263,6 +1264,11 @@ namespace Decodes
       cmd.Parameters["@b4date"].Value = rec.B4Date;
       cmd.Parameters["@b4mode_id"].Value = rec.B4Mode_id;
       cmd.Parameters["@b4band_id"].Value = rec.B4Band_id;
+
+      // The command is shared by every record. In a batch, an insert that failed leaves its
+      // statements unreset, which would refuse the next record too. The reset repeats that
+      // failure's error, which was already reported when it happened.
+      try { cmd.Reset (false, true); } catch (SQLiteException) { }
 
       // Caches are updated only when the insert reported at least one affected row. Values of 0 or
       // empty are left out, matching the filters in the loading queries.

@@ -56,10 +56,13 @@ public partial class DecodesTests : IDisposable
         using (var db = NewDb())
         {
             db.AddRecord(Rec("K1ABC", 291, 9, now, state: 20, cq: "CQ"), 2000);
-            db.AddRecords(new List<DecodeRecord> { Rec("DL1AAA", 230, 7, now + 15) }, 2000);
+            var broken = Rec("G4XYZ", 223, 7, now + 10);
+            broken.Callsign = null;
+            db.AddRecords(new List<DecodeRecord> { broken, Rec("DL1AAA", 230, 7, now + 15) }, 2000);
 
             var rows = Query(db, new DecodesHistoryFilter());
 
+            // A record that cannot be stored does not keep the next one out.
             Assert.Equal(new[] { "DL1AAA", "K1ABC" }, rows.Select(r => r.Callsign));
             var k1 = rows[1];
             Assert.Equal("20m", k1.BandVal);
